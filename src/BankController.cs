@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void ClothRoomItemCallBack(int type, int id, ShopMode shopMode);

@@ -1,0 +1,79 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// One friend entry in the invite grid. Tapping it toggles its selection.
+/// </summary>
+public class GameInviteFriend_ManPanel : MonoBehaviour {
+	public UILabel 		lb_Name;
+	public UISprite 	sp_bg;
+	public UISprite 	sp_sex;
+	
+	public UITexture		te_headimage;
+	public UISprite 	sp_check;
+	
+	public string	ManID;
+	public string	ManName;
+	public string	ManSex;
+	public string	ManImageUrl;
+	public bool isSelect = false;
+	// Use this for initialization
+	void Start () {
+		// Runs in Start, so ManImageUrl must be set before the first frame after the entry is
+		// added.
+		StartCoroutine(loadImage(ManImageUrl));
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public void initView(){
+		string showName = ManName;
+		// Names longer than 6 characters are cut, so "Alexander" shows as "Alexan.".
+		if(ManName.Length > 6)
+		{
+			showName = ManName.Substring(0,6)+".";
+		}
+		lb_Name.text = showName;
+		// Only the exact value "m" picks the first icon. "male" and every other value pick the
+		// second.
+		if(ManSex == "m")
+		{
+			sp_sex.spriteName = "14";
+		}else{
+			sp_sex.spriteName = "13";
+		}
+	}
+	
+	IEnumerator loadImage(string url){
+		WWW _www = new WWW(url); 
+		yield return _www;
+ 
+		if (!string.IsNullOrEmpty(_www.error))
+		{
+			// error
+		}
+		else
+		{
+			// success
+			Texture2D _tempTexture = new Texture2D(128,128);
+			_www.LoadImageIntoTexture(_tempTexture);
+			te_headimage.material.mainTexture = _tempTexture;
+		}
+	}
+	
+	private void click_panel(){
+		isSelect = !isSelect;
+		if(isSelect == true)
+		{
+			sp_bg.spriteName = "6_select"; 
+			sp_check.gameObject.SetActive(true);
+		}else
+		{
+			sp_bg.spriteName = "6"; 
+			sp_check.gameObject.SetActive(false);
+		}
+	}
+}

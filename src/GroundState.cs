@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum GroundState
+{ 
+	normal = 0,
+	erase = 1
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays motorcycle1 once as the engine start, then loops motorcycle2, and follows the sound volume
+/// setting.
+/// </summary>
+public class MotorcycleSound : MonoBehaviour
+{
+    private AudioSource ae;
+
+    private bool isMotorEngineSoundPlaying;
+
+    /// <summary>
+    /// Unsubscribes so the global event does not call back into a destroyed component.
+    /// </summary>
+    private void OnDestroy()
+    {
+        GlobalManager.instance.globalEventController.VolumeChangedEvent -= 
+            new GlobalEventController.VolumeChanged(this.volumeChangeFun);
+    }
+
+    private void Start()
+    {
+        this.ae = base.gameObject.AddComponent<AudioSource>();
+        this.ae.clip = (Resources.Load("Audio/SoundEffect/motorcycle1") as AudioClip);
+        this.ae.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
+        this.ae.Play();
+        GlobalManager.instance.globalEventController.VolumeChangedEvent += 
+            new GlobalEventController.VolumeChanged(this.volumeChangeFun);
+    }
+
+    private void Update()
+    {
+        // The flag makes the switch to the loop happen only once, after the start clip ends.
+        // Without it, any later stop would reload and restart the loop.
+        if (!this.ae.isPlaying && !this.isMotorEngineSoundPlaying)
+        {
+            this.isMotorEngineSoundPlaying = true;
+            this.ae.clip = (Resources.Load("Audio/SoundEffect/motorcycle2") as AudioClip);
+            this.ae.loop = true;
+            this.ae.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
+            this.ae.Play();
+        }
+    }
+
+    private void volumeChangeFun(float musicVol, float soundVol)
+    {
+        this.ae.volume = soundVol;
+    }
+}

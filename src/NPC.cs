@@ -1,0 +1,162 @@
+using UnityEngine;
+
+/// <summary>
+/// Draws a name label and a marker line above each AI runner once the camera fade-in is over.
+/// </summary>
+public class NPC : MonoBehaviour
+{
+    private LineRenderer line;
+
+    private LineRenderer Line2;
+
+    private string userName = string.Empty;
+
+    private bool isCameraFadeOutOver;
+
+    public NPC()
+    {
+    }
+
+    private void CameraFadeEfeectStart()
+    {
+        if (!GetComponent<NewFingerControl>().isAI)
+        {
+            return;
+        }
+        this.line.renderer.enabled = false;
+        if (this.Line2 != null)
+        {
+            this.Line2.renderer.enabled = false;
+        }
+    }
+
+    private void OnGUI()
+    {
+        if (!this.isCameraFadeOutOver)
+        {
+            return;
+        }
+        if (base.GetComponent<NewFingerControl>().info == null)
+        {
+            return;
+        }
+        if (!this.GetComponent<NewFingerControl>().isAI)
+        {
+            return;
+        }
+        Vector3 vector3 = new Vector3(base.transform.position.x - 10f, 
+            base.transform.position.y + 220f, base.transform.position.z);
+        Vector2 vector2 = Camera.main.WorldToScreenPoint(vector3);
+        vector2 = new Vector2(vector2.x, (float)Screen.height - vector2.y);
+        GUIStyle gUIStyle = new GUIStyle();
+        // Levels whose names start with "u" or "c" get white text and lines; all others get black.
+        // An empty LoadedLevel makes Substring throw.
+        if (GlobelMember.LoadedLevel.Substring(0, 1) == "u" ||
+            GlobelMember.LoadedLevel.Substring(0, 1) == "c")
+        {
+            gUIStyle.normal.textColor = Color.white;
+        }
+        else
+        {
+            gUIStyle.normal.textColor = Color.black;
+        }
+        // The font scales with screen height: 1/30 of it, so 24 px at 720 high.
+        gUIStyle.fontSize = Screen.height / 30;
+        gUIStyle.alignment = TextAnchor.UpperCenter;
+        GUI.Label(new Rect(vector2.x - 30f, vector2.y, 100f, 30f), this.userName, 
+            gUIStyle);
+    }
+
+    private void Start()
+    {
+        NotificationCenter.DefaultCenter.AddObserver(this, "CameraFadeEffectOver");
+        if (!base.GetComponent<NewFingerControl>().isAI)
+        {
+            this.CameraFadeEfeectStart();
+            return;
+        }
+        this.line = base.gameObject.AddComponent<LineRenderer>();
+        this.line.SetWidth(1f, 1f);
+        this.line.SetVertexCount(2);
+        if (GlobelMember.LoadedLevel.Substring(0, 1) == "u" || 
+            GlobelMember.LoadedLevel.Substring(0, 1) == "c")
+        {
+            this.line.SetColors(Color.white, Color.white);
+            this.line.material.color = Color.white;
+        }
+        else
+        {
+            this.line.SetColors(Color.black, Color.black);
+            this.line.material.color = Color.black;
+        }
+        this.line.renderer.enabled = true;
+        // The runner that the camera follows is labelled "You" instead of its info name.
+        this.userName = (base.transform == 
+            Camera.mainCamera.GetComponent<CameraMoveControl>().bodhi ? "You" : 
+            base.GetComponent<NewFingerControl>().info.name);
+        // Only the first child Transform that is not named like the root gets the second line,
+        // which is drawn as a short horizontal bar.
+        foreach (Transform transforms in base.gameObject.GetComponentsInChildren
+            <Transform>())
+        {
+            if (transforms.name == base.gameObject.name)
+            {
+                continue;
+            }
+            this.Line2 = transforms.gameObject.AddComponent<LineRenderer>();
+            this.Line2.SetWidth(1f, 1f);
+            this.Line2.SetVertexCount(2);
+            if (GlobelMember.LoadedLevel.Substring(0, 1) == "u" || 
+                GlobelMember.LoadedLevel.Substring(0, 1) == "c")
+            {
+                this.Line2.SetColors(Color.white, Color.white);
+                this.Line2.renderer.material.color = Color.white;
+            }
+            else
+            {
+                this.Line2.SetColors(Color.black, Color.black);
+                this.Line2.renderer.material.color = Color.black;
+            }
+            this.Line2.renderer.enabled = true;
+            return;
+        }
+        // Lines stay hidden until the "CameraFadeEffectOver" notification arrives.
+        this.CameraFadeEfeectStart();
+    }
+
+    private void Update()
+    {
+        if (!this.isCameraFadeOutOver)
+        {
+            return;
+        }
+        if (!base.GetComponent<NewFingerControl>().isAI)
+        {
+            return;
+        }
+        this.line.SetPosition(0, base.transform.position + 
+            new Vector3(10f, 90f, 0f));
+        this.line.SetPosition(1, base.transform.position + 
+            new Vector3(10f, 190f, 0f));
+        if (this.Line2 != null) 
+        {
+            this.Line2.SetPosition(0, base.transform.position + 
+                new Vector3(5f, 190f, 0f));
+            this.Line2.SetPosition(1, base.transform.position + 
+                new Vector3(15f, 190f, 0f));
+        }
+    }
+    private void CameraFadeEffectOver()
+    {
+        if (!base.GetComponent<NewFingerControl>().isAI)
+        {
+            return;
+        }
+        this.line.renderer.enabled = true;
+        if (this.Line2 != null)
+        {
+            this.Line2.renderer.enabled = true;
+        }
+        this.isCameraFadeOutOver = true;
+    }
+}

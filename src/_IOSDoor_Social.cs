@@ -1,0 +1,15 @@
+using UnityEngine;
+using LitJson;
+using DataBase;
+
+public class _IOSDoor_Social : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
