@@ -147,12 +147,6 @@ public enum GamePlayState
 	RELIVE,
 }
 
-public enum GameClothRoomItemStatu{
-	notBuy = 0,
-	alreadyBuy = 1,
-	equipped = 2
-	
-}
 public enum GameState{
 	begin = 0,
 	pause = 1,

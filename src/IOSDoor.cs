@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using LitJson;
 using System.Collections.Generic;
-using DataBase;
 
 public class IOSDoor : MonoBehaviour {
 	private GameStarMenuUI _starMenu;

@@ -3,13 +3,6 @@ using UnityEngine;
 using JsonFx.Json;
 
 
-public enum ModelSocialUserType
-{
-    none,
-    facebook,
-    sina
-}
-
 /// <summary>
 /// Signed-in social account; the static save/load methods keep its fields in PlayerPrefs under
 /// shared "model_" keys.

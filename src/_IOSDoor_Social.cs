@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using DataBase;
 
 public class _IOSDoor_Social : MonoBehaviour {
 
