@@ -51,7 +51,7 @@ public class GameOver_Endless : MonoBehaviour {
 		initBottomViewTest(distance);
 		
 		// Without a social SDK the share button is hidden and home moves to the centre.
-		if(xSocialManager.instance.AppSDKType == SocialType.SDK_Null){
+		if(xSocialManager.instance.AppSDKType == SocialType.None){
 			go_btn3_share.SetActive(false);	
 			go_btn3_home.transform.localPosition = new Vector3(0,34.46584f,0);
 		}else{

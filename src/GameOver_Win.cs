@@ -134,7 +134,7 @@ public class GameOver_Win : MonoBehaviour
 
 		// With no social SDK, share is hidden and the remaining buttons are spread evenly: two at
 		// ±94.35, or three at -200, 0 and 200.
-		if (xSocialManager.instance.AppSDKType == GlobelEnum.AppSDKType.None)//单机版
+		if (xSocialManager.instance.AppSDKType == SocialType.None)//单机版
 		{
 			go_btn3_share.SetActive(false);
 

@@ -355,7 +355,7 @@ public class GameStarMenuUI : MonoBehaviour
         go_btnBack.SetActive(false);
 
         // The share corner is shown only when a social SDK is configured.
-        if (xSocialManager.instance.AppSDKType != xSocialManager.SDKType.SocialSDK_NONE)
+        if (xSocialManager.instance.AppSDKType != SocialType.None)
         {
             panelRightTop.SetActive(true);
         }

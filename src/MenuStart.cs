@@ -28,7 +28,7 @@ public class MenuStart : MonoBehaviour
     /// </summary>
     private void multiEnter()
     {
-        if (GlobelMember.theNetWork == NetWorkType.Offline)
+        if (GlobelMember.theNetWork == NetworkState.offNet)
         {
             this.ala.SetActive(true);
         }

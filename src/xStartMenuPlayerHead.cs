@@ -27,7 +27,7 @@ public class xStartMenuPlayerHead : MonoBehaviour {
 		
 		
 		// The state check only runs for SDK type 2, both here and on resume.
-		if (xSocialManager.instance.AppSDKType == 2)
+		if (xSocialManager.instance.AppSDKType == SocialType.Facebook)
 		{
 			xSocialManager.instance.checkPlayerState();
 		}
@@ -76,7 +76,7 @@ public class xStartMenuPlayerHead : MonoBehaviour {
 		// False means the app has returned to the foreground.
 		if (!pauseStatus)
 		{
-			if (xSocialManager.instance.AppSDKType == 2)
+			if (xSocialManager.instance.AppSDKType == SocialType.Facebook)
 			{
 				OutBackToMain();
 			}
@@ -88,7 +88,7 @@ public class xStartMenuPlayerHead : MonoBehaviour {
 	
 	void OutBackToMain()
 	{
-		if (xSocialManager.instance.AppSDKType == 2)
+		if (xSocialManager.instance.AppSDKType == SocialType.Facebook)
 		{
 			xSocialManager.instance.checkPlayerState();
 		}
