@@ -127,19 +127,19 @@ public class ShopController
                 // maxLevel is stored counting from 0, so 3 in the XML allows levels 0 to 2.
                 shopMode.maxLevel = maxLevel - 1; //最大值从0开始
             }
+        }
 
-            ///合成突破兽 = 突破 +生命值
-            if (shopMode.id == 5)
+        ///合成突破兽 = 突破 +生命值
+        if (shopMode.id == 5)
+        {
+            ShopMode temp = GetShopModeByShopId(3);
+            int att =(int) temp.currAtt + (int)shopMode.currAtt ;
+            //突破兽总属性为负数
+            if (att < 1) 
             {
-                ShopMode temp = GetShopModeByShopId(3);
-                int att =(int) temp.currAtt + (int)shopMode.currAtt ;
-                //突破兽总属性为负数
-                if (att < 1) 
-                {
-                    att = 1;
-                }
-                shopMode.currAtt = att;
+                att = 1;
             }
+            shopMode.currAtt = att;
         }
     }
 
@@ -481,8 +481,8 @@ public class ShopController
     /// <param name="shopMode"></param>
     public int  buyShop(ShopMode shopMode)
     {
-        // Returns 0 when paid, 1 or 2 when coins or diamonds are short, and -1 for real money
-        // payments, which finish later in PayShopComplete.
+        // Returns 0 when paid (a coin or diamond pack is credited at once), 1 or 2 when coins or
+        // diamonds are short, and -1 for real money payments, which finish later in PayShopComplete.
         int flag = -1;
         int payType = shopMode.payType;
         if (payType == 1)   
@@ -528,6 +528,16 @@ public class ShopController
         else if (payType == 3)    //支付功能
         {
             UIAndDateBinding.IAP_shopBuyEvent_item1(shopMode.iap_id);
+        }
+
+        //用金币或钻石买到的金币包、钻石包，加上它的数量
+        if (flag == 0 && shopMode.type == 1)
+        {
+            GlobalManager.instance.playerInfoController.SetCoin(GlobalManager.instance.playerInfoController.GetCoin() + shopMode.count);
+        }
+        else if (flag == 0 && shopMode.type == 2)
+        {
+            GlobalManager.instance.playerInfoController.SetDiamond(GlobalManager.instance.playerInfoController.GetDiamond() + shopMode.count);
         }
        
         return flag;
