@@ -73,7 +73,7 @@ public class GameStartMenuControl : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find("Bodhi").GetComponent<SkinMeshSystem>().ChangeSuitPart(this.curBody, "head");
+			GameObject.Find("Bodhi").GetComponent<SkinMeshSystem>().ChangeSuitPart(this.curBody, "body");
 		}
 	}
 
