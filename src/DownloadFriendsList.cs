@@ -131,7 +131,7 @@ public class DownloadFriendsList : MonoBehaviour {
 		{
 			i++;
 			GameObject Label = (GameObject)Instantiate(Resources.Load("FriendsLabel"));		
-			Label.GetComponent<FriendLabelSet>().SetFLabel(ui.id);
+			Label.GetComponent<FriendLabelSet>().SetFLabel(ui.name);
 			Label.transform.parent = GridP;
 		}
 		GridP.GetComponent<UIGrid>().repositionNow = true;

@@ -51,12 +51,12 @@ public class GameCareer{
 	}
 	//重置
 	public void reset(string sName,bool isfirstOne){
+		_scenseName = sName;
 		if (isfirstOne) {
 			isPass = 1;
 		} else {
 			isPass = 0;
 		}
-		// The count key uses the scene name given to the constructor, not sName.
 		PlayerPrefs.SetInt(_scenseName + "_count",0);
 	}
 	

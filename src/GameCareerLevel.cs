@@ -77,8 +77,6 @@ public class GameCareerLevel : MonoBehaviour {
 	}
 	
 	public void resetUI(string name,bool isFirstOne){
-		// The saved data is reset under the old SceneName, because reset uses the constructor name
-		// and not the new one.
 		gc = new GameCareer(SceneName);
 		gc.reset(name,isFirstOne);
 		

@@ -70,6 +70,7 @@ public class GameShopUIManage : MonoBehaviour {
 		for(int i=0;i<shopItems.Length;i++){
 			shopItems[i].curLv = tempShopItems[i].curLv;
 			shopItems[i].Prices = tempShopItems[i].Prices;
+			shopItems[i].coin = shopItems[i].getNextPrice();
 			shopItems[i].sp_NameText = tempShopItems[i].sp_NameText;
 			shopItems[i].desString = tempShopItems[i].desString;
 			shopItems[i].SynView();

@@ -19,8 +19,8 @@ public class MakeFriendCard : MonoBehaviour
     public void SetFriendsInfo(UserInfo ui)
     {
         string text;
-        // Only sex 0 shows "boy"; every other value, including unexpected ones, shows "girl".
-        if (ui.sex == 0)
+        // Only sex 1 shows "boy"; every other value, including unexpected ones, shows "girl".
+        if (ui.sex == 1)
         {
             text = "boy";
         }
