@@ -29,7 +29,19 @@ namespace Game.Tests
 			return m.gameObject;
 		}
 
-		static T C<T>(GameObject parent, string name) where T : Component { return Under(parent, name, typeof(T)).GetComponent<T>(); }
+		/// <summary>Frames until the condition holds, a millisecond apart, so that the web stand-in can answer (at most 10 s).</summary>
+		internal static bool Await(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(10);
+			while (!condition() && DateTime.Now < end)
+			{
+				Host.RunFrames(1);
+				System.Threading.Thread.Sleep(1);
+			}
+			return condition();
+		}
+
+		internal static T C<T>(GameObject parent, string name) where T : Component { return Under(parent, name, typeof(T)).GetComponent<T>(); }
 
 		internal class Observer : MonoBehaviour
 		{
@@ -217,6 +229,298 @@ namespace Game.Tests
 			Host.RunFrames(1);
 			Assert.Equal("y2", GlobelMember.LoadedLevel);
 			Assert.Equal("MainGame3D", loaded);
+		}
+
+		GameCareerLevel Tile(string scene, bool first)
+		{
+			GameCareerLevel l = Make<GameCareerLevel>(scene);
+			l.SceneName = scene;
+			l.isFirstScense = first;
+			l.sp_stars = new[] { C<UISprite>(l.gameObject, "s1"), C<UISprite>(l.gameObject, "s2"), C<UISprite>(l.gameObject, "s3") };
+			foreach (UISprite s in l.sp_stars) s.enabled = false;
+			l.lv = C<UISprite>(l.gameObject, "lv");
+			l.bg = C<UISprite>(l.gameObject, "bg");
+			Button(l.gameObject, "Button", l.gameObject, "btnclick_LoadLevel").AddComponent<UIButtonScale>();
+			return Wake(l);
+		}
+
+		[Fact]
+		public void CareerTilesFollowSavedProgressResetUnderTheNewNameAndOnlyAnOpenTileLoads()
+		{
+			new GameCareer("y2").setgc("y2", true, 2);
+			new GameCareer("p1").setgc("p1", false, 3);
+			GameCareerLevel y2 = Tile("y2", false), y3 = Tile("y3", false), e1 = Tile("e1", true);
+			Host.RunFrames(1);
+			Assert.True(y2.sp_stars[1].enabled && !y2.sp_stars[2].enabled);
+			Assert.Equal("bg_d_green", y2.bg.spriteName);
+			Assert.Equal("bg_d_gray", y3.bg.spriteName);
+			Assert.False(y3.lv.gameObject.activeSelf);
+			Assert.False(Child(y3.gameObject, "Button").GetComponent<UIButtonScale>().enabled);
+			Assert.Equal("bg_f_green", e1.bg.spriteName);
+			Assert.Equal(1, new GameCareer("e1").isPass);
+
+			y3.resetUI("p1", true);
+			Assert.Equal(2, new GameCareer("y2").starCount);
+			Assert.Equal(1, new GameCareer("p1").isPass);
+			Assert.Equal(0, new GameCareer("p1").starCount);
+			Assert.Equal("bg_p_green", y3.bg.spriteName);
+
+			GameCareerPanel panel = Make<GameCareerPanel>("panel");
+			Transform[] anchors = new Transform[3], views = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				anchors[i] = Under(panel.gameObject, "anchor" + i).transform;
+				anchors[i].localPosition = new Vector3(100 * (i - 1), 0, 0);
+				views[i] = Under(panel.gameObject, "view" + i).transform;
+			}
+			panel.go_left = anchors[0]; panel.go_center = anchors[1]; panel.go_right = anchors[2];
+			panel.t_left = views[0]; panel.t_center = views[1]; panel.t_right = views[2];
+			panel.shamos = new GameCareerLevel[6]; panel.fudaos = new GameCareerLevel[6]; panel.balis = new GameCareerLevel[6];
+			Wake(panel);
+			Assert.False(views[0].gameObject.activeSelf);
+			panel.showView();
+			panel.clickRight();
+			panel.clickLeft();
+			Assert.Same(views[0], panel.t_center);
+			Host.RunSeconds(1.1f);
+			panel.clickLeft();
+			Host.RunSeconds(1f);
+			Assert.Same(views[1], panel.t_center);
+			Assert.Equal(anchors[1].localPosition, views[1].localPosition);
+			Assert.Equal(anchors[0].localPosition, views[0].localPosition);
+			panel.SendMessage("resetLock");
+			Assert.Equal(0, new GameCareer("y2").isPass);
+			Assert.Equal(0, new GameCareer("y2").starCount);
+			Assert.Equal(1, new GameCareer("p1").isPass);
+
+			Click(Child(y2.gameObject, "Button"));
+			Host.RunFrames(1);
+			Assert.Null(loaded);
+			Click(Child(e1.gameObject, "Button"));
+			Host.RunFrames(1);
+			Assert.Equal("GameLoadingScene", loaded);
+			Assert.Equal("e1", GlobelMember.LoadedLevel);
+			Assert.Equal("MainGame3D", GlobelMember.LoadScene);
+		}
+
+		[Fact]
+		public void DressingRoomMarksTheWornSuitPreviewsAndBuysOnlyWithEnoughDiamonds()
+		{
+			GlobelMember.player.suit.Add("cowboy_head");
+			GameObject bodhi = Under(null, "Bodhi", typeof(SkinMeshSystem));
+			Under(bodhi, "cowboy_head", typeof(SkinnedMeshRenderer));
+			GameClothRoomManage room = Make<GameClothRoomManage>("ClothRoom");
+			GameObject r = room.gameObject;
+			room.PanelHead = Under(r, "PanelHead");
+			room.PanelBody = Under(r, "PanelBody");
+			room.gcr_head_items = new GameClothRoomItem[13];
+			room.gcr_body_items = new GameClothRoomItem[9];
+			for (int i = 0; i < 22; i++)
+			{
+				GameClothRoomItem t = C<GameClothRoomItem>(i < 13 ? room.PanelHead : room.PanelBody, "tile" + i);
+				t.sp_Content = Button(t.gameObject, "content", r, "btnHeadClick").AddComponent<UISprite>();
+				t.lb_Price = C<UILabel>(t.gameObject, "price");
+				t.sp_Statu = C<UISprite>(t.gameObject, "statu");
+				if (i < 13) room.gcr_head_items[i] = t; else room.gcr_body_items[i - 13] = t;
+			}
+			room.lb_coin = C<UILabel>(r, "coin");
+			room.lb_diamond = C<UILabel>(r, "diamond");
+			room.go_btn_buy = Under(r, "buy");
+			room.go_btn_owed = Under(r, "owed");
+			room.go_btn_equi = Under(r, "equi");
+			room.btn_sp_head = C<UISprite>(r, "btnHead");
+			room.btn_sp_body = C<UISprite>(r, "btnBody");
+			Wake(room);
+			Host.RunFrames(1);
+
+			GameClothRoomItem cowboy = room.gcr_head_items[1];
+			Assert.Equal("60", cowboy.lb_Price.text);
+			Assert.Equal("lock", cowboy.sp_Statu.spriteName);
+			Assert.Equal("buyed", room.gcr_head_items[0].sp_Statu.spriteName);
+			Assert.Equal("11_select", cowboy.sp_Content.spriteName);
+			Assert.Equal("10", room.gcr_head_items[0].sp_Content.spriteName);
+			Assert.False(room.PanelBody.activeSelf);
+			Assert.True(room.go_btn_equi.activeSelf);
+
+			Click(cowboy.sp_Content.gameObject);
+			Assert.Equal("Cowboy", room.curTempItemName);
+			Assert.True(room.go_btn_buy.activeSelf && !room.go_btn_equi.activeSelf);
+			GlobelMember.RealDiamond = 59;
+			room.SendMessage("btnCenterBuyEvent");
+			Assert.Equal(59, GlobelMember.RealDiamond);
+			Assert.Equal("normal", room.curHead);
+			GlobelMember.RealDiamond = 60;
+			room.SendMessage("btnCenterBuyEvent");
+			Assert.Equal(0, GlobelMember.RealDiamond);
+			Assert.Equal("0", room.lb_diamond.text);
+			Assert.Equal("Cowboy", room.curHead);
+			Assert.Equal("buyed", cowboy.sp_Statu.spriteName);
+			Assert.True(room.go_btn_equi.activeSelf && !room.go_btn_buy.activeSelf);
+
+			room.SendMessage("btnBody");
+			Assert.True(room.PanelBody.activeSelf && !room.PanelHead.activeSelf);
+			Assert.Equal("btn_Body_select", room.btn_sp_body.spriteName);
+		}
+
+		[Fact]
+		public void SaveMeTimesOutOrCountsThreeTwoOneAfterPayingOrAPurchase()
+		{
+			Observer heard = new GameObject("observer").AddComponent<Observer>();
+			NotificationCenter.DefaultCenter.AddObserver(heard, "SaveBodhiTimeOut");
+			NotificationCenter.DefaultCenter.AddObserver(heard, "ReliveBodhi");
+			GameSaveMe save = Make<GameSaveMe>("SaveMe");
+			save.slider = C<UISlider>(save.gameObject, "slider");
+			save.lb_threeCount = C<UILabel>(save.gameObject, "three");
+			save.lb_diamondCount = C<UILabel>(save.gameObject, "diamonds");
+			save.panel_saveme = Under(save.gameObject, "saveme");
+			save.panel_lastThree = Under(save.gameObject, "lastThree");
+			GameObject pay = Button(save.panel_saveme, "pay", save.gameObject, "btn_SaveMe");
+			Wake(save);
+			Host.RunFrames(1);
+			int closed = 0;
+			ShopMode price = GlobalManager.instance.shopController.GetShopModeByShopId(5);
+
+			save.showView(() => closed++);
+			Assert.Equal(price.currAtt + "", save.lb_diamondCount.text);
+			Host.RunSeconds(2.9f);
+			Assert.Equal(0, closed);
+			Host.RunSeconds(0.3f);
+			Assert.Equal(1, closed);
+			Assert.Equal(new[] { "SaveBodhiTimeOut" }, heard.heard);
+
+			PlayerInfoController info = GlobalManager.instance.playerInfoController;
+			info.SetDiamond((int)price.currAtt + 4);
+			save.showView(() => closed++);
+			Click(pay);
+			Assert.Equal(4, info.GetDiamond());
+			Assert.True(save.panel_lastThree.activeSelf && !save.panel_saveme.activeSelf);
+			Assert.Equal("3", save.lb_threeCount.text);
+			Host.RunSeconds(1.1f);
+			Assert.Equal("2", save.lb_threeCount.text);
+			Host.RunSeconds(3f);
+			Assert.Equal(2, closed);
+			Assert.Equal("ReliveBodhi", heard.heard[1]);
+			Assert.Equal(2, heard.heard.Count);
+
+			GlobalManager.instance.globalEventController.SendBuyIosShopSucceedEvent("any");
+			Host.RunSeconds(3.1f);
+			Assert.Equal(3, closed);
+			Assert.Equal("ReliveBodhi", heard.heard[2]);
+		}
+
+		[Fact]
+		public void ResultPanelsSwitchesTabsAndMenuTweensShowWhatTheirHandlersSay()
+		{
+			UIGameOver over = Make<UIGameOver>("GameOver");
+			over.result_win = Under(over.gameObject, "win");
+			over.result_lose = Under(over.gameObject, "lose");
+			over.result_less = Under(over.gameObject, "less");
+			Wake(over).showView(gameOverType.endless, null);
+			Assert.True(over.result_less.activeSelf && !over.result_win.activeSelf && !over.result_lose.activeSelf);
+			over.showView(gameOverType.lose, null);
+			over.showView(gameOverType.hide, null);
+			Assert.True(over.result_lose.activeSelf && !over.result_less.activeSelf);
+			over.manageResult(gameOverType.hide);
+			Assert.False(over.result_lose.activeSelf);
+
+			Vector3 left = new Vector3(-1, 0, 0);
+			MNOnOffBtn sw = Make<MNOnOffBtn>("switch");
+			sw.t_btn = Under(sw.gameObject, "knob").transform;
+			sw.t_onPos = Under(sw.gameObject, "on").transform;
+			sw.t_onPos.localPosition = Vector3.right;
+			sw.t_offPos = Under(sw.gameObject, "off").transform;
+			sw.t_offPos.localPosition = left;
+			Wake(sw);
+			Host.RunFrames(1);
+			Assert.Equal(left, sw.t_btn.localPosition);
+			sw.ChangeValue(true);
+			sw.ChangeValue(true);
+			Assert.Equal(Vector3.right, sw.t_btn.localPosition);
+			Assert.False(sw._isOn);
+			sw.ChangeValue(false);
+			Assert.Equal(Vector3.right, sw.t_btn.localPosition);
+			Host.RunSeconds(0.4f);
+			sw.ChangeValue(false);
+			Assert.Equal(left, sw.t_btn.localPosition);
+			sw.setValue(true);
+			Assert.Equal(Vector3.right, sw.t_btn.localPosition);
+			Assert.True(sw._isOn);
+
+			DressingRoomUI dress = Make<DressingRoomUI>("dress");
+			dress.headButtonList = Under(dress.gameObject, "heads");
+			dress.bodyButtonList = Under(dress.gameObject, "bodies");
+			Wake(dress).OnButtonBodyClick();
+			Assert.True(dress.bodyButtonList.activeSelf && !dress.headButtonList.activeSelf);
+			dress.OnButtonHeadClick();
+			Assert.True(dress.headButtonList.activeSelf && !dress.bodyButtonList.activeSelf);
+
+			StartMenuView start = Make<StartMenuView>("start");
+			start.endlessBtn = Under(start.gameObject, "endless");
+			start.careerBtn = Under(start.gameObject, "career");
+			start.shopBtn = Under(start.gameObject, "shop");
+			Wake(start);
+			Host.RunSeconds(3.1f);
+			Assert.Equal(new Vector3(179, 82, 0), start.shopBtn.transform.localPosition);
+			Assert.Equal(new Vector3(179, 307, 0), start.endlessBtn.transform.localPosition);
+			start.hide();
+			Host.RunSeconds(1.1f);
+			Assert.Equal(new Vector3(-1000, 0, 0), start.endlessBtn.transform.localPosition);
+			Assert.Equal(new Vector3(179, 192, 0), start.careerBtn.transform.localPosition);
+
+			for (int i = 0; i < 6; i++) Under(null, "equipment" + i, typeof(EquipmentControl));
+			Host.RunFrames(1);
+			Assert.Equal(5, FactoryEquipment.getEqui(TypeEquipment.SaveMe).getLV());
+			Assert.False(Logged("Exception"));
+		}
+
+		[Fact]
+		public void OldMenuHandlersLoadTheirScenesAndTheEndlessCardShortensNamesAndLoadsItsHead()
+		{
+			StartServer();
+			GameOver_Endless_card card = Make<GameOver_Endless_card>("card");
+			card.lb_name = C<UILabel>(card.gameObject, "name");
+			card.lb_distance = C<UILabel>(card.gameObject, "distance");
+			card.texture_Head = C<UITexture>(card.gameObject, "head");
+			Wake(card).showView("Runner", 321);
+			Assert.Equal("Runn.", card.lb_name.text);
+			Assert.Equal("321M", card.lb_distance.text);
+			Assert.NotNull(card.texture_Head.mainTexture);
+			card.texture_Head.mainTexture = null;
+			card.showView("Bob", 7, "m", "http://images.example/avatar/1");
+			Assert.Equal("Bob", card.lb_name.text);
+			Assert.True(Await(() => card.texture_Head.mainTexture != null));
+
+			MenuStart menu = Make<MenuStart>("menu");
+			menu.ala = Under(null, "alartView");
+			menu.ala.SetActive(false);
+			menu.loginView = Under(null, "loginView");
+			menu.loginView.SetActive(false);
+			Wake(menu);
+			GlobelMember.theNetWork = NetworkState.offNet;
+			menu.SendMessage("multiEnter");
+			Assert.True(menu.ala.activeSelf && !menu.loginView.activeSelf);
+			menu.SendMessage("AlartOK");
+			Assert.False(menu.ala.activeSelf);
+			GlobelMember.theNetWork = NetworkState.onNet;
+			menu.SendMessage("multiEnter");
+			Assert.True(menu.loginView.activeSelf);
+			menu.SendMessage("ScoreBoard");
+			Host.RunFrames(1);
+			Assert.Equal("ScoreScene", loaded);
+
+			BackMethod back = Under(null, "back", typeof(BackMethod)).GetComponent<BackMethod>();
+			loaded = null;
+			back.SendMessage("backToScene");
+			Host.RunFrames(1);
+			Assert.Equal("MainMenu", loaded);
+			back = Under(null, "back", typeof(BackMethod)).GetComponent<BackMethod>();
+			loaded = null;
+			back.SendMessage("backToScene");
+			Host.RunFrames(1);
+			Assert.Null(loaded);
+			back.SendMessage("GotoGame");
+			Host.RunFrames(1);
+			Assert.Equal("LoadingScene", loaded);
 		}
 	}
 }
