@@ -51,7 +51,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The old shop with one upgrade row; its buy button sends btnBuyEvent.</summary>
-		static GameShopUIManage Shop()
+		internal static GameShopUIManage Shop()
 		{
 			GameShopUIManage shop = Make<GameShopUIManage>("UIShop");
 			GameObject s = shop.gameObject;

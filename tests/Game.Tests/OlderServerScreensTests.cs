@@ -1,0 +1,155 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.OlderScreensTests;
+
+namespace Game.Tests
+{
+	/// <summary>J22: the older login, friend, rank and record screens against the web stand-in.</summary>
+	public class OlderServerScreensTests : GameTest
+	{
+		readonly GameServer server;
+		string loaded;
+
+		public OlderServerScreensTests()
+		{
+			server = StartServer();
+			Host.LevelLoaded += Loaded;
+		}
+
+		public override void Dispose() { Host.LevelLoaded -= Loaded; base.Dispose(); }
+		void Loaded(string level) { loaded = level; }
+
+		static string Persistent(string file) { return Path.Combine(Application.persistentDataPath, file); }
+
+		static string Label(Transform t, string child) { return t.Find(child).GetComponent<UILabel>().text; }
+
+		[Fact]
+		public void J22_OldLoginStoresTheAccountShowsItThenStoresAndShowsTheFriends()
+		{
+			server.Scores["Lin"] = 40;
+			server.Players.Add(new GameServer.Player { Id = "w2", Name = "Mei", Image = "http://images.example/avatar/w2", Level = 3 });
+			MenuControl menu = Under(null, "Camera", typeof(Camera), typeof(MenuControl)).GetComponent<MenuControl>();
+			menu.tag = "MainCamera";
+			menu.enabled = false;
+			menu.go_level = Under(null, "level");
+			menu.go_setting = Under(null, "setting");
+			menu.go_UIShop = Shop().gameObject;
+			Under(null, "Main_Button", typeof(MainMenuButton));
+			Under(null, "Back", typeof(UIPanel));
+			UILabel user = Under(null, "user_name", typeof(UILabel)).GetComponent<UILabel>();
+			UITexture face = Under(null, "face_Image", typeof(UITexture)).GetComponent<UITexture>();
+			Under(null, "LoginView", typeof(LoginVIewControl));
+			WeiboLogin login = Under(null, "login", typeof(WeiboLogin), typeof(UpdateFriends)).GetComponent<WeiboLogin>();
+			Host.RunFrames(1);
+
+			login.SendMessage("theLogin", "w1\nLin\nhttp://images.example/avatar/w1");
+			Assert.True(Await(() => GameObject.Find("LoginView") == null));
+			Assert.Equal(LoginState.weibo, GlobelMember.theLoginState);
+			Assert.Equal("Lin", server.Players.Find(p => p.Id == "w1").Name);
+			Assert.Equal(40, GlobelMember.player.score);
+			Assert.Equal("Lin\nlevel:1", user.text);
+			Assert.NotNull(face.mainTexture);
+			Assert.True(File.Exists(Persistent("w1.png")));
+			Assert.Equal(1, menu.theType);
+
+			login.SendMessage("UpdateFriend", "w2;w3");
+			Assert.True(Await(() => server.FriendLists.ContainsKey("w1")));
+			Assert.Equal(new[] { "w2", "w3" }, server.FriendLists["w1"]);
+			Under(null, "theGrid", typeof(UIGrid));
+			Under(null, "friends", typeof(DownloadFriendsList));
+			Assert.True(Await(() => GameObject.Find("theGrid").transform.childCount == 1));
+			Assert.Equal("Mei", Label(GameObject.Find("theGrid").transform.GetChild(0), "name"));
+			Assert.Equal(3, GlobelMember.playerList[0].level);
+			Assert.True(Await(() => GlobelMember.playerList[0].headPic != null));
+			Assert.False(Logged("Exception"));
+		}
+
+		[Fact]
+		public void ADistanceIsKeptAndUploadedAndTheRankListsTheBestFirst()
+		{
+			PlayerPrefs.SetString("newUserName", "Lin");
+			server.Scores["Mei"] = 40;
+			GameObject runner = Under(null, "runner");
+			runner.tag = "Player";
+			runner.transform.position = new Vector3(5, 0, 0);
+			LastTime last = Under(null, "last", typeof(LastTime)).GetComponent<LastTime>();
+			last.mystyle = new GUIStyle();
+			last.upDateScoreUrl = "http://game-server.example/api/updateScore.php";
+			Host.RunFrames(1);
+			runner.transform.position = new Vector3(300, 0, 0);
+			Host.RunFrames(1);
+			Assert.Equal(0, last.nowP);
+			NotificationCenter.DefaultCenter.PostNotification(last, "StartGame");
+			Host.RunFrames(1);
+			Assert.Equal(29, last.nowP);
+			NotificationCenter.DefaultCenter.PostNotification(last, "LostGameLoop");
+			Assert.Equal(29, PlayerPrefs.GetInt("Linscore"));
+			last.UploadScore();
+			Assert.True(Await(() => server.Scores.ContainsKey("Lin")));
+
+			Under(null, "theGrid", typeof(UIGrid));
+			Under(null, "rank", typeof(DownloadRank));
+			Assert.True(Await(() => GameObject.Find("theGrid").transform.childCount == 2));
+			Transform first = GameObject.Find("theGrid").transform.GetChild(0), second = GameObject.Find("theGrid").transform.GetChild(1);
+			Assert.Equal(new[] { "Mei", "40", "1" }, new[] { Label(first, "name"), Label(first, "score"), Label(first, "order") });
+			Assert.Equal(new[] { "Lin", "29", "2" }, new[] { Label(second, "name"), Label(second, "score"), Label(second, "order") });
+		}
+
+		[Fact]
+		public void AFriendsUploadedLevelRecordIsFetchedBeforeTheLevelLoads()
+		{
+			PlayerPrefs.SetString("userID", "demo_user_0001");
+			Under(null, "friends", typeof(UpdateFriends)).SendMessage("UpdateFriend", "f1;f2");
+			GlobelMember.player.id = "f1";
+			File.WriteAllText(Persistent("NL_f1_1_1.xml"), "<controlRecord><name>Fay</name><image>http://images.example/avatar/f1</image><Index>1.5_0</Index></controlRecord>");
+			Under(null, "upload", typeof(UploadXML));
+			Assert.True(Await(() => server.Files.ContainsKey("NL_f1_1_1.xml")));
+
+			Under(null, "loading", typeof(LoadingScene), typeof(LoadOperating));
+			Assert.True(Await(() => loaded != null));
+			Assert.Equal("MainGame3D", loaded);
+			Assert.Equal("Fay", GlobelMember.playerList[0].name);
+			Assert.Single(GlobelMember.playerList);
+
+			server.Files["NL_user1.xml"] = "<record><x>1</x></record>";
+			Under(null, "xml", typeof(DownloadUserXml)).GetComponent<DownloadUserXml>().StartDownloadPlayersXML();
+			Assert.True(Await(() => File.Exists(Persistent("NL_user1.xml"))));
+			Assert.Contains("<x>1</x>", File.ReadAllText(Persistent("NL_user1.xml")));
+			Assert.False(Logged("Exception"));
+		}
+
+		[Fact]
+		public void FriendCardsShowSexLevelNameAndTheHeadsThatAreFetchedOnceThenReadFromDisk()
+		{
+			GlobelMember.playerList.Add(new UserInfo { name = "Mei", sex = 0, level = 3 });
+			GlobelMember.playerList.Add(new UserInfo { name = "Tao", sex = 1, level = 1 });
+			Under(null, "View Camera", typeof(UIDraggableCamera));
+			Under(Under(null, "loading"), "text", typeof(UILabel)).GetComponent<UILabel>().text = "loading...";
+			GameObject card = Under(null, "card", typeof(MakeFriendCard), typeof(UIDragCamera));
+			foreach (string n in new[] { "gender", "level", "name" }) Under(card, n, typeof(UILabel));
+			Under(card, "image", typeof(UITexture));
+			DownLoadPlayerInfo info = Under(null, "table", typeof(UITable), typeof(DownLoadPlayerInfo)).GetComponent<DownLoadPlayerInfo>();
+			info.item = card;
+			info.GetAllFriends();
+			Assert.True(Await(() => info.transform.childCount == 2));
+			Transform mei = info.transform.GetChild(0), tao = info.transform.GetChild(1);
+			Assert.Equal(new[] { "girl", "level:3", "name:Mei" }, new[] { Label(mei, "gender"), Label(mei, "level"), Label(mei, "name") });
+			Assert.Equal("boy", Label(tao, "gender"));
+			Assert.Equal("", Label(GameObject.Find("loading").transform, "text"));
+			Assert.NotNull(mei.Find("image").GetComponent<UITexture>().material.mainTexture);
+			Assert.True(File.Exists(Persistent("Tao.png")));
+			int asked = server.Requests.Count;
+			info.GetAllFriends();
+			Assert.True(Await(() => info.transform.childCount == 4));
+			Assert.Equal(asked, server.Requests.Count);
+
+			DownloadHeadImage head = Make<DownloadHeadImage>("head");
+			head.userName = "Mei";
+			Under(head.gameObject, "Object01", typeof(MeshRenderer));
+			Wake(head);
+			Assert.True(Await(() => head.transform.Find("Object01").renderer.material.mainTexture != null));
+			Assert.Equal("/api/userImage/HI_Mei.jpg", server.Requests[server.Requests.Count - 1].Path);
+		}
+	}
+}
