@@ -151,5 +151,116 @@ namespace Game.Tests
 			Assert.True(Await(() => head.transform.Find("Object01").renderer.material.mainTexture != null));
 			Assert.Equal("/api/userImage/HI_Mei.jpg", server.Requests[server.Requests.Count - 1].Path);
 		}
+
+		[Fact]
+		public void ChosenFriendsFillTheFreeTopSlotsOnceAndLeaveWhenTapped()
+		{
+			GameChoiceFriends_Manager m = Make<GameChoiceFriends_Manager>("choice");
+			m.items_top = new GameChoiceFriends_item_top[3];
+			m.items_down = new GameChoiceFriends_item_down[5];
+			for (int i = 0; i < 8; i++)
+			{
+				GameObject item = Under(m.gameObject, "item" + i), show = Under(item, "show"), none = Under(item, "null");
+				Button(show, "btn", m.gameObject, i < 3 ? "btnClickTopItem" : "btnClickDownItem");
+				if (i < 3)
+				{
+					GameChoiceFriends_item_top t = m.items_top[i] = item.AddComponent<GameChoiceFriends_item_top>();
+					t.go_show = show; t.go_null = none;
+					t.headtexture = C<UITexture>(item, "head");
+					continue;
+				}
+				GameChoiceFriends_item_down d = m.items_down[i - 3] = item.AddComponent<GameChoiceFriends_item_down>();
+				d.go_show = show; d.go_null = none;
+				d.sp_bg = C<UISprite>(item, "bg"); d.lb_name = C<UILabel>(item, "name"); d.sp_sex = C<UISprite>(item, "sex");
+				d.texture_head = C<UITexture>(item, "head");
+			}
+			Wake(m);
+			Host.RunFrames(1);
+			GameChoiceFriends_item_down[] down = m.items_down;
+			Assert.Equal(new[] { "tester1", "14" }, new[] { down[0].lb_name.text, down[0].sp_sex.spriteName });
+			Assert.Equal("13", down[3].sp_sex.spriteName);
+			Texture2D blank = (Texture2D)Resources.Load("2dUI/Texture/defaultHead");
+			Assert.NotNull(blank);
+			Assert.True(Await(() => System.Array.TrueForAll(down, d => d._texture != blank && d.texture_head.mainTexture == d._texture)));
+			Assert.True(m.items_top[0].go_show.activeSelf && !m.items_top[0].isNull);
+
+			foreach (int i in new[] { 0, 0, 1, 2 }) Click(down[i].transform.Find("show/btn").gameObject);
+			Assert.Same(down[0], m.items_top[1].curidown);
+			Assert.Same(down[1], m.items_top[2].curidown);
+			Assert.Equal("6_select", down[1].sp_bg.spriteName);
+			Assert.False(down[2].isSelect);
+			Assert.Equal(2, m.items_select.Count);
+
+			Click(m.items_top[1].transform.Find("show/btn").gameObject);
+			Assert.True(m.items_top[1].isNull && m.items_top[1].go_null.activeSelf);
+			Assert.False(down[0].isSelect);
+			Assert.Equal("6", down[0].sp_bg.spriteName);
+			Click(down[2].transform.Find("show/btn").gameObject);
+			Assert.Same(down[2], m.items_top[1].curidown);
+			Assert.Equal(5, server.Requests.FindAll(r => r.Path.StartsWith("/mini/uploads/")).Count);
+		}
+
+		[Fact]
+		public void FriendsStandBehindTheRunnerAndABornFrameSpawnsOneBodhiForThePlayerOnly()
+		{
+			GameObject runner = Under(null, "runner", typeof(BoxCollider));
+			runner.tag = "Player";
+			runner.transform.position = new Vector3(500, 0, 0);
+			GlobelMember.playerList.Add(new UserInfo { name = "Mei" });
+			GlobelMember.playerList.Add(new UserInfo { name = "Tao" });
+			AddFriends adder = Make<AddFriends>("adder");
+			adder.target = Under(null, "friendTemplate");
+			Wake(adder);
+			GameObject cam = Under(null, "cam", typeof(Camera), typeof(CameraMoveControl));
+			cam.tag = "MainCamera";
+			cam.GetComponent<CameraMoveControl>().enabled = false;
+			cam.GetComponent<CameraMoveControl>().bodhi = runner.transform;
+			GameObject frame = Under(null, "frame", typeof(BornFrame));
+			Under(frame, "BornPoint").transform.position = new Vector3(40, 7, 0);
+			Host.RunFrames(1);
+			Assert.Equal(new Vector3(420, 19.77921f, 41.57069f), GameObject.Find("Mei").transform.position);
+			Assert.Equal(340f, GameObject.Find("Tao").transform.position.x);
+
+			frame.SendMessage("OnTriggerEnter", Under(null, "rock", typeof(BoxCollider)).collider);
+			Host.RunFrames(1);
+			Assert.Null(GameObject.Find("Bodhi(Clone)"));
+			frame.SendMessage("OnTriggerEnter", runner.collider);
+			Host.RunFrames(1);
+			Assert.Equal(new Vector3(40, 7, 43.11243f), GameObject.Find("Bodhi(Clone)").transform.position);
+			Assert.True(frame == null);
+
+			Under(null, "creator", typeof(CreatFriends)).GetComponent<CreatFriends>().CreatTheFriend(new Vector3(1, 2, 3));
+			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType(typeof(BoxCollider)), c => c.name == "Bodhi(Clone)").Length);
+		}
+
+		[Fact]
+		public void PlayerDataUploadsARecordAndSavesTheDownloadedOneAndLeavesAMissingOneUnsaved()
+		{
+			PlayerPrefs.SetString("model_uid", "me");
+			GlobelMember.LoadLevel_Endless = "el1";
+			string folder = XmlIO.GetDataPath() + "/Record/u1";
+			try
+			{
+				PlayerData data = Under(null, "data", typeof(PlayerData)).GetComponent<PlayerData>();
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+				doc.LoadXml("<root><run>12</run></root>");
+				data.UploadPlayerData(doc, "u1", "el1");
+				Assert.True(Await(() => server.Records.Count == 1));
+				Assert.Equal(new[] { "u1", "el1", "el1", "me" }, new[] { server.Records[0].UserId, server.Records[0].Map, server.Records[0].GameId, server.Records[0].UploaderId });
+
+				data.DownloadPlayerData("u1", "el2");
+				data.DownloadPlayerData("u1", "el1");
+				data.DownloadPlayerHeadPic("u1", "http://images.example/avatar/u1");
+				Assert.True(Await(() => Directory.Exists(folder) && Directory.GetFiles(folder).Length == 2 && server.Requests.Exists(r => r.Path.EndsWith("/el2"))));
+				Host.RunFrames(2);
+				Assert.True(File.Exists(folder + "/headPic.png"));
+				Assert.Equal(2, Directory.GetFiles(folder).Length);
+				Assert.Equal("<root><run>12</run></root>", XmlIO.LoadXML("/Record/u1", "el1").InnerXml);
+			}
+			finally
+			{
+				if (Directory.Exists(folder)) Directory.Delete(folder, true);
+			}
+		}
 	}
 }
