@@ -52,6 +52,10 @@ namespace Game.Tests
 			Assert.NotNull(face.mainTexture);
 			Assert.True(File.Exists(Persistent("w1.png")));
 			Assert.Equal(1, menu.theType);
+			Under(null, "LoginView", typeof(LoginVIewControl));
+			login.SendMessage("theLogin", "w1\nLin\nhttp://images.example/avatar/w1");
+			Assert.True(Await(() => GameObject.Find("LoginView") == null));
+			Assert.Single(server.Requests.FindAll(r => r.Path == "/avatar/w1"));
 
 			login.SendMessage("UpdateFriend", "w2;w3");
 			Assert.True(Await(() => server.FriendLists.ContainsKey("w1")));
