@@ -231,7 +231,7 @@ namespace Game.Tests
 			Assert.Equal("MainGame3D", loaded);
 		}
 
-		GameCareerLevel Tile(string scene, bool first)
+		GameCareerLevel CareerTile(string scene, bool first)
 		{
 			GameCareerLevel l = Make<GameCareerLevel>(scene);
 			l.SceneName = scene;
@@ -249,7 +249,7 @@ namespace Game.Tests
 		{
 			new GameCareer("y2").setgc("y2", true, 2);
 			new GameCareer("p1").setgc("p1", false, 3);
-			GameCareerLevel y2 = Tile("y2", false), y3 = Tile("y3", false), e1 = Tile("e1", true);
+			GameCareerLevel y2 = CareerTile("y2", false), y3 = CareerTile("y3", false), e1 = CareerTile("e1", true);
 			Host.RunFrames(1);
 			Assert.True(y2.sp_stars[1].enabled && !y2.sp_stars[2].enabled);
 			Assert.Equal("bg_d_green", y2.bg.spriteName);
