@@ -17,7 +17,7 @@ namespace Game.Tests
 	/// </summary>
 	public abstract class GameTest : IDisposable
 	{
-		static readonly string persistent = Path.Combine(Path.GetTempPath(), "game-tests-persistent");
+		static readonly string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 		GameServer server;
 
 		protected GameTest()
