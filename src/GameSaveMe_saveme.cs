@@ -71,12 +71,13 @@ public class GameSaveMe_saveme : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Confirming the bank dialog ends the offer here instead of buying, the same as a timeout.
+	/// Confirming the bank dialog buys the diamond pack (shop item 11); the store answers through
+	/// buyDiamond_ok or buyDiamond_no.
 	/// </summary>
 	void yesFun()
 	{
-        NotificationCenter.DefaultCenter.PostNotification(this, "SaveBodhiTimeOut");
-        closeback();
+		ShopMode shopMode = GlobalManager.instance.shopController.GetShopModeByShopId(11);
+		GlobalManager.instance.shopController.buyShop(shopMode);
 	}
 	
 	void noFun()

@@ -278,5 +278,172 @@ namespace Game.Tests
 			Assert.False(game.IsGamePause());
 			Assert.True(stop.GetComponent<Collider>().enabled);
 		}
+
+		/// <summary>The runner jumps and misses the ground: with save-me on, the offer shows.</summary>
+		protected GameSaveMe_saveme DieWithSaveMe()
+		{
+			Play("y1");
+			relive.isDirectDead = false;
+			Host.RunFrames(2);
+			Land();
+			Click(Child(pause, "screen"));
+			Assert.True(Host.RunUntil(() => Object.FindObjectOfType(typeof(GameSaveMe_saveme)) != null, 300));
+			Assert.Equal(bodhiRunState.die, State);
+			return (GameSaveMe_saveme)Object.FindObjectOfType(typeof(GameSaveMe_saveme));
+		}
+
+		[Fact]
+		public void J7_PayingDiamondsRevivesTheRunnerAboveTheNearestGroundAfterTheCount()
+		{
+			GlobalManager.instance.playerInfoController.SetDiamond(5);
+			GameSaveMe_saveme offer = DieWithSaveMe();
+			Assert.Equal("3", offer.lb_diamondCount.text);
+
+			Click(Child(offer.gameObject, "panel_saveme/btn_SaveMe"));
+			Assert.Equal(2, GlobalManager.instance.playerInfoController.GetDiamond());
+			Host.RunFrames(1);
+			Assert.True(offer == null);
+			GameSaveMe_count count = (GameSaveMe_count)Object.FindObjectOfType(typeof(GameSaveMe_count));
+			Assert.Equal("3", count.lb_threeCount.text);
+			Host.RunSeconds(2.1f);
+			Assert.Equal("1", count.lb_threeCount.text);
+			Assert.Equal(bodhiRunState.die, State);
+
+			Assert.True(Host.RunUntil(() => State == bodhiRunState.relive, 40));
+			Vector3 at = bodhi.transform.position;
+			Assert.Equal(500f, at.y);
+			Assert.Contains(GameObject.FindGameObjectsWithTag("groundcollider"), g => g.transform.position.x == at.x);
+			Assert.True(bodhi.GetComponent<BodhiControl>().justGo);
+			Assert.True(RunUntil(() => State == bodhiRunState.run, 120));
+			Host.RunSeconds(3);
+			Assert.Null(GameObject.Find("result_lose"));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void J7_TooFewDiamondsGoToThePurchaseWhichStaysUnpaidAndTheRunEnds()
+		{
+			GameSaveMe_saveme offer = DieWithSaveMe();
+			Click(Child(offer.gameObject, "panel_saveme/btn_SaveMe"));
+			DialogOneButtonView bank = (DialogOneButtonView)Object.FindObjectOfType(typeof(DialogOneButtonView));
+			Assert.Equal(GlobalManager.instance.languageController.GetLanguageByID(71), bank.contentLabel.text);
+			Assert.False(offer.panel_saveme.activeSelf);
+
+			Click(Child(bank.gameObject, "yesBtn"));
+			Assert.Equal(new[] { "com.bodhirun.diamond1" }, Android.Activity.Purchases);
+			Assert.True(Host.RunUntil(() => GameObject.Find("result_lose") != null, 120));
+			Assert.Equal(0, GlobalManager.instance.playerInfoController.GetDiamond());
+			Assert.Equal(bodhiRunState.die, State);
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void AnOfferLeftAloneRunsOutAndEndsTheRun()
+		{
+			GlobalManager.instance.playerInfoController.SetDiamond(5);
+			GameSaveMe_saveme offer = DieWithSaveMe();
+			Host.RunSeconds(2.5f);
+			Assert.True(offer.slider.sliderValue < 0.25f);
+			Assert.True(Host.RunUntil(() => GameObject.Find("result_lose") != null, 60));
+			Assert.True(offer == null);
+			Assert.Equal(5, GlobalManager.instance.playerInfoController.GetDiamond());
+		}
+
+		/// <summary>The NewPlayerManual scene: the level scene's objects and the tutorial's control and UI.</summary>
+		protected NewPlayerManualControl Tutorial()
+		{
+			Play("y1", "NewPlayerManual");
+			NewPlayerManualControl m = new GameObject("NewPlayerManualControl").AddComponent<NewPlayerManualControl>();
+			PlayerManualUI ui = m.gameObject.AddComponent<PlayerManualUI>();
+			m.Manual = Kid(m.gameObject, "Manual");
+			m.manualText = Kid(m.Manual, "text").AddComponent<UILabel>();
+			m.UIBackground = Kid(m.gameObject, "bg");
+			m.Hand = Kid(m.gameObject, "hand");
+			m.finishText = Kid(m.gameObject, "finish").AddComponent<UILabel>();
+			m.continueText = Kid(m.gameObject, "continueText").AddComponent<UILabel>();
+			m.continueButton = Button(m.gameObject, "continue", m.gameObject, "pm_FinishedNewPlayerManual");
+			m.continueButton.SetActive(false);
+			ui.pm_SaveMeButton = Button(m.gameObject, "saveme", m.gameObject, "pm_SaveMeEvent");
+			ui.pm_SaveMeButton.SetActive(false);
+			Host.RunFrames(2);
+			return m;
+		}
+
+		protected string Text(int id) { return GlobalManager.instance.languageController.GetLanguageByID(id); }
+
+		[Fact]
+		public void J9_TheTutorialShowsItsStepsInOrderAndFinishingMarksItDone()
+		{
+			NewPlayerManualControl m = Tutorial();
+			Assert.Equal("y0n", GlobelMember.LoadedLevel);
+			Land();
+
+			Assert.True(RunUntil(() => Time.timeScale == 0, 60));
+			Assert.Equal(Text(60), m.manualText.text);
+			Assert.True(m.Manual.activeSelf);
+			Click(Child(pause, "screen"));
+			Assert.Equal(bodhiRunState.run, State);
+			Host.Tap(Vector2.zero);
+			Host.RunFrames(1);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(bodhiRunState.jumpUp, State);
+			Assert.False(m.Manual.activeSelf);
+
+			Assert.True(RunUntil(() => Time.timeScale == 0, 60));
+			Assert.Equal(Text(61), m.manualText.text);
+			Host.Tap(Vector2.zero);
+			Assert.True(Host.RunUntil(() => State == bodhiRunState.jumpDown, 30));
+			Host.Tap(Vector2.zero);
+			Host.RunFrames(1);
+			Assert.Equal(bodhiRunState.jumpUp, State);
+
+			Assert.True(GlobalManager.instance.playerInfoController.GetIsStudy());
+			Assert.True(RunUntil(() => m.continueButton.activeSelf, 60));
+			Assert.Equal(Text(77), m.finishText.text);
+			Assert.False(GlobalManager.instance.playerInfoController.GetIsStudy());
+			Click(m.continueButton);
+			Assert.Equal("MainMenu", GlobelMember.LoadScene);
+			Host.RunFrames(1);
+			Assert.Equal("GameLoadingScene", loaded);
+			RestartGame();
+			Assert.False(GlobalManager.instance.playerInfoController.GetIsStudy());
+		}
+
+		[Fact]
+		public void ADeathInTheTutorialOffersAFreeSaveMeBackBeforeTheLastRelivePoint()
+		{
+			NewPlayerManualControl m = Tutorial();
+			Land();
+			Assert.True(RunUntil(() => Time.timeScale == 0, 60));
+			Host.Tap(Vector2.zero);
+			Host.RunFrames(2);
+
+			Spawn("DeadZone").SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+			Host.RunFrames(1);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(m.isDead);
+			Click(m.GetComponent<PlayerManualUI>().pm_SaveMeButton);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(m.isDead);
+			Assert.Equal(new Vector3(200, 20, 43.11243f), bodhi.transform.position);
+			Assert.Equal(bodhiRunState.jumpDown, State);
+			Assert.Null(Object.FindObjectOfType(typeof(GameSaveMe_saveme)));
+		}
+
+		[Fact]
+		public void TheNewHandDialogRunsItsCallbackOnATapAndCloses()
+		{
+			int called = 0;
+			GameObject menu = new GameObject("Panel  Start Menu new");
+			GlobalManager.instance.dialogController.showNewHand(menu, () => called++);
+			NewHandDialogView hint = menu.GetComponentInChildren<NewHandDialogView>();
+			Host.RunFrames(1);
+			Assert.Equal(GlobalConfig.SCREEN_VECTOR3, hint.GetComponent<BoxCollider>().size);
+
+			Click(hint.gameObject);
+			Host.RunFrames(1);
+			Assert.Equal(1, called);
+			Assert.True(hint == null);
+		}
 	}
 }
