@@ -94,7 +94,7 @@ namespace Game.Tests
 		/// <summary>Physics' part: the runner touches the level's ground.</summary>
 		protected void Land()
 		{
-			bodhi.SendMessage("OnCollisionEnter", new Collision(GameObject.FindGameObjectWithTag("groundcollider").GetComponent<Collider>()));
+			bodhi.transform.root.SendMessage("OnCollisionEnter", new Collision(GameObject.FindGameObjectWithTag("groundcollider").GetComponent<Collider>()));
 		}
 
 		protected bodhiRunState State { get { return bodhi.GetComponent<BodhiControl>().theRunState; } }
@@ -104,7 +104,7 @@ namespace Game.Tests
 		{
 			return Host.RunUntil(() =>
 			{
-				if (bodhi.GetComponent<Rigidbody>().velocity.y < 0) Land();
+				if (bodhi.transform.root.GetComponent<Rigidbody>().velocity.y < 0) Land();
 				foreach (GameObject c in GameObject.FindGameObjectsWithTag("coin"))
 					if (c.transform.position.x <= bodhi.transform.position.x) c.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
 				return done();
@@ -444,6 +444,97 @@ namespace Game.Tests
 			Host.RunFrames(1);
 			Assert.Equal(1, called);
 			Assert.True(hint == null);
+		}
+
+		/// <summary>A piece placed as MainGameControl places the level's pieces (named after its prefab), once live.</summary>
+		protected GameObject Piece(string name, float x)
+		{
+			GameObject go = Spawn(name);
+			go.name = name;
+			go.transform.position = new Vector3(x, 60, 43.11243f);
+			Assert.True(Host.RunUntil(() => go == null || go.GetComponent<ElementTrigger>() == null, 3));
+			Assert.True(Host.RunUntil(() => GameObject.Find(name) != null, 3));
+			return GameObject.Find(name);
+		}
+
+		protected void Touch(GameObject piece) { piece.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>()); }
+
+		[Fact]
+		public void PickupsActOnTheirTriggers()
+		{
+			Play("e6");
+			Host.RunFrames(2);
+			Land();
+			BodhiControl control = bodhi.GetComponent<BodhiControl>();
+			Touch(Piece("shoes", 100));
+			Assert.Equal(1800f, control.maxSpeed);
+			Assert.NotNull(bodhi.transform.Find("tuowei_Final(Clone)"));
+
+			Touch(Piece("CiTie", 100));
+			Assert.NotNull(bodhi.transform.Find("Bip005/forceFieldBase2(Clone)"));
+			Assert.True(RunUntil(() => GameObject.Find("CiTie") == null, 2));
+			GameObject coin = GameObject.FindGameObjectWithTag("coin");
+			float gap = Vector3.Distance(coin.transform.position, bodhi.transform.position);
+			Assert.True(Host.RunUntil(() => coin.GetComponent<CoinTouch>().ciTieOn, 10));
+			Host.RunFrames(2);
+			Assert.True(Vector3.Distance(coin.transform.position, bodhi.transform.position) < gap);
+
+			GameObject tool = Piece("SlowTool", bodhi.transform.position.x);
+			tool.GetComponent<SlowAction>().type = 0;
+			Touch(tool);
+			Assert.Equal(bodhiRunState.ostrich, State);
+			Assert.Equal("Ostrich(Clone)", bodhi.transform.root.name);
+			Assert.Equal("ostrich_bodhi", bodhi.transform.parent.name);
+			Assert.Equal("0", GlobelMember.player.toolRecords[0].val);
+			Host.RunFrames(2);
+			Assert.Equal(bodhi.transform.root, Camera.main.GetComponent<CameraMoveControl>().taget);
+
+			Touch(Piece("Brambles", bodhi.transform.position.x));
+			Host.RunFrames(2);
+			Assert.Null(bodhi.transform.parent);
+			Assert.Null(GameObject.Find("Ostrich(Clone)"));
+			Assert.Equal(bodhiRunState.jumpDown, State);
+			Assert.Null(GameObject.Find("Brambles"));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void HazardsActOnTheirTriggers()
+		{
+			Play("y1");
+			Host.RunFrames(2);
+			Land();
+			BodhiControl control = bodhi.GetComponent<BodhiControl>();
+			Touch(Piece("ChangeToFall", 100));
+			Assert.Equal(bodhiRunState.jumpDown, State);
+			Land();
+			Touch(Piece("PyramidPier_New", 100).transform.Find("Strike").gameObject);
+			Assert.Equal(-300f, control.xSpeed);
+			Assert.True(bodhi.GetComponent<Animation>().IsPlaying("strike"));
+
+			Piece("BearTrigger", bodhi.transform.position.x + 50);
+			Assert.True(RunUntil(() => GameObject.Find("Bear(Clone)") != null, 90));
+			Host.RunFrames(2);
+			Touch(GameObject.Find("Bear(Clone)"));
+			Assert.Equal("bear_bodhi", bodhi.transform.parent.name);
+			Assert.True(Host.RunUntil(() => State == bodhiRunState.bear, 60));
+			Assert.Null(bodhi.transform.parent);
+			Assert.Equal(1500f, bodhi.GetComponent<Rigidbody>().velocity.x);
+
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+			foreach (string hazard in new[] { "Brambles:43", "Missile/missile:44", "Mummy:46" })
+			{
+				RestartGame();
+				Play("y1");
+				Host.RunFrames(2);
+				string[] path = hazard.Split(':')[0].Split('/');
+				GameObject h = Piece(path[0], 100);
+				Touch(path.Length > 1 ? h.transform.Find(path[1]).gameObject : h);
+				Assert.Equal(int.Parse(hazard.Split(':')[1]), DeadInfo.GetDeadType());
+				Assert.Equal(bodhiRunState.die, State);
+				Assert.True(Host.RunUntil(() => GameObject.Find("result_lose") != null, 90));
+			}
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 	}
 }
