@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -11,20 +10,20 @@ namespace Game.Tests
 	/// </summary>
 	public class LevelTests : GameTest
 	{
-		protected GameObject bodhi, pause, anchor;
-		protected MainGameControl game;
-		protected NewReliveControl relive;
-		protected UILabel coins;
-		protected string loaded;
+		GameObject bodhi, pause;
+		MainGameControl game;
+		NewReliveControl relive;
+		UILabel coins;
+		string loaded;
 
-		protected static GameObject Kid(GameObject parent, string name)
+		static GameObject Kid(GameObject parent, string name)
 		{
 			GameObject go = new GameObject(name);
 			go.transform.parent = parent.transform;
 			return go;
 		}
 
-		protected static GameObject Button(GameObject parent, string name, GameObject target, string handler)
+		static GameObject Button(GameObject parent, string name, GameObject target, string handler)
 		{
 			UIButtonMessage b = Kid(parent, name).AddComponent<UIButtonMessage>();
 			b.target = target;
@@ -33,7 +32,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The career tile's part (the level's name), then the scene's objects.</summary>
-		protected void Play(string level, string scene = "MainGame3D")
+		void Play(string level, string scene = "MainGame3D")
 		{
 			Host.LevelLoaded += l => loaded = l;
 			GlobelMember.LoadedLevel = level;
@@ -71,8 +70,7 @@ namespace Game.Tests
 			Button(pause, "screen", pause, "btn_screenClick");
 
 			GameUIController ui = Make<GameUIController>("Anchor  Center Controller");
-			anchor = ui.gameObject;
-			anchor.transform.parent = root.transform;
+			ui.transform.parent = root.transform;
 			ui.pauseControl = pause;
 
 			GameObject sound = new GameObject("GameOverSound");
@@ -92,15 +90,15 @@ namespace Game.Tests
 		}
 
 		/// <summary>Physics' part: the runner touches the level's ground.</summary>
-		protected void Land()
+		void Land()
 		{
 			bodhi.transform.root.SendMessage("OnCollisionEnter", new Collision(GameObject.FindGameObjectWithTag("groundcollider").GetComponent<Collider>()));
 		}
 
-		protected bodhiRunState State { get { return bodhi.GetComponent<BodhiControl>().theRunState; } }
+		bodhiRunState State { get { return bodhi.GetComponent<BodhiControl>().theRunState; } }
 
 		/// <summary>Runs on the ground, meeting each coin it passes, until the condition holds.</summary>
-		protected bool RunUntil(System.Func<bool> done, int frames)
+		bool RunUntil(System.Func<bool> done, int frames)
 		{
 			return Host.RunUntil(() =>
 			{
@@ -112,14 +110,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>Waits for the camera's fade-in to show the pause button, and taps it.</summary>
-		protected void PauseButton()
+		void PauseButton()
 		{
 			GameObject stop = Child(pause, "stop");
 			Assert.True(RunUntil(() => stop.activeSelf && State == bodhiRunState.run, 90));
 			Click(stop);
 		}
 
-		protected CareerMode Career(string level) { return GlobalManager.instance.careerController.GetCareerModeByName(level); }
+		CareerMode Career(string level) { return GlobalManager.instance.careerController.GetCareerModeByName(level); }
 
 		[Fact]
 		public void J5_ATapJumpsCoinsAndDistanceScoreAndTheEndShowsTheStarsAndUnlocksTheNextLevel()
@@ -280,7 +278,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The runner jumps and misses the ground: with save-me on, the offer shows.</summary>
-		protected GameSaveMe_saveme DieWithSaveMe()
+		GameSaveMe_saveme DieWithSaveMe()
 		{
 			Play("y1");
 			relive.isDirectDead = false;
@@ -350,7 +348,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The NewPlayerManual scene: the level scene's objects and the tutorial's control and UI.</summary>
-		protected NewPlayerManualControl Tutorial()
+		NewPlayerManualControl Tutorial()
 		{
 			Play("y1", "NewPlayerManual");
 			NewPlayerManualControl m = new GameObject("NewPlayerManualControl").AddComponent<NewPlayerManualControl>();
@@ -369,7 +367,7 @@ namespace Game.Tests
 			return m;
 		}
 
-		protected string Text(int id) { return GlobalManager.instance.languageController.GetLanguageByID(id); }
+		string Text(int id) { return GlobalManager.instance.languageController.GetLanguageByID(id); }
 
 		[Fact]
 		public void J9_TheTutorialShowsItsStepsInOrderAndFinishingMarksItDone()
@@ -434,7 +432,7 @@ namespace Game.Tests
 		public void TheNewHandDialogRunsItsCallbackOnATapAndCloses()
 		{
 			int called = 0;
-			GameObject menu = new GameObject("Panel  Start Menu new");
+			GameObject menu = new GameObject("menu");
 			GlobalManager.instance.dialogController.showNewHand(menu, () => called++);
 			NewHandDialogView hint = menu.GetComponentInChildren<NewHandDialogView>();
 			Host.RunFrames(1);
@@ -447,17 +445,18 @@ namespace Game.Tests
 		}
 
 		/// <summary>A piece placed as MainGameControl places the level's pieces (named after its prefab), once live.</summary>
-		protected GameObject Piece(string name, float x)
+		GameObject Piece(string name, float x)
 		{
 			GameObject go = Spawn(name);
 			go.name = name;
 			go.transform.position = new Vector3(x, 60, 43.11243f);
 			Assert.True(Host.RunUntil(() => go == null || go.GetComponent<ElementTrigger>() == null, 3));
 			Assert.True(Host.RunUntil(() => GameObject.Find(name) != null, 3));
+			Host.RunFrames(1);
 			return GameObject.Find(name);
 		}
 
-		protected void Touch(GameObject piece) { piece.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>()); }
+		void Touch(GameObject piece) { piece.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>()); }
 
 		[Fact]
 		public void PickupsActOnTheirTriggers()
@@ -495,6 +494,15 @@ namespace Game.Tests
 			Assert.Null(GameObject.Find("Ostrich(Clone)"));
 			Assert.Equal(bodhiRunState.jumpDown, State);
 			Assert.Null(GameObject.Find("Brambles"));
+
+			Land();
+			Touch(Piece("JointPrivot", bodhi.transform.position.x).transform.Find("Trigger").gameObject);
+			Assert.Equal(bodhiRunState.wave, State);
+			Assert.True(Host.RunUntil(() => bodhi.transform.parent != null, 120));
+			Assert.Equal("bodhi_hand", bodhi.transform.parent.name);
+			Click(Child(pause, "screen"));
+			Assert.Equal(bodhiRunState.jumpUp, State);
+			Assert.Null(bodhi.transform.parent);
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 
