@@ -544,5 +544,42 @@ namespace Game.Tests
 			}
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
+
+		[Fact]
+		public void TheFloorPiecesBuildTheirTracksAndTheWorldPiecesSendTheRunOn()
+		{
+			Play("y1");
+			Host.RunFrames(2);
+			Land();
+			foreach (string name in new[] { "CreateAirFloor", "CreateParisAirFloor", "CreateEasterAirFloor", "CreateSinglePyramidAirFloor",
+				"CreateSingleParisAirFloor", "CreateSingleEasterAirFloor", "CreateUniverseFloor", "CreateUniverseFloor_Oblique" })
+			{
+				GameObject piece = Spawn(name);
+				piece.transform.position = new Vector3(1000, 200, 0);
+				foreach (Component c in piece.GetComponents<MonoBehaviour>()) c.GetType().GetField("count").SetValue(c, 2);
+				Host.RunFrames(2);
+				Assert.True(piece.transform.childCount >= 3, name);
+			}
+
+			loaded = null;
+			Piece("UHTrigger", bodhi.transform.position.x + 40);
+			Assert.True(RunUntil(() => GameObject.Find("UFO(Clone)") != null, 10));
+			Assert.True(RunUntil(() => loaded == "MainGame3D", 60));
+			Assert.Equal("u0", GlobelMember.LoadedLevel);
+
+			RestartGame();
+			Play("y1");
+			Host.RunFrames(2);
+			Land();
+			GameObject hole = Piece("Hole", bodhi.transform.position.x + 400);
+			Assert.True(bodhi.GetComponent<BodhiControl>().isComeHole);
+			Assert.True(hole.GetComponent<Animation>().IsPlaying("open"));
+			loaded = null;
+			Touch(hole);
+			Assert.Equal(bodhiRunState.hole, State);
+			Assert.True(Host.RunUntil(() => loaded == "MainGame3D", 120));
+			Assert.Equal("c0", GlobelMember.LoadedLevel);
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
 	}
 }
