@@ -5,7 +5,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// A career level, pause, save-me and the tutorial. The test makes what the MainGame3D and NewPlayerManual
-	/// scenes hold (the runner from its prefab, the camera, the pause object, the UI anchor, the relive control)
+	/// scenes hold (the runner, the camera, the pause object, the UI anchor, the relive control)
 	/// and delivers the taps, landings and triggers that physics would.
 	/// </summary>
 	public class LevelTests : GameTest
@@ -39,9 +39,19 @@ namespace Game.Tests
 			Application.LoadLevel(scene);
 			Host.RunFrames(1);
 
-			bodhi = Spawn("Bodhi");
-			bodhi.name = "Bodhi";
+			BodhiControl runner = Make<BodhiControl>("Bodhi");
+			bodhi = runner.gameObject;
+			bodhi.tag = "Player";
+			foreach (System.Type t in new[] { typeof(NewFingerControl), typeof(Recorder), typeof(CoinAudioController), typeof(BodhiRunDistant), typeof(Rigidbody), typeof(Animation), typeof(BoxCollider) })
+				bodhi.AddComponent(t);
+			Kid(bodhi, "Shadow").AddComponent<MeshRenderer>();
+			Kid(bodhi, "Bip005");
+			runner.ef = Kid(bodhi, "ef");
+			runner.jumpSpeed = 600;
+			runner.gravity = -800;
+			runner.maxSpeed = 1000;
 			bodhi.transform.position = new Vector3(0, 60, 43.11243f);
+			Wake(runner);
 
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
@@ -327,7 +337,7 @@ namespace Game.Tests
 			Assert.Equal(GlobalManager.instance.languageController.GetLanguageByID(71), bank.contentLabel.text);
 			Assert.False(offer.panel_saveme.activeSelf);
 
-			Click(Child(bank.gameObject, "yesBtn"));
+			Click(bank.okLabel.transform.parent.gameObject);
 			Assert.Equal(new[] { "com.bodhirun.diamond1" }, Android.Activity.Purchases);
 			Assert.True(Host.RunUntil(() => GameObject.Find("result_lose") != null, 120));
 			Assert.Equal(0, GlobalManager.instance.playerInfoController.GetDiamond());
