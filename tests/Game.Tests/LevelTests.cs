@@ -114,7 +114,7 @@ namespace Game.Tests
 			{
 				if (bodhi.transform.root.GetComponent<Rigidbody>().velocity.y < 0) Land();
 				foreach (GameObject c in GameObject.FindGameObjectsWithTag("coin"))
-					if (c.transform.position.x <= bodhi.transform.position.x) c.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+					if (c.transform.position.x <= bodhi.transform.position.x) Touch(c);
 				return done();
 			}, frames);
 		}
@@ -334,7 +334,7 @@ namespace Game.Tests
 			GameSaveMe_saveme offer = DieWithSaveMe();
 			Click(Child(offer.gameObject, "panel_saveme/btn_SaveMe"));
 			DialogOneButtonView bank = (DialogOneButtonView)Object.FindObjectOfType(typeof(DialogOneButtonView));
-			Assert.Equal(GlobalManager.instance.languageController.GetLanguageByID(71), bank.contentLabel.text);
+			Assert.Equal(Text(71), bank.contentLabel.text);
 			Assert.False(offer.panel_saveme.activeSelf);
 
 			Click(bank.okLabel.transform.parent.gameObject);
@@ -426,7 +426,7 @@ namespace Game.Tests
 			Host.Tap(Vector2.zero);
 			Host.RunFrames(2);
 
-			Spawn("DeadZone").SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+			Touch(Spawn("DeadZone"));
 			Host.RunFrames(1);
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(m.isDead);
