@@ -87,8 +87,8 @@ public class ModelSocialFriend
 
 	public static void SaveFriendRecord(string strResult)
 	{
-		// Skipped when there is no social login type.
-		if (xSocialManager.instance.playerController.getLoginType() == string.Empty)
+		// Skipped when neither the x login nor the ShareSDK login is on.
+		if (xSocialManager.instance.playerController.getLoginType() == string.Empty && !ModelSocialUser.isLogin)
 		{
 			return;
 		}

@@ -176,7 +176,7 @@ public class SocialController : MonoBehaviour
 						ModelSocialUser.saveInLocal(user);
 
 						if (isLoadImage) {
-
+								starMenu.FeedBack_weibo(user.imageUrl, user.id);
 						}
 
 						StartCoroutine(PHPManage.addUserAction(user));
@@ -235,18 +235,24 @@ public class SocialController : MonoBehaviour
 						Dictionary<string, object> userBack = JsonReader.Deserialize<Dictionary<string, object>>(w.text);
 
 						// The picture URL is built from the uid and not read from the reply.
-						ModelSocialUser.saveInLocal(new ModelSocialUser {
+						ModelSocialUser user = new ModelSocialUser {
 								type = ModelSocialUserType.facebook,
 								id = token.uid,
 								name = ReadFileTool.getKey(userBack, "username").ToString(),
 								imageUrl = "https://graph.facebook.com/" + token.uid + "/picture?type=normal",
 								gender = ReadFileTool.getKey(userBack, "gender").ToString(),
-								token = token.access_token
-						});
+								token = token.access_token,
+								expires_in = token.expires_in
+						};
+						ModelSocialUser.saveInLocal(user);
 
 						if (isLoadImage) {
-
+								starMenu.FeedBack_facebook(user.imageUrl, user.id);
 						}
+
+						StartCoroutine(PHPManage.addUserAction(user));
+
+						StartCoroutine(loadFriendList_facebook(user));
 
 						//ui 通知
 						if (GameObject.Find("Panel  Start Menu new") != null) {
