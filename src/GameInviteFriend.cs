@@ -34,8 +34,8 @@ public class GameInviteFriend : MonoBehaviour {
 		panelGameInvite.SetActive(true);
 		// getFriend data
 		#region
-		if(IODataFriend.isLogin == true){
-			if(IODataFriend.getUnserID("type") == "sina"){
+		if(ModelSocialUser.isLogin == true){
+			if(new ModelSocialUser().getSocialType() == "sina"){
 				StartCoroutine(HttpFriendData_weibo());
 			}else
 			{
@@ -72,7 +72,6 @@ public class GameInviteFriend : MonoBehaviour {
 	}
 	
 	private void initViewAfterHttp_facebook(string responseStr){
-		responseStr = "{\"data\":[{\"gender\":\"male\",\"name\":\"Sample User\",\"username\":\"sample.user\",\"id\":\"100000000000001\"},{\"gender\":\"male\",\"name\":\"Test Friend\",\"username\":\"testfriend\",\"id\":\"100000000000002\"}],\"paging\":{\"next\":\"httpusername&access_token=&limit=5000&offset=5000&__after_id=100000000000002\"}}";
 		JsonData jd = JsonMapper.ToObject(responseStr);
 		listPanel = new List<GameInviteFriend_ManPanel>();
 		JsonData jdBigData = jd["data"];
@@ -102,8 +101,8 @@ public class GameInviteFriend : MonoBehaviour {
 	}
 	
 	IEnumerator HttpFriendData_weibo(){
-		string id = IODataFriend.getUnserID("ID");
-		string token = IODataFriend.getUnserID("Token");
+		string id = new ModelSocialUser().getUID();
+		string token = new ModelSocialUser().getToken();
 		
 		string url = "https://api.weibo.com/2/friendships/friends/bilateral.json?"
 		+"access_token=" + token + "&uid=" + id;	
@@ -121,8 +120,8 @@ public class GameInviteFriend : MonoBehaviour {
 	}
 	
 	IEnumerator HttpFriendData_facebook(){
-		string id = IODataFriend.getUnserID("ID");
-		string token = IODataFriend.getUnserID("Token");
+		string id = new ModelSocialUser().getUID();
+		string token = new ModelSocialUser().getToken();
 		string url = "https://graph.facebook.com/" + id + "/friends?fields=gender,name,username&access_token=" + token;
 		WWW w = new WWW(url);
 		yield return w;
@@ -136,7 +135,7 @@ public class GameInviteFriend : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Collects the selected friends as id and name pairs and serialises them to JSON.
+	/// Collects the selected friends as id and name pairs and sends them to the server as an invite.
 	/// </summary>
 	private void btn_invite(){
 		// 转化成json数据
@@ -151,7 +150,7 @@ public class GameInviteFriend : MonoBehaviour {
 				pim.friends.Add(man);
 			}
 		}
-		string jsonString = JsonMapper.ToJson(pim);
+		StartCoroutine(PHPManage.setMessageAction(pim));
 	}
 	
 	private void btn_canel(){

@@ -37,9 +37,9 @@ public class GameInviteFriend_ManPanel : MonoBehaviour {
 			showName = ManName.Substring(0,6)+".";
 		}
 		lb_Name.text = showName;
-		// Only the exact value "m" picks the first icon. "male" and every other value pick the
+		// Weibo's "m" and Facebook's "male" pick the first icon; every other value picks the
 		// second.
-		if(ManSex == "m")
+		if(ManSex == "m" || ManSex == "male")
 		{
 			sp_sex.spriteName = "14";
 		}else{

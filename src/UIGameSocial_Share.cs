@@ -36,7 +36,7 @@ public class UIGameSocial_Share : MonoBehaviour {
         string roleDistance = distance.ToString();
         btn_content.text = GlobalManager.instance.languageController.GetLanguageByID(24);
 
-        if (gameType == GameType.endless)
+        if (gameType == GameType.career)
         {
             string sceneName = getLvName();
             // Drops the first character of the level name, which getLvName reads as the role
