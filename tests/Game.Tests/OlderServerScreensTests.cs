@@ -254,8 +254,9 @@ namespace Game.Tests
 
 				data.DownloadPlayerData("u1", "el2");
 				data.DownloadPlayerData("u1", "el1");
+				Assert.True(Await(() => Directory.Exists(folder) && server.Requests.Exists(r => r.Path.EndsWith("/el2"))));
 				data.DownloadPlayerHeadPic("u1", "http://images.example/avatar/u1");
-				Assert.True(Await(() => Directory.Exists(folder) && Directory.GetFiles(folder).Length == 2 && server.Requests.Exists(r => r.Path.EndsWith("/el2"))));
+				Assert.True(Await(() => Directory.GetFiles(folder).Length == 2));
 				Host.RunFrames(2);
 				Assert.True(File.Exists(folder + "/headPic.png"));
 				Assert.Equal(2, Directory.GetFiles(folder).Length);
