@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// End screen for endless mode. It counts up points and distance, pays the points into the coin
-/// total and ranks the player against the listed players.
+/// total, ranks the player against the listed players and uploads the run.
 /// </summary>
 public class GameOver_Endless : MonoBehaviour {
 	public Transform pos1;
@@ -49,6 +49,8 @@ public class GameOver_Endless : MonoBehaviour {
 		
 		initResultPanel(getPoint, distance);
 		initBottomViewTest(distance);
+		// Uploads the run that Recorder has just saved, where the friends download it from.
+		gameObject.AddComponent<PlayerData>().UploadPlayerData(GlobelMember.player.id, GlobelMember.LoadedEL);
 		
 		// Without a social SDK the share button is hidden and home moves to the centre.
 		if(xSocialManager.instance.AppSDKType == SocialType.None){

@@ -88,6 +88,7 @@ public class PHPManage : MonoBehaviour
 			
 			Debug.Log("----downloadMuliAction----w.text--" + w.text);
 			ModelSocialFriend.SaveFriendRecord(w.text);
+			analyzeAndSaveFriendData_byMap(w.text);
 		}
 		
 		
@@ -303,8 +304,28 @@ public class PHPManage : MonoBehaviour
 			return "{\"result\":\"true\",\"message\":\"xx\", \"output\": [ {\"user_id\":\"A1\" , \"record\":[ { \"game_id\" :\"el1\" , \"content\": \"xxxxx\"}, { \"game_id\" :\"el2\" , \"content\": \"xxxxx\"} ]    } , {\"user_id\":\"A2\" , \"record\":[ { \"game_id\" :\"el3\" , \"content\": \"xxxxx\"}, { \"game_id\" :\"el4\" , \"content\": \"xxxxx\"} ]    }	]}";
 		}
 		
+		//解析按地图返回的数据，保存朋友的录像 Record/<user_id>/<game_id>
 		public void analyzeAndSaveFriendData_byMap(string jsonInfo)
 		{
+			JsonData mydata = JsonMapper.ToObject(jsonInfo);
+			if ((string)mydata["result"] == "true")
+			{
+				JsonData output = mydata["output"];
+				for (int i = 0; i < output.Count; i++)
+				{
+					JsonData records = output[i]["record"];
+					
+					string game_id = (string)output[i]["game_id"];
+					for (int j = 0; j < records.Count; j++)
+					{
+						// A friend without a record on this map comes as false.
+						if (records[j]["content"].ToString() != "False")
+						{
+							XmlIO.SaveXML(records[j]["content"].ToString(), "/Record/" + records[j]["user_id"].ToString(), game_id);
+						}
+					}
+				}
+			}
 		}
 		
 		//伪数据

@@ -205,16 +205,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void FriendsStandBehindTheRunnerAndABornFrameSpawnsOneBodhiForThePlayerOnly()
+		public void ABornFrameSpawnsOneBodhiForThePlayerOnly()
 		{
 			GameObject runner = Under(null, "runner", typeof(BoxCollider));
 			runner.tag = "Player";
 			runner.transform.position = new Vector3(500, 0, 0);
-			GlobelMember.playerList.Add(new UserInfo { name = "Mei" });
-			GlobelMember.playerList.Add(new UserInfo { name = "Tao" });
-			AddFriends adder = Make<AddFriends>("adder");
-			adder.target = Under(null, "friendTemplate");
-			Wake(adder);
 			GameObject cam = Under(null, "cam", typeof(Camera), typeof(CameraMoveControl));
 			cam.tag = "MainCamera";
 			cam.GetComponent<CameraMoveControl>().enabled = false;
@@ -222,8 +217,6 @@ namespace Game.Tests
 			GameObject frame = Under(null, "frame", typeof(BornFrame));
 			Under(frame, "BornPoint").transform.position = new Vector3(40, 7, 0);
 			Host.RunFrames(1);
-			Assert.Equal(new Vector3(420, 19.77921f, 41.57069f), GameObject.Find("Mei").transform.position);
-			Assert.Equal(340f, GameObject.Find("Tao").transform.position.x);
 
 			frame.SendMessage("OnTriggerEnter", Under(null, "rock", typeof(BoxCollider)).collider);
 			Host.RunFrames(1);

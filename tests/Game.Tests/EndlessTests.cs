@@ -1,0 +1,226 @@
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The endless run (J8). The test makes what the MainGame3D scene holds (the runner, the friends'
+	/// placer bound to it, the camera, the pause object, the UI anchor, the relive control) and
+	/// delivers the landings and triggers that physics would.
+	/// </summary>
+	public class EndlessTests : GameTest
+	{
+		const string FriendRun = "<root><deadinfo>46</deadinfo><rundistant>12</rundistant><rundis>1200</rundis><opera>0.5,400_60,y</opera><opera>0.6,460_70,y</opera></root>";
+
+		GameObject bodhi, pause;
+		GameServer server;
+		string loaded;
+
+		/// <summary>The test base keeps GlobelMember.player's object from test to test (an outfit worn in another test stays on it); a new process starts with a new one.</summary>
+		public EndlessTests()
+		{
+			GlobelMember.player = new UserInfo();
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			foreach (string id in new[] { "F1", "F2", "BB" })
+				if (Directory.Exists(XmlIO.GetDataPath() + "Record/" + id)) Directory.Delete(XmlIO.GetDataPath() + "Record/" + id, true);
+		}
+
+		static GameObject Kid(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+
+		static GameObject Button(GameObject parent, string name, GameObject target, string handler)
+		{
+			UIButtonMessage b = Kid(parent, name).AddComponent<UIButtonMessage>();
+			b.target = target;
+			b.functionName = handler;
+			return b.gameObject;
+		}
+
+		/// <summary>The menu's endless button and the loading screen, then the scene's objects.</summary>
+		void Endless()
+		{
+			Host.LevelLoaded += l => loaded = l;
+			Make<GameStartMenuControl>("menu").loadEndLess();
+			Host.RunFrames(1);
+			Assert.Equal("GameLoadingScene", loaded);
+			Application.LoadLevel(GlobelMember.LoadScene);
+			Host.RunFrames(1);
+
+			AddFriends friends = Make<AddFriends>("AddFriends");
+			BodhiControl runner = Make<BodhiControl>("Bodhi");
+			bodhi = runner.gameObject;
+			bodhi.tag = "Player";
+			foreach (System.Type t in new[] { typeof(NewFingerControl), typeof(Recorder), typeof(CoinAudioController), typeof(BodhiRunDistant), typeof(SkinMeshSystem), typeof(Rigidbody), typeof(Animation), typeof(BoxCollider) })
+				bodhi.AddComponent(t);
+			Kid(bodhi, "Shadow").AddComponent<MeshRenderer>();
+			Kid(bodhi, "Bip005");
+			runner.ef = Kid(bodhi, "ef");
+			runner.jumpSpeed = 600;
+			runner.gravity = -800;
+			runner.maxSpeed = 1000;
+			bodhi.transform.position = new Vector3(0, 60, 43.11243f);
+			Wake(runner);
+			friends.target = bodhi;
+
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			cam.AddComponent<AudioSource>();
+			cam.AddComponent<BGAControler>();
+			CameraMoveControl follow = cam.AddComponent<CameraMoveControl>();
+			follow.jumpLimited = 300;
+			follow.fallLimited = -100;
+
+			GameObject root = new GameObject("UI Root");
+			GamePauseControl p = Make<GamePauseControl>("Prefab_GamePause");
+			pause = p.gameObject;
+			pause.transform.parent = root.transform;
+			p.PausePanel_career = Kid(pause, "career").transform;
+			p.PausePanel_endless = Kid(pause, "endless").transform;
+			p.sp_star = Kid(pause, "star");
+			p.go_point = Kid(pause, "point");
+			p.go_Stop = Button(pause, "stop", pause, "btnPause");
+			p.btnListArr = new UIImageButton[0];
+			p.btnList = new UIButton[0];
+			Button(pause, "screen", pause, "btn_screenClick");
+
+			GameUIController ui = Make<GameUIController>("Anchor  Center Controller");
+			ui.transform.parent = root.transform;
+			ui.pauseControl = pause;
+			GameObject sound = new GameObject("GameOverSound");
+			sound.AddComponent<AudioSource>();
+			sound.AddComponent<GameOverSoundManage>();
+			new GameObject("_IOSDoor").AddComponent<IOSDoor>();
+			new GameObject("ReliveControl").AddComponent<NewReliveControl>();
+
+			MainGameControl game = Make<MainGameControl>("MainGameControl");
+			game.tag = "GameController";
+			game.coins = Kid(root, "coins").AddComponent<UILabel>();
+			game.panelPause = pause;
+			Wake(p);
+			Wake(ui);
+			Wake(game);
+			Wake(friends);
+		}
+
+		/// <summary>Physics' part: each runner that falls touches the ground.</summary>
+		void Land()
+		{
+			Collision ground = new Collision(GameObject.FindGameObjectWithTag("groundcollider").GetComponent<Collider>());
+			foreach (GameObject r in GameObject.FindGameObjectsWithTag("Player"))
+				if (r.transform.root.GetComponent<Rigidbody>().velocity.y <= 0) r.transform.root.SendMessage("OnCollisionEnter", ground);
+		}
+
+		bool Run(System.Func<bool> done, int frames)
+		{
+			return Host.RunUntil(() =>
+			{
+				Land();
+				foreach (GameObject c in GameObject.FindGameObjectsWithTag("coin"))
+					if (c.transform.position.x <= bodhi.transform.position.x) c.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+				return done();
+			}, frames);
+		}
+
+		/// <summary>The friends step's part, as RecordFriend.LoadFriendRecord does for each friend with a record on the map.</summary>
+		static void Friend(string id, string name)
+		{
+			GlobelMember.playerList.Add(new UserInfo { id = id, name = name });
+			UserTempData.SetOperateIndex(id, 0);
+		}
+
+		NewFingerControl Ghost()
+		{
+			return System.Array.Find(Object.FindObjectsOfType(typeof(NewFingerControl)), f => ((NewFingerControl)f).isAI) as NewFingerControl;
+		}
+
+		/// <summary>Runs frames until the condition holds, giving the web stand-in time to answer.</summary>
+		static bool Await(System.Func<bool> condition)
+		{
+			System.DateTime end = System.DateTime.Now.AddSeconds(10);
+			while (!condition() && System.DateTime.Now < end)
+			{
+				Host.RunFrames(1);
+				System.Threading.Thread.Sleep(1);
+			}
+			return condition();
+		}
+
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+		}
+
+		[Fact]
+		public void J8_SegmentsFollowOnAFriendRunsItsDownloadedRecordAndTheEndRanksPaysAndUploads()
+		{
+			server = StartServer();
+			lock (server.Sync) server.Records.Add(new GameServer.Record { UserId = "F1", Map = "el1", Content = FriendRun });
+			// The friends step (xFriendController.downRecord): PHPManage downloads the records of the next maps.
+			xSocialManager.instance.phpManage.downloadMuliRecord("[\"F1\",\"F2\"]", "[\"el1\",\"el2\"]");
+			Assert.True(Await(() => File.Exists(XmlIO.GetDataPath() + "Record/F1/el1.dat")));
+			Assert.False(Directory.Exists(XmlIO.GetDataPath() + "Record/F2"));
+			Friend("F1", "Mia");
+
+			Endless();
+			Assert.Equal("el1", GlobelMember.LoadedEL);
+			Assert.Equal("y0", GlobelMember.LoadedLevel);
+			Host.RunFrames(1);
+			NewFingerControl ghost = Ghost();
+			Assert.Equal("Bodhi", ghost.name);
+			Assert.Equal(new Vector3(-80, 19.77921f, 41.57069f), ghost.transform.position);
+			Assert.Equal(2, ghost.info.operaRecords.Count);
+			Assert.Equal(12, UserRunData.GetPlayerRunDistant("F1"));
+			Assert.Equal(bodhi.transform, Camera.main.GetComponent<CameraMoveControl>().bodhi);
+			Assert.Equal(2, Object.FindObjectsOfType(typeof(CreatFloor)).Length);
+
+			Assert.True(Run(() => ghost.info.operaRecordsIndex == 1, 30));
+			Assert.InRange(ghost.transform.position.x, 400f, 440f);
+			Assert.Equal(43.11243f, ghost.transform.position.z);
+			Assert.Equal(bodhiRunState.jumpUp, ghost.GetComponent<BodhiControl>().theRunState);
+			Assert.True(Run(() => ghost == null, 10));
+			GUIText[] notices = GameObject.Find("Prefab_DeathFriendInfo(Clone)").GetComponentsInChildren<GUIText>();
+			Assert.Contains("Mia was stopped by a mummy at 12m", System.Array.ConvertAll(notices, t => t.text));
+
+			Assert.True(Run(() => Object.FindObjectsOfType(typeof(CreatFloor)).Length == 5, 300));
+			float[] floors = System.Array.ConvertAll(Object.FindObjectsOfType(typeof(CreatFloor)), f => ((CreatFloor)f).transform.position.x);
+			Assert.Equal(new[] { -500f, 0, 1200, 2400, 3600 }, floors);
+			Assert.Contains(Object.FindObjectsOfType(typeof(CreatCoins)), c => ((CreatCoins)c).transform.position.x == 4100);
+			int coins = GlobalManager.instance.playerInfoController.GetCoin();
+
+			Click(Child(pause, "screen"));
+			Assert.True(Host.RunUntil(() => GameObject.Find("result_less") != null, 300));
+			Assert.Null(GameObject.Find("result_lose"));
+			int distance = RunDistant.GetRunDistant();
+			Assert.True(distance > 30);
+			GameOver_Endless end = GameObject.Find("result_less").GetComponent<GameOver_Endless>();
+			Host.RunSeconds(3);
+			Assert.Equal(distance.ToString(), end.lb_less_distance.text);
+			int paid = PlayerScore.GetGold(PlayerScore.GetScore(0));
+			Assert.Equal(paid.ToString(), end.lb_less_point.text);
+			Assert.Equal(coins + paid, GlobalManager.instance.playerInfoController.GetCoin());
+			GameOver_Endless_GUI cards = end.GetComponent<GameOver_Endless_GUI>();
+			Assert.Equal(distance + "M", Field(Field(cards, "user"), "distance"));
+			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "user"), "rankImage")).name);
+			Assert.Equal("Mia", Field(Field(cards, "friend1"), "name"));
+			Assert.Equal("rank_2", ((Texture2D)Field(Field(cards, "friend1"), "rankImage")).name);
+
+			Assert.True(Await(() => { lock (server.Sync) return server.Records.Exists(r => r.UserId == "BB"); }));
+			GameServer.Record mine = server.Records.Find(r => r.UserId == "BB");
+			Assert.Equal("el1", mine.Map);
+			Assert.Contains("<rundistant>" + distance + "</rundistant>", mine.Content);
+			Assert.Contains(",y</opera>", mine.Content);
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+	}
+}
