@@ -15,7 +15,6 @@ namespace Game.Tests
 		const string FriendRun = "<root><deadinfo>46</deadinfo><rundistant>12</rundistant><rundis>1200</rundis><opera>0.5,400_60,y</opera><opera>0.6,460_70,y</opera></root>";
 
 		GameObject bodhi, pause;
-		GameServer server;
 		string loaded;
 
 		/// <summary>The test base keeps GlobelMember.player's object from test to test (an outfit worn in another test stays on it); a new process starts with a new one.</summary>
@@ -55,7 +54,11 @@ namespace Game.Tests
 			Assert.Equal("GameLoadingScene", loaded);
 			Application.LoadLevel(GlobelMember.LoadScene);
 			Host.RunFrames(1);
+			Scene();
+		}
 
+		void Scene()
+		{
 			AddFriends friends = Make<AddFriends>("AddFriends");
 			BodhiControl runner = Make<BodhiControl>("Bodhi");
 			bodhi = runner.gameObject;
@@ -116,7 +119,9 @@ namespace Game.Tests
 		/// <summary>Physics' part: each runner that falls touches the ground.</summary>
 		void Land()
 		{
-			Collision ground = new Collision(GameObject.FindGameObjectWithTag("groundcollider").GetComponent<Collider>());
+			GameObject floor = GameObject.FindGameObjectWithTag("groundcollider");
+			if (floor == null) return;
+			Collision ground = new Collision(floor.GetComponent<Collider>());
 			foreach (GameObject r in GameObject.FindGameObjectsWithTag("Player"))
 				if (r.transform.root.GetComponent<Rigidbody>().velocity.y <= 0) r.transform.root.SendMessage("OnCollisionEnter", ground);
 		}
@@ -164,7 +169,7 @@ namespace Game.Tests
 		[Fact]
 		public void J8_SegmentsFollowOnAFriendRunsItsDownloadedRecordAndTheEndRanksPaysAndUploads()
 		{
-			server = StartServer();
+			GameServer server = StartServer();
 			lock (server.Sync) server.Records.Add(new GameServer.Record { UserId = "F1", Map = "el1", Content = FriendRun });
 			// The friends step (xFriendController.downRecord): PHPManage downloads the records of the next maps.
 			xSocialManager.instance.phpManage.downloadMuliRecord("[\"F1\",\"F2\"]", "[\"el1\",\"el2\"]");
@@ -185,6 +190,7 @@ namespace Game.Tests
 			Assert.Equal(2, Object.FindObjectsOfType(typeof(CreatFloor)).Length);
 
 			Assert.True(Run(() => ghost.info.operaRecordsIndex == 1, 30));
+			Assert.True(ghost.GetComponent<BodhiRunDistant>() == null);
 			Assert.InRange(ghost.transform.position.x, 400f, 440f);
 			Assert.Equal(43.11243f, ghost.transform.position.z);
 			Assert.Equal(bodhiRunState.jumpUp, ghost.GetComponent<BodhiControl>().theRunState);
@@ -221,6 +227,137 @@ namespace Game.Tests
 			Assert.Contains("<rundistant>" + distance + "</rundistant>", mine.Content);
 			Assert.Contains(",y</opera>", mine.Content);
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void GlobelMapHandsOutTheMapsInOrderThenAtRandomAndEveryMapItCanHandOutHasItsListOfSegments()
+		{
+			for (int i = 0; i <= 300; i++)
+			{
+				System.Xml.XmlNodeList list = XmlIO.LoadXML("Xml/Endless", "el" + i).SelectSingleNode("root").ChildNodes;
+				Assert.True(list.Count > 0, "el" + i);
+				foreach (System.Xml.XmlElement m in list)
+					Assert.NotNull(XmlIO.LoadXML("Xml/Endless/Segment", m.InnerText));
+			}
+			Assert.NotNull(XmlIO.LoadXML("Xml/Endless/Segment", "default"));
+
+			Assert.Equal("el1", GlobelMember.map.getNextMapName_fivemap());
+			Assert.Equal("el2", GlobelMember.map.getNextMapName_fivemap());
+			RestartGame();
+			Assert.Equal("el3", GlobelMember.map.getNextMapName_fivemap());
+			PlayerPrefs.SetInt("CurMapIndex", 298);
+			RestartGame();
+			Assert.Equal("el299", GlobelMember.map.getNextMapName_fivemap());
+			Assert.Equal("el300", GlobelMember.map.getNextMapName_fivemap());
+			for (int i = 0; i < 40; i++)
+			{
+				int n = int.Parse(GlobelMember.map.getNextMapName_fivemap().Substring(2));
+				Assert.InRange(n, 0, 299);
+			}
+		}
+
+		[Fact]
+		public void TheSoloButtonHidesTheFriendsAndShowsThemAgainAndGoesWithTheGameOver()
+		{
+			StartServer();
+			Friend("F1", "Mia");
+			XmlIO.SaveXML("<root><opera>30,3000_60,y</opera></root>", "/Record/F1", "el1");
+			Endless();
+			Host.RunFrames(2);
+			GameObject solo = GameObject.Find("Prefab_SoloButton(Clone)");
+			GameObject button = Child(solo, "Panel/Button");
+			Assert.False(button.activeSelf);
+			NewFingerControl ghost = Ghost();
+			Assert.True(Run(() => button.activeSelf, 60));
+			Assert.Equal("Mia", Field(ghost.GetComponent<NPC>(), "userName"));
+			Assert.True(ghost.GetComponent<LineRenderer>().enabled);
+			Assert.Equal("solo_hide_en", button.GetComponent<UISprite>().spriteName);
+
+			Click(button);
+			Assert.True(UserTempData.isWearInvisibilityCloak);
+			Assert.Equal("solo_show_en", button.GetComponent<UISprite>().spriteName);
+			Assert.False(Child(ghost.gameObject, "Shadow").activeSelf);
+			Assert.False(ghost.GetComponent<LineRenderer>().enabled);
+			Assert.False(ghost.GetComponent<NPC>().enabled);
+			Assert.True(Child(bodhi, "Shadow").activeSelf);
+			Click(button);
+			Assert.True(UserTempData.isWearInvisibilityCloak);
+
+			Host.RunSeconds(0.6f);
+			Click(button);
+			Assert.False(UserTempData.isWearInvisibilityCloak);
+			Assert.Equal("solo_hide_en", button.GetComponent<UISprite>().spriteName);
+			Assert.True(Child(ghost.gameObject, "Shadow").activeSelf);
+			Assert.True(ghost.GetComponent<NPC>().enabled);
+
+			NotificationCenter.DefaultCenter.PostNotification(null, "GameOver");
+			Host.RunFrames(1);
+			Assert.True(solo == null);
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void AFriendStepsOutAtTheEndOfItsWorldAndGoesOnFromThereInTheNextOne()
+		{
+			Friend("F1", "Mia");
+			XmlIO.SaveXML("<root><rundistant>30</rundistant><opera>0.3,300_60,y</opera><opera>0.2,100_60,e</opera></root>", "/Record/F1", "el1");
+			Endless();
+			Host.RunFrames(1);
+			NewFingerControl ghost = Ghost();
+			Assert.True(Run(() => !ghost.gameObject.activeSelf, 30));
+			Assert.True(ghost != null);
+			Assert.Equal(1, UserTempData.GetOperateIndex("F1"));
+			Assert.False(UserTempData.IsPlayerDead("F1"));
+			Assert.Null(GameObject.Find("Prefab_DeathFriendInfo(Clone)"));
+
+			GameObject gate = Spawn("Transmit");
+			gate.GetComponent<TransmitAction>().world = "e";
+			gate.transform.position = new Vector3(bodhi.transform.position.x, 60, 43.11243f);
+			Assert.True(Run(() => loaded == "MainGame3D", 5));
+			Host.RunFrames(1);
+			Assert.Equal("e0", GlobelMember.LoadedLevel);
+			Scene();
+			Host.RunFrames(1);
+			ghost = Ghost();
+			Assert.Equal(1, ghost.info.operaRecordsIndex);
+			Assert.True(Run(() => ghost == null, 15));
+			Assert.True(UserTempData.IsPlayerDead("F1"));
+			Assert.NotNull(GameObject.Find("Prefab_DeathFriendInfo(Clone)"));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void TheEndRanksTiedFriendsTogetherAndAgainPlaysTheNextPlannedMapWhileHomeGoesToTheMenu()
+		{
+			Friend("F1", "Mia");
+			Friend("F2", "Alexandrina");
+			foreach (string id in new[] { "F1", "F2" })
+				XmlIO.SaveXML("<root><rundistant>1000</rundistant><opera>60,9000_60,y</opera></root>", "/Record/" + id, "el1");
+			Endless();
+			Assert.True(Run(() => bodhi.transform.position.x > 300, 60));
+			Click(Child(pause, "screen"));
+			Assert.True(Host.RunUntil(() => GameObject.Find("result_less") != null, 300));
+			Host.RunFrames(1);
+			GameObject end = GameObject.Find("result_less");
+			GameOver_Endless_GUI cards = end.GetComponent<GameOver_Endless_GUI>();
+			Assert.Equal("Bodhi", Field(Field(cards, "user"), "name"));
+			Assert.Equal("Bodhi", ((Texture2D)Field(Field(cards, "user"), "image")).name);
+			Assert.Equal("rank_3", ((Texture2D)Field(Field(cards, "user"), "rankImage")).name);
+			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "friend1"), "rankImage")).name);
+			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "friend2"), "rankImage")).name);
+			Assert.Equal("Alexandrin.", Field(Field(cards, "friend2"), "name"));
+			Assert.Equal("1000M", Field(Field(cards, "friend2"), "distance"));
+			Assert.Null(Field(cards, "friend3"));
+
+			Click(Child(end, "btn3/again"));
+			Assert.Equal("el2", GlobelMember.LoadedLevel);
+			Assert.Equal("el2", GlobelMember.LoadLevel_Endless);
+			Assert.Equal("MainGame3D", GlobelMember.LoadScene);
+			Assert.Equal(0, RunDistant.GetRunDistant());
+			Click(Child(end, "btn3/home"));
+			Assert.Equal("MainMenu", GlobelMember.LoadScene);
+			Host.RunFrames(1);
+			Assert.Equal("GameLoadingScene", loaded);
 		}
 	}
 }
