@@ -68,6 +68,8 @@ public class GameOver_Endless_GUI : MonoBehaviour
     public void initView()
     {
         initScale();
+        // Each screen draws its friends' pictures from the full set of ten again.
+        GlobelData.reset();
         // Fonts are doubled only when the screen is exactly 2048 wide; any other width keeps the
         // styles' own sizes. Calling initView twice at that width doubles them again.
         if (scale == 2)

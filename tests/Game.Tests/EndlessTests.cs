@@ -359,5 +359,25 @@ namespace Game.Tests
 			Host.RunFrames(1);
 			Assert.Equal("GameLoadingScene", loaded);
 		}
+	
+
+		[Fact]
+		public void EveryEndScreenGivesItsFriendsDifferentPictures()
+		{
+			StartServer();
+			foreach (string name in new[] { "Mia", "Ben", "Kai" }) GlobelMember.playerList.Add(new UserInfo { name = name });
+			for (int screen = 0; screen < 4; screen++)
+			{
+				GameObject view = Spawn("2dUI/Prefab/Prefab_GameOver");
+				view.GetComponent<UIGameOver>().showView(gameOverType.endless, null);
+				Host.RunFrames(1);
+				GameOver_Endless_GUI cards = view.GetComponentInChildren<GameOver_Endless_GUI>();
+				string[] pictures = System.Array.ConvertAll(new[] { "friend1", "friend2", "friend3" }, f => ((Texture2D)Field(Field(cards, f), "image")).name);
+				Assert.Equal(3, new System.Collections.Generic.HashSet<string>(pictures).Count);
+				Object.Destroy(view);
+				Host.RunFrames(1);
+			}
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
 	}
 }
