@@ -387,7 +387,7 @@ namespace Game.Tests
 			RunDistant.bodhiDistant = 1234.6f;
 			UIGameOver over = GameOver(gameOverType.endless);
 
-			Click(Child(over.gameObject, "result_less/click_shareFriend"));
+			Click(Child(over.gameObject, "result_less/btn3/share"));
 			Host.RunFrames(1);
 			UIGameSocial social = Social();
 			Assert.True(social.go_login.gameObject.activeSelf);
