@@ -17,12 +17,6 @@ namespace Game.Tests
 		GameObject bodhi, pause;
 		string loaded;
 
-		/// <summary>The test base keeps GlobelMember.player's object from test to test (an outfit worn in another test stays on it); a new process starts with a new one.</summary>
-		public EndlessTests()
-		{
-			GlobelMember.player = new UserInfo();
-		}
-
 		public override void Dispose()
 		{
 			base.Dispose();

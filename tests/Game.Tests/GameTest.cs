@@ -45,7 +45,7 @@ namespace Game.Tests
 
 		static Dictionary<FieldInfo, object> initial;
 
-		/// <summary>The game's static fields back at the values that their initialisers gave them (collections copied).</summary>
+		/// <summary>The game's static fields back at the values that their initialisers gave them (collections copied, the game's own objects made anew).</summary>
 		static void ResetStatics()
 		{
 			if (initial == null)
@@ -65,6 +65,9 @@ namespace Game.Tests
 		static object Copy(object value)
 		{
 			if (value is Array) return ((Array)value).Clone();
+			if (value != null && value.GetType().Assembly == typeof(GlobalManager).Assembly && !(value is UnityEngine.Object)
+				&& value.GetType().IsClass && value.GetType().GetConstructor(Type.EmptyTypes) != null)
+				return Activator.CreateInstance(value.GetType());
 			if (value is IList || value is IDictionary)
 			{
 				object copy = Activator.CreateInstance(value.GetType());
