@@ -23,7 +23,8 @@ namespace Game.Tests
 		protected GameTest()
 		{
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", persistent);
-			Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", null);
+			// Until a test starts the web stand-in, the game's hosts point at a closed port of this machine.
+			Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", string.Join(",", Array.ConvertAll(GameServer.Hosts, h => h + "=127.0.0.1:9")));
 			Host.Echo = false;
 			Host.Reset();
 			if (Directory.Exists(persistent)) Directory.Delete(persistent, true);
