@@ -89,7 +89,7 @@ namespace Android
 
 		public void exLoadUserFriendList()
 		{
-			if (exService == null) { UnityPlayer.UnitySendMessage(Door, "LoadUserFriendListBack", "{\"result\":\"0\"}"); return; }
+			if (exService == null) { UnityPlayer.UnitySendMessage(Door, "LoadUserFriendListBack", "{\"result\":\"0\",\"msg\":[]}"); return; }
 			UnityPlayer.UnitySendMessage(Door, "LoadUserFriendListBack", Reply(Friends(exService)));
 		}
 
