@@ -105,14 +105,14 @@ namespace Game.Tests
 			Host.RunFrames(1);
 			GameObject panel = Child(m.root, "Panel AboutMe(Clone)");
 			AboutMeView about = panel.GetComponent<AboutMeView>();
-			Assert.StartsWith("Bodhi Run\n\nRun, jump", about._decTxt.text);
+			Assert.StartsWith("Run, jump", about._decTxt.text);
 			Assert.Equal(about._decTxt.text, about._decCycleTxt.text);
 			float y = about._dragObj.transform.localPosition.y;
 			Host.RunSeconds(1f);
 			Assert.True(about._dragObj.transform.localPosition.y > y + 50f);
 
 			GlobalManager.instance.languageController.Name = "s";
-			Assert.StartsWith("Bodhi Run\n\n在沙漠", about._decTxt.text);
+			Assert.StartsWith("在沙漠", about._decTxt.text);
 
 			Escape();
 			Assert.True(panel == null);

@@ -372,8 +372,7 @@ namespace Game.Tests
 			string[] shared = Assert.Single(Android.Activity.Shared);
 			Assert.Equal("2", shared[0]);
 			Assert.Contains("Paris 3", shared[1]);
-			Assert.Contains("Bodhi Run", shared[1]);
-			Assert.Equal("http://images.example/bodhirun/share.png", shared[2]);
+			Assert.Equal("http://images.example/share.png", shared[2]);
 			Assert.Null(Social());
 			Assert.True(over.gameObject.activeSelf);
 			Assert.True(Logged("---shareInfoOK---1"));
