@@ -10,11 +10,10 @@ namespace Game.Tests
 	/// placer bound to it, the camera, the pause object, the UI anchor, the relive control) and
 	/// delivers the landings and triggers that physics would.
 	/// </summary>
-	public class EndlessTests : GameTest
+	public class EndlessTests : MainGameSceneTest
 	{
 		const string FriendRun = "<root><deadinfo>46</deadinfo><rundistant>12</rundistant><rundis>1200</rundis><opera>0.5,400_60,y</opera><opera>0.6,460_70,y</opera></root>";
 
-		GameObject bodhi, pause;
 		string loaded;
 
 		public override void Dispose()
@@ -22,21 +21,6 @@ namespace Game.Tests
 			base.Dispose();
 			foreach (string id in new[] { "F1", "F2", "BB" })
 				if (Directory.Exists(XmlIO.GetDataPath() + "Record/" + id)) Directory.Delete(XmlIO.GetDataPath() + "Record/" + id, true);
-		}
-
-		static GameObject Kid(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
-		static GameObject Button(GameObject parent, string name, GameObject target, string handler)
-		{
-			UIButtonMessage b = Kid(parent, name).AddComponent<UIButtonMessage>();
-			b.target = target;
-			b.functionName = handler;
-			return b.gameObject;
 		}
 
 		/// <summary>The menu's endless button and the loading screen, then the scene's objects.</summary>
@@ -54,59 +38,8 @@ namespace Game.Tests
 		void Scene()
 		{
 			AddFriends friends = Make<AddFriends>("AddFriends");
-			BodhiControl runner = Make<BodhiControl>("Bodhi");
-			bodhi = runner.gameObject;
-			bodhi.tag = "Player";
-			foreach (System.Type t in new[] { typeof(NewFingerControl), typeof(Recorder), typeof(CoinAudioController), typeof(BodhiRunDistant), typeof(SkinMeshSystem), typeof(Rigidbody), typeof(Animation), typeof(BoxCollider) })
-				bodhi.AddComponent(t);
-			Kid(bodhi, "Shadow").AddComponent<MeshRenderer>();
-			Kid(bodhi, "Bip005");
-			runner.ef = Kid(bodhi, "ef");
-			runner.jumpSpeed = 600;
-			runner.gravity = -800;
-			runner.maxSpeed = 1000;
-			bodhi.transform.position = new Vector3(0, 60, 43.11243f);
-			Wake(runner);
+			Scene(typeof(SkinMeshSystem));
 			friends.target = bodhi;
-
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			cam.AddComponent<AudioSource>();
-			cam.AddComponent<BGAControler>();
-			CameraMoveControl follow = cam.AddComponent<CameraMoveControl>();
-			follow.jumpLimited = 300;
-			follow.fallLimited = -100;
-
-			GameObject root = new GameObject("UI Root");
-			GamePauseControl p = Make<GamePauseControl>("Prefab_GamePause");
-			pause = p.gameObject;
-			pause.transform.parent = root.transform;
-			p.PausePanel_career = Kid(pause, "career").transform;
-			p.PausePanel_endless = Kid(pause, "endless").transform;
-			p.sp_star = Kid(pause, "star");
-			p.go_point = Kid(pause, "point");
-			p.go_Stop = Button(pause, "stop", pause, "btnPause");
-			p.btnListArr = new UIImageButton[0];
-			p.btnList = new UIButton[0];
-			Button(pause, "screen", pause, "btn_screenClick");
-
-			GameUIController ui = Make<GameUIController>("Anchor  Center Controller");
-			ui.transform.parent = root.transform;
-			ui.pauseControl = pause;
-			GameObject sound = new GameObject("GameOverSound");
-			sound.AddComponent<AudioSource>();
-			sound.AddComponent<GameOverSoundManage>();
-			new GameObject("_IOSDoor").AddComponent<IOSDoor>();
-			new GameObject("ReliveControl").AddComponent<NewReliveControl>();
-
-			MainGameControl game = Make<MainGameControl>("MainGameControl");
-			game.tag = "GameController";
-			game.coins = Kid(root, "coins").AddComponent<UILabel>();
-			game.panelPause = pause;
-			Wake(p);
-			Wake(ui);
-			Wake(game);
 			Wake(friends);
 		}
 

@@ -8,28 +8,9 @@ namespace Game.Tests
 	/// scenes hold (the runner, the camera, the pause object, the UI anchor, the relive control)
 	/// and delivers the taps, landings and triggers that physics would.
 	/// </summary>
-	public class LevelTests : GameTest
+	public class LevelTests : MainGameSceneTest
 	{
-		GameObject bodhi, pause;
-		MainGameControl game;
-		NewReliveControl relive;
-		UILabel coins;
 		string loaded;
-
-		static GameObject Kid(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
-		static GameObject Button(GameObject parent, string name, GameObject target, string handler)
-		{
-			UIButtonMessage b = Kid(parent, name).AddComponent<UIButtonMessage>();
-			b.target = target;
-			b.functionName = handler;
-			return b.gameObject;
-		}
 
 		/// <summary>The career tile's part (the level's name), then the scene's objects.</summary>
 		void Play(string level, string scene = "MainGame3D")
@@ -38,65 +19,7 @@ namespace Game.Tests
 			GlobelMember.LoadedLevel = level;
 			Application.LoadLevel(scene);
 			Host.RunFrames(1);
-
-			BodhiControl runner = Make<BodhiControl>("Bodhi");
-			bodhi = runner.gameObject;
-			bodhi.tag = "Player";
-			foreach (System.Type t in new[] { typeof(NewFingerControl), typeof(Recorder), typeof(CoinAudioController), typeof(BodhiRunDistant), typeof(Rigidbody), typeof(Animation), typeof(BoxCollider) })
-				bodhi.AddComponent(t);
-			Kid(bodhi, "Shadow").AddComponent<MeshRenderer>();
-			Kid(bodhi, "Bip005");
-			runner.ef = Kid(bodhi, "ef");
-			runner.jumpSpeed = 600;
-			runner.gravity = -800;
-			runner.maxSpeed = 1000;
-			bodhi.transform.position = new Vector3(0, 60, 43.11243f);
-			Wake(runner);
-
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			cam.AddComponent<AudioSource>();
-			cam.AddComponent<BGAControler>();
-			CameraMoveControl follow = cam.AddComponent<CameraMoveControl>();
-			follow.jumpLimited = 300;
-			follow.fallLimited = -100;
-
-			GameObject root = new GameObject("UI Root");
-			GamePauseControl p = Make<GamePauseControl>("Prefab_GamePause");
-			pause = p.gameObject;
-			pause.transform.parent = root.transform;
-			p.PausePanel_career = Kid(pause, "career").transform;
-			p.PausePanel_endless = Kid(pause, "endless").transform;
-			p.sp_star = Kid(pause, "star");
-			p.go_point = Kid(pause, "point");
-			p.go_Stop = Button(pause, "stop", pause, "btnPause");
-			p.btnListArr = new UIImageButton[0];
-			p.btnList = new UIButton[0];
-			GameObject panel = p.PausePanel_career.gameObject;
-			Button(panel, "resume", pause, "btnGoOn");
-			Button(panel, "retry", pause, "btnRetry");
-			Button(panel, "home", pause, "btnHome");
-			Button(pause, "screen", pause, "btn_screenClick");
-
-			GameUIController ui = Make<GameUIController>("Anchor  Center Controller");
-			ui.transform.parent = root.transform;
-			ui.pauseControl = pause;
-
-			GameObject sound = new GameObject("GameOverSound");
-			sound.AddComponent<AudioSource>();
-			sound.AddComponent<GameOverSoundManage>();
-			new GameObject("_IOSDoor").AddComponent<IOSDoor>();
-			relive = new GameObject("ReliveControl").AddComponent<NewReliveControl>();
-
-			game = Make<MainGameControl>("MainGameControl");
-			game.tag = "GameController";
-			coins = Kid(root, "coins").AddComponent<UILabel>();
-			game.coins = coins;
-			game.panelPause = pause;
-			Wake(p);
-			Wake(ui);
-			Wake(game);
+			Scene();
 		}
 
 		/// <summary>Physics' part: the runner touches the level's ground.</summary>
