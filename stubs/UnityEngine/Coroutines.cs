@@ -22,13 +22,9 @@ namespace UnityEngine
 
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation = true;
 	}
 
 	static class Coroutines
@@ -73,7 +69,7 @@ namespace UnityEngine
 			object w = r.waiting;
 			if (w is WaitForFixedUpdate) return fixedPhase;
 			if (fixedPhase) return false;
-			if (w == null || w is WaitForEndOfFrame) return true;
+			if (w == null) return true;
 			if (w is WaitForSeconds) return Time.time >= r.resumeAt;
 			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
@@ -133,11 +129,6 @@ namespace UnityEngine
 		internal static void Cancel(MonoBehaviour owner, string name)
 		{
 			calls.RemoveAll(c => c.owner == (object)owner && (name == null || c.name == name));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string name)
-		{
-			return calls.Exists(c => c.owner == (object)owner && (name == null || c.name == name));
 		}
 
 		internal static void Run()

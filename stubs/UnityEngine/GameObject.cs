@@ -63,12 +63,6 @@ namespace UnityEngine
 			if (inWorld && before != activeInHierarchy) World.ActivationChanged(this, !before);
 		}
 
-		public void SetActiveRecursively(bool state)
-		{
-			SetActive(state);
-			foreach (Transform child in ownTransform.children.ToArray()) child.gameObject.SetActiveRecursively(state);
-		}
-
 		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -99,8 +93,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Component AddComponent(string className) { return AddComponent(World.FindType(className)); }
-
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
@@ -109,13 +101,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type) return c;
-			return null;
-		}
 
 		public Component[] GetComponents(Type type)
 		{
@@ -176,38 +161,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = ownTransform; t != null; t = t.parent)
-				received |= Messages.Send(t.gameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = Broadcast(methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		bool Broadcast(string methodName, object value)
-		{
-			bool received = Messages.Send(this, methodName, value);
-			foreach (Transform child in ownTransform.children.ToArray())
-				received |= child.gameObject.Broadcast(methodName, value);
-			return received;
-		}
-
 		public static GameObject Find(string name)
 		{
 			string[] parts = name.Trim('/').Split('/');
@@ -227,8 +180,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{

@@ -93,13 +93,8 @@ namespace UnityEngine
 		/// <summary>A key pressed in the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.Queued(0).keys.Add(key); }
 
-		/// <summary>A mouse click at a screen position in the next frame.</summary>
-		public static void Click(Vector3 position, int button)
-		{
-			Input.Frame f = Input.Queued(0);
-			f.mouseButtons.Add(button);
-			f.mousePosition = position;
-		}
+		/// <summary>A mouse button pressed in the next frame.</summary>
+		public static void Click(int button) { Input.Queued(0).mouseButtons.Add(button); }
 
 		/// <summary>A click on the GUI.Button with that text in the next frame.</summary>
 		public static void ClickGui(string text) { Input.Queued(0).guiClicks.Add(text); }

@@ -22,12 +22,10 @@ namespace UnityEngine
 			public readonly List<KeyCode> keys = new List<KeyCode>();
 			public readonly List<int> mouseButtons = new List<int>();
 			public readonly List<string> guiClicks = new List<string>();
-			public Vector3? mousePosition;
 		}
 
 		internal static readonly List<Frame> queue = new List<Frame>();
 		static Frame current = new Frame();
-		static Vector3 lastMouse;
 
 		internal static Frame Queued(int index)
 		{
@@ -39,28 +37,20 @@ namespace UnityEngine
 		{
 			if (queue.Count > 0) { current = queue[0]; queue.RemoveAt(0); }
 			else current = new Frame();
-			if (current.mousePosition.HasValue) lastMouse = current.mousePosition.Value;
 		}
 
-		internal static void Clear() { queue.Clear(); current = new Frame(); lastMouse = Vector3.zero; }
+		internal static void Clear() { queue.Clear(); current = new Frame(); }
 
 		internal static bool TakeGuiClick(string text) { return current.guiClicks.Remove(text); }
 
 		public static int touchCount { get { return current.touches.Count; } }
 		public static Touch[] touches { get { return current.touches.ToArray(); } }
 		public static Touch GetTouch(int index) { return current.touches[index]; }
-		public static bool multiTouchEnabled = true;
 
 		public static bool GetKeyDown(KeyCode key) { return current.keys.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown((KeyCode)System.Enum.Parse(typeof(KeyCode), name, true)); }
 		public static bool GetKey(KeyCode key) { return current.keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return current.keys.Contains(key); }
-		public static bool anyKeyDown { get { return current.keys.Count > 0 || current.mouseButtons.Count > 0; } }
 		public static bool GetMouseButtonDown(int button) { return current.mouseButtons.Contains(button); }
-		public static bool GetMouseButton(int button) { return current.mouseButtons.Contains(button); }
-		public static bool GetMouseButtonUp(int button) { return current.mouseButtons.Contains(button); }
-		public static Vector3 mousePosition { get { return lastMouse; } }
 		public static float GetAxis(string axisName) { return 0f; }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
 	}
 }

@@ -51,8 +51,6 @@ namespace UnityEngine
 			World.QueueDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) World.DestroyNow(obj); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;

@@ -10,15 +10,11 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get { return Step * timeScale; } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get; internal set; }
-		public static int frameCount { get; private set; }
 
 		internal static void Advance()
 		{
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 			realtimeSinceStartup += Step;
-			frameCount++;
 		}
 
 		internal static void Reset()
@@ -26,9 +22,7 @@ namespace UnityEngine
 			timeScale = 1f;
 			fixedDeltaTime = Step;
 			time = 0f;
-			timeSinceLevelLoad = 0f;
 			realtimeSinceStartup = 0f;
-			frameCount = 0;
 		}
 	}
 }

@@ -110,7 +110,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { Wait(); return failure; } }
 		public byte[] bytes { get { Wait(); return result; } }
 		public string text { get { Wait(); return Encoding.UTF8.GetString(result); } }

@@ -214,7 +214,6 @@ namespace UnityEngine
 					if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
 				pendingDestroy.RemoveAll(p => p.Key.destroyed);
 				Application.loadedLevelName = level;
-				Time.timeSinceLevelLoad = 0f;
 				if (op != null) op.isDone = true;
 				Host.RaiseLevelLoaded(level);
 			}
