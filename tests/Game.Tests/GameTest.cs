@@ -108,6 +108,23 @@ namespace Game.Tests
 			return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
 		}
 
+		/// <summary>A scene object under parent, or at the root when parent is null.</summary>
+		protected static GameObject Kid(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			if (parent != null) go.transform.parent = parent.transform;
+			return go;
+		}
+
+		/// <summary>A button of the scene: a child whose UIButtonMessage sends handler to target.</summary>
+		protected static GameObject Button(GameObject parent, string name, GameObject target, string handler)
+		{
+			UIButtonMessage b = Kid(parent, name).AddComponent<UIButtonMessage>();
+			b.target = target;
+			b.functionName = handler;
+			return b.gameObject;
+		}
+
 		/// <summary>What NGUI's camera does on a tap: OnClick on the button's object.</summary>
 		protected static void Click(GameObject button)
 		{

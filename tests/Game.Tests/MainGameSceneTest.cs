@@ -13,21 +13,6 @@ namespace Game.Tests
 		protected NewReliveControl relive;
 		protected UILabel coins;
 
-		protected static GameObject Kid(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
-		protected static GameObject Button(GameObject parent, string name, GameObject target, string handler)
-		{
-			UIButtonMessage b = Kid(parent, name).AddComponent<UIButtonMessage>();
-			b.target = target;
-			b.functionName = handler;
-			return b.gameObject;
-		}
-
 		/// <summary>The scene's objects, bound and woken as the scene would; the runner also carries the given scripts.</summary>
 		protected void Scene(params System.Type[] runnerScripts)
 		{

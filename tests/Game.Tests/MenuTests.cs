@@ -17,24 +17,9 @@ namespace Game.Tests
 			public GameCareerHolographicControl sphere;
 		}
 
-		protected static GameObject Obj(string name, GameObject parent)
-		{
-			GameObject go = new GameObject(name);
-			if (parent != null) go.transform.parent = parent.transform;
-			return go;
-		}
-
-		protected static GameObject Button(string name, GameObject parent, GameObject target, string handler)
-		{
-			UIButtonMessage b = Obj(name, parent).AddComponent<UIButtonMessage>();
-			b.target = target;
-			b.functionName = handler;
-			return b.gameObject;
-		}
-
 		protected static UILabel Label(string name, GameObject parent)
 		{
-			return Obj(name, parent).AddComponent<UILabel>();
+			return Kid(parent, name).AddComponent<UILabel>();
 		}
 
 		/// <param name="scene">values the scene sets on its objects before they wake</param>
@@ -45,9 +30,9 @@ namespace Game.Tests
 			Menu m = new Menu();
 			m.bodhi = new GameObject("Bodhi");
 			m.bodhi.SetActive(false);
-			Obj("normal_head", m.bodhi).AddComponent<SkinnedMeshRenderer>();
-			Obj("normal_body", m.bodhi).AddComponent<SkinnedMeshRenderer>();
-			Obj("Bip005 Tail", Obj("Bip005 Pelvis", Obj("Bip005", m.bodhi)));
+			Kid(m.bodhi, "normal_head").AddComponent<SkinnedMeshRenderer>();
+			Kid(m.bodhi, "normal_body").AddComponent<SkinnedMeshRenderer>();
+			Kid(Kid(Kid(m.bodhi, "Bip005"), "Bip005 Pelvis"), "Bip005 Tail");
 			m.bodhi.AddComponent<Animation>();
 			m.bodhi.AddComponent<SkinMeshSystem>();
 			m.bodhi.AddComponent<TouchView>();
@@ -56,18 +41,18 @@ namespace Game.Tests
 
 			m.root = new GameObject("UI Root");
 			m.root.SetActive(false);
-			GameObject panel = Obj("Panel  Start Menu new", m.root);
+			GameObject panel = Kid(m.root, "Panel  Start Menu new");
 			m.ui = panel.AddComponent<GameStarMenuUI>();
-			GameObject leftBm = Obj("Anchor  left  bm", panel);
-			m.leftTop = Obj("Anchor  left  top", panel);
-			Obj("Anchor  right bm", panel);
-			GameObject rightTop = Obj("Prefab_StartMenu_RightTop", panel);
-			m.career = Button("career", leftBm, panel, "click_Career");
-			m.endless = Button("endless", leftBm, panel, "click_EndLess");
-			GameObject shop = Button("shop", leftBm, panel, "click_Shop");
-			m.back = Button("back", leftBm, panel, "click_Back");
-			m.settings = Button("settings", m.leftTop, panel, "OnSetBtn");
-			m.about = Button("about", m.leftTop, panel, "OnProducterBtn");
+			GameObject leftBm = Kid(panel, "Anchor  left  bm");
+			m.leftTop = Kid(panel, "Anchor  left  top");
+			Kid(panel, "Anchor  right bm");
+			GameObject rightTop = Kid(panel, "Prefab_StartMenu_RightTop");
+			m.career = Button(leftBm, "career", panel, "click_Career");
+			m.endless = Button(leftBm, "endless", panel, "click_EndLess");
+			GameObject shop = Button(leftBm, "shop", panel, "click_Shop");
+			m.back = Button(leftBm, "back", panel, "click_Back");
+			m.settings = Button(m.leftTop, "settings", panel, "OnSetBtn");
+			m.about = Button(m.leftTop, "about", panel, "OnProducterBtn");
 			m.ui.go_btnMenu = new List<GameObject> { m.career, m.endless, shop };
 			m.ui.go_btnBack = m.back;
 			m.ui.careerTxt = Label("careerTxt", m.career);
@@ -76,15 +61,15 @@ namespace Game.Tests
 			m.ui.lb_tip = Label("tip", rightTop);
 			m.ui.panelLeftTop = m.leftTop;
 			m.ui.panelRightTop = rightTop;
-			m.ui.panelHead = Obj("head", rightTop);
-			m.ui.panelLogin = Obj("login", rightTop);
-			m.ui.go_hand = Obj("hand", rightTop);
-			GameStartMenuMovePanel move = Obj("move", rightTop).AddComponent<GameStartMenuMovePanel>();
-			move.btn_facebook = Button("facebook", move.gameObject, panel, "BtnFacebookLogin");
-			move.btn_weibo = Button("weibo", move.gameObject, panel, "BtnWeiBoLogin");
-			move.btn_logout = Button("logout", move.gameObject, panel, "Btn_Logout");
+			m.ui.panelHead = Kid(rightTop, "head");
+			m.ui.panelLogin = Kid(rightTop, "login");
+			m.ui.go_hand = Kid(rightTop, "hand");
+			GameStartMenuMovePanel move = Kid(rightTop, "move").AddComponent<GameStartMenuMovePanel>();
+			move.btn_facebook = Button(move.gameObject, "facebook", panel, "BtnFacebookLogin");
+			move.btn_weibo = Button(move.gameObject, "weibo", panel, "BtnWeiBoLogin");
+			move.btn_logout = Button(move.gameObject, "logout", panel, "Btn_Logout");
 			m.ui.panelMove = move.gameObject;
-			GameObject contain = Obj("UIContain_2D", m.root);
+			GameObject contain = Kid(m.root, "UIContain_2D");
 
 			GameObject camera = new GameObject("Camera");
 			camera.SetActive(false);
@@ -97,12 +82,12 @@ namespace Game.Tests
 			m.ui.mc = m.mc;
 			m.mc.gameStarMenuUI = m.ui;
 			m.mc.UIContain_2D = contain;
-			m.home = m.mc.chuansong_P = Obj("chuansong_P", null);
+			m.home = m.mc.chuansong_P = Kid(null, "chuansong_P");
 			m.home.transform.position = new Vector3(0, 5, -20);
-			m.sky = m.mc.career_P_sky = Obj("career_P_sky", null);
+			m.sky = m.mc.career_P_sky = Kid(null, "career_P_sky");
 			m.sky.transform.position = new Vector3(0, 60, 0);
-			m.mc.show_P = m.mc.cloth_P = m.mc.cloth_P_shop = Obj("shop_P", null);
-			m.sphere = m.mc.hc = Obj("SphereControl", null).AddComponent<GameCareerHolographicControl>();
+			m.mc.show_P = m.mc.cloth_P = m.mc.cloth_P_shop = Kid(null, "shop_P");
+			m.sphere = m.mc.hc = Kid(null, "SphereControl").AddComponent<GameCareerHolographicControl>();
 
 			if (scene != null) scene(m);
 			m.bodhi.SetActive(true);
@@ -200,14 +185,14 @@ namespace Game.Tests
 		public void J2_ChangeClothMergesThePartsIntoOneRendererOnTheirBonesAndPlaysThem()
 		{
 			ChangeCloth target = Make<ChangeCloth>("Target");
-			Transform bone = Obj("Bip01", target.gameObject).transform;
+			Transform bone = Kid(target.gameObject, "Bip01").transform;
 			foreach (string part in new[] { "bodhi_head_normal", "bodhi_body_pirate" })
 			{
-				SkinnedMeshRenderer smr = Obj(part, target.gameObject).AddComponent<SkinnedMeshRenderer>();
+				SkinnedMeshRenderer smr = Kid(target.gameObject, part).AddComponent<SkinnedMeshRenderer>();
 				smr.sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) };
 				smr.bones = new[] { bone };
 			}
-			Animation animation = Obj("rig", target.gameObject).AddComponent<Animation>();
+			Animation animation = Kid(target.gameObject, "rig").AddComponent<Animation>();
 			Wake(target);
 			Host.RunFrames(1);
 

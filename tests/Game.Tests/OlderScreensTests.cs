@@ -21,14 +21,6 @@ namespace Game.Tests
 			return go;
 		}
 
-		internal static GameObject Button(GameObject parent, string name, GameObject target, string handler)
-		{
-			UIButtonMessage m = Under(parent, name, typeof(UIButtonMessage)).GetComponent<UIButtonMessage>();
-			m.target = target;
-			m.functionName = handler;
-			return m.gameObject;
-		}
-
 		/// <summary>Frames until the condition holds, a millisecond apart, so that the web stand-in can answer (at most 10 s).</summary>
 		internal static bool Await(Func<bool> condition)
 		{

@@ -16,22 +16,10 @@ namespace Game.Tests
 
 		// ---- the scenes' part ----
 
-		static GameObject Add(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			if (parent != null) go.transform.parent = parent.transform;
-			return go;
-		}
+		static T Add<T>(GameObject parent, string name) where T : Component { return Kid(parent, name).AddComponent<T>(); }
 
-		static T Add<T>(GameObject parent, string name) where T : Component { return Add(parent, name).AddComponent<T>(); }
-
-		static GameObject Button(GameObject parent, string name, GameObject target)
-		{
-			UIButtonMessage b = Add<UIButtonMessage>(parent, name);
-			b.target = target;
-			b.functionName = name;
-			return b.gameObject;
-		}
+		/// <summary>A button whose handler has its name.</summary>
+		static GameObject Button(GameObject parent, string name, GameObject target) { return Button(parent, name, target, name); }
 
 		static UITexture Texture(GameObject parent, string name)
 		{
@@ -43,7 +31,7 @@ namespace Game.Tests
 		/// <summary>The phone's callback object that the scenes hold.</summary>
 		static void Door()
 		{
-			GameObject door = Add(null, "_IOSDoor");
+			GameObject door = Kid(null, "_IOSDoor");
 			door.AddComponent<IOSDoor>();
 			door.AddComponent<SocialController>();
 			door.AddComponent<xSocialMonitor>();
@@ -54,7 +42,7 @@ namespace Game.Tests
 		{
 			Door();
 			Add<TouchView>(null, "Bodhi");
-			GameObject root = Add(null, "UI Root");
+			GameObject root = Kid(null, "UI Root");
 			GameStarMenuUI menu = Make<GameStarMenuUI>("Panel  Start Menu new");
 			GameObject m = menu.gameObject;
 			m.transform.parent = root.transform;
@@ -64,14 +52,14 @@ namespace Game.Tests
 			menu.endlessTxt = Add<UILabel>(m, "endless");
 			menu.shopTxt = Add<UILabel>(m, "shop");
 			menu.lb_tip = Add<UILabel>(m, "tip");
-			menu.go_btnBack = Add(m, "back");
-			menu.panelLeftTop = Add(m, "Anchor  left  top");
-			menu.panelRightTop = Add(m, "Prefab_StartMenu_RightTop");
-			menu.panelHead = Add(menu.panelRightTop, "head");
+			menu.go_btnBack = Kid(m, "back");
+			menu.panelLeftTop = Kid(m, "Anchor  left  top");
+			menu.panelRightTop = Kid(m, "Prefab_StartMenu_RightTop");
+			menu.panelHead = Kid(menu.panelRightTop, "head");
 			menu.textureHead = Texture(menu.panelHead, "texture");
 			Button(menu.panelHead, "BtnImageHead", m);
-			menu.panelLogin = Add(menu.panelRightTop, "login");
-			menu.go_hand = Add(menu.panelLogin, "hand");
+			menu.panelLogin = Kid(menu.panelRightTop, "login");
+			menu.go_hand = Kid(menu.panelLogin, "hand");
 			GameStartMenuMovePanel move = Add<GameStartMenuMovePanel>(menu.panelRightTop, "move");
 			menu.panelMove = move.gameObject;
 			move.btn_weibo = Button(menu.panelMove, "BtnWeiBoLogin", m);
@@ -294,8 +282,8 @@ namespace Game.Tests
 			Button(head.panelHeadImage.gameObject, "BtnImageHead", h);
 			head.panelMove = Add<xStartMenuPlayerHeadPanelMove>(h, "move");
 			GameObject move = head.panelMove.gameObject;
-			head.panelMove.panelMove = Add(move, "panel");
-			head.panelMove.panelTip = Add(move, "panelTip");
+			head.panelMove.panelMove = Kid(move, "panel");
+			head.panelMove.panelTip = Kid(move, "panelTip");
 			head.panelMove.btn_weibo = Button(head.panelMove.panelMove, "BtnWeiBoLogin", h);
 			head.panelMove.btn_facebook = Button(head.panelMove.panelMove, "BtnFacebookLogin", h);
 			head.panelMove.btn_logout = Button(head.panelMove.panelMove, "Btn_Logout", h);
@@ -341,7 +329,7 @@ namespace Game.Tests
 		/// <summary>MainGame3D's UI controller; the game shows its result screen there, as MainGameControl does.</summary>
 		static UIGameOver GameOver(gameOverType type)
 		{
-			GameUIController ui = Add<GameUIController>(Add(null, "Camera"), "Anchor  Center Controller");
+			GameUIController ui = Add<GameUIController>(Kid(null, "Camera"), "Anchor  Center Controller");
 			ui.event_showGameOver(type);
 			return ui.GetComponentsInChildren<UIGameOver>().Single();
 		}
@@ -410,7 +398,7 @@ namespace Game.Tests
 		{
 			GameInviteFriend invite = Make<GameInviteFriend>("GameInviteFriend");
 			invite.listPanel = new List<GameInviteFriend_ManPanel>();
-			invite.panelGameInvite = Add(invite.gameObject, "panel");
+			invite.panelGameInvite = Kid(invite.gameObject, "panel");
 			invite.panelGameInvite.SetActive(false);
 			invite.fatherParent = Add<UIGrid>(invite.panelGameInvite, "grid").gameObject;
 			Button(invite.panelGameInvite, "btn_invite", invite.gameObject);
