@@ -13,6 +13,10 @@ public class AndroidXmlLoader
 		// Busy-waits on the download, which blocks the calling frame until it finishes.
 		while (!www.isDone) {
 		}
+		// A missing file reads as null, as XmlIO's other branch gives it.
+		if (!string.IsNullOrEmpty (www.error)) {
+			return null;
+		}
 		if (isEncrypted) {    
 			string msg = www.text;    
 			xdoc.InnerXml = XmlIO.Decrypt (msg);

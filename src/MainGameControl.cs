@@ -63,6 +63,11 @@ public class MainGameControl : MonoBehaviour
 			if (GlobelMember.LoadedLevel.Substring (0, 2) == "el") {
 				//el开头的是全新的无尽地图，该从第一个地图开始
 				GlobelMember.LoadedEL = GlobelMember.LoadedLevel;
+				//这张地图上有录像的好友
+				GlobelMember.playerList.Clear ();
+				if (ModelSocialFriend.isExitRecord (GlobelMember.LoadedEL)) {
+					RecordFriend.LoadFriendRecord (ModelSocialFriend.getRecord (GlobelMember.LoadedEL));
+				}
 			}
 			//无尽地图
 			isEndless = true;

@@ -52,6 +52,8 @@ public class ModelSocialUser
         PlayerPrefs.SetString("model_token", user.token);
         PlayerPrefs.SetString("model_expires_in", user.expires_in);
         PlayerPrefs.SetInt("model_type", (int)user.type);
+        LocalUserInfo local = new LocalUserInfo();
+        local.id = user.id;
     }
 
     /// <summary>
@@ -81,6 +83,8 @@ public class ModelSocialUser
         PlayerPrefs.SetString("model_token", user.token);
         PlayerPrefs.SetString("model_expires_in", user.expires_in);
         PlayerPrefs.SetInt("model_type", (int)user.type);
+        LocalUserInfo local = new LocalUserInfo();
+        local.id = user.id;
     }
 
     public static ModelSocialUser loadformLocal_inGame()
@@ -106,6 +110,7 @@ public class ModelSocialUser
         PlayerPrefs.SetString("model_token", string.Empty);
         PlayerPrefs.SetString("model_expires_in", string.Empty);
         PlayerPrefs.SetInt("model_type", 0);
+        LocalUserInfo.clearInfo();
     }
 
     public string getHeadImageUrl()

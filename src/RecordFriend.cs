@@ -51,13 +51,13 @@ public class RecordFriend {
 	}
 		
 	//解析 数据 获得 好友的 录音信息
-	static void LoadFriendRecord(JsonData json){
-		for(int i=0;i<json.Count;i++){
-			if(json[i]["content"].ToString() !="False"){
+	public static void LoadFriendRecord(myModelGameRecord record){
+		for(int i=0;i<record.users.Count;i++){
+			if(record.users[i].content !="False"){
 			
-				String myid=json[i]["user_id"].ToString();
+				String myid=record.users[i].id;
 				UserInfo user = new UserInfo();
-				xFriendModel  m =  xSocialManager.instance.friendController.getModelByID(myid);
+				ModelFriend  m =  ModelSocialFriend.getFriendByID(myid);
 				int gender =0;
 				if(m.gender =="m" ||m.gender =="male"){
 					gender =1;
@@ -69,7 +69,7 @@ public class RecordFriend {
 				user.sex = gender;
 				user.name = m.name !=null ?m.name :GlobelData.getAIName();
 				
-				user.headImage  = m.headurl;
+				user.headImage  = m.imageUrl;
 				
 				GlobelMember.playerList.Add(user);
 				

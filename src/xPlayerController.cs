@@ -106,6 +106,8 @@ using JsonFx.Json;
 			PlayerPrefs.SetString("xPlayerName", model.name);
 			PlayerPrefs.SetString("xPlayerHeadurl", model.headurl);
 			PlayerPrefs.SetString("xPlayerGender", model.gender);
+			LocalUserInfo local = new LocalUserInfo();
+			local.id = model.id;
 		}
 		
 		

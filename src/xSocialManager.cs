@@ -108,6 +108,7 @@ public class xSocialManager {
 		playerController.Logout();
 		friendController.clear();
 		PlayerPrefs.SetInt("xloginState", 0);
+		LocalUserInfo.clearInfo();
 		
 		GlobalManager.instance.globalEventController.SendxPlayerInfoChangeEvent();
 	}

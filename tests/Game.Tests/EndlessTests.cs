@@ -13,13 +13,17 @@ namespace Game.Tests
 	public class EndlessTests : MainGameSceneTest
 	{
 		const string FriendRun = "<root><deadinfo>46</deadinfo><rundistant>12</rundistant><rundis>1200</rundis><opera>0.5,400_60,y</opera><opera>0.6,460_70,y</opera></root>";
+		const string LongRun = "<root><rundistant>1000</rundistant><opera>60,9000_60,y</opera></root>";
+		// The phone's signed-in Facebook player and his friends on the web stand-in (Alexandrina added by SignIn).
+		const string Me = "300000000000001", Bob = "300000000000002", Carol = "300000000000003", Alexandrina = "300000000000004";
 
 		string loaded;
+		GameServer server;
 
 		public override void Dispose()
 		{
 			base.Dispose();
-			foreach (string id in new[] { "F1", "F2", "BB" })
+			foreach (string id in new[] { Me, Bob, Carol, Alexandrina, "BB" })
 				if (Directory.Exists(XmlIO.GetDataPath() + "Record/" + id)) Directory.Delete(XmlIO.GetDataPath() + "Record/" + id, true);
 		}
 
@@ -64,16 +68,27 @@ namespace Game.Tests
 			}, frames);
 		}
 
-		/// <summary>The friends step's part, as RecordFriend.LoadFriendRecord does for each friend with a record on the map.</summary>
-		static void Friend(string id, string name)
+		static GameServer.Record Record(string user, string content, string map = "el1")
 		{
-			GlobelMember.playerList.Add(new UserInfo { id = id, name = name });
-			UserTempData.SetOperateIndex(id, 0);
+			return new GameServer.Record { UserId = user, Map = map, Content = content };
 		}
 
-		NewFingerControl Ghost()
+		/// <summary>The menu's part: the player signs in (x… Facebook, three friends) and the friends' records of the next maps download.</summary>
+		void SignIn(params GameServer.Record[] records)
 		{
-			return System.Array.Find(Object.FindObjectsOfType(typeof(NewFingerControl)), f => ((NewFingerControl)f).isAI) as NewFingerControl;
+			server = StartServer();
+			server.MakeFriends(server.FindAccount(GameServer.Facebook, Me), server.AddAccount(GameServer.Facebook, Alexandrina, "facebook-token-4", "Alexandrina", "female"));
+			lock (server.Sync) server.Records.AddRange(records);
+			GameObject door = Kid(null, "_IOSDoor");
+			door.AddComponent<IOSDoor>();
+			door.AddComponent<xSocialMonitor>();
+			xSocialExchange.LoginIn("2");
+			Assert.True(Await(() => ModelSocialFriend.myresult != null));
+		}
+
+		NewFingerControl Ghost(string id = Bob)
+		{
+			return System.Array.Find(Object.FindObjectsOfType(typeof(NewFingerControl)), f => ((NewFingerControl)f).isAI && ((NewFingerControl)f).info.id == id) as NewFingerControl;
 		}
 
 		/// <summary>Runs frames until the condition holds, giving the web stand-in time to answer.</summary>
@@ -96,13 +111,8 @@ namespace Game.Tests
 		[Fact]
 		public void J8_SegmentsFollowOnAFriendRunsItsDownloadedRecordAndTheEndRanksPaysAndUploads()
 		{
-			GameServer server = StartServer();
-			lock (server.Sync) server.Records.Add(new GameServer.Record { UserId = "F1", Map = "el1", Content = FriendRun });
-			// The friends step (xFriendController.downRecord): PHPManage downloads the records of the next maps.
-			xSocialManager.instance.phpManage.downloadMuliRecord("[\"F1\",\"F2\"]", "[\"el1\",\"el2\"]");
-			Assert.True(Await(() => File.Exists(XmlIO.GetDataPath() + "Record/F1/el1.dat")));
-			Assert.False(Directory.Exists(XmlIO.GetDataPath() + "Record/F2"));
-			Friend("F1", "Mia");
+			SignIn(Record(Bob, FriendRun), Record(Carol, LongRun), Record(Alexandrina, LongRun, "el2"));
+			Assert.True(File.Exists(XmlIO.GetDataPath() + "Record/" + Bob + "/el1.dat"));
 
 			Endless();
 			Assert.Equal("el1", GlobelMember.LoadedEL);
@@ -111,8 +121,10 @@ namespace Game.Tests
 			NewFingerControl ghost = Ghost();
 			Assert.Equal("Bodhi", ghost.name);
 			Assert.Equal(new Vector3(-80, 19.77921f, 41.57069f), ghost.transform.position);
+			Assert.Equal(-160, Ghost(Carol).transform.position.x);
+			Assert.Null(Ghost(Alexandrina));
 			Assert.Equal(2, ghost.info.operaRecords.Count);
-			Assert.Equal(12, UserRunData.GetPlayerRunDistant("F1"));
+			Assert.Equal(12, UserRunData.GetPlayerRunDistant(Bob));
 			Assert.Equal(bodhi.transform, Camera.main.GetComponent<CameraMoveControl>().bodhi);
 			Assert.Equal(2, Object.FindObjectsOfType(typeof(CreatFloor)).Length);
 
@@ -123,7 +135,7 @@ namespace Game.Tests
 			Assert.Equal(bodhiRunState.jumpUp, ghost.GetComponent<BodhiControl>().theRunState);
 			Assert.True(Run(() => ghost == null, 10));
 			GUIText[] notices = GameObject.Find("Prefab_DeathFriendInfo(Clone)").GetComponentsInChildren<GUIText>();
-			Assert.Contains("Mia was stopped by a mummy at 12m", System.Array.ConvertAll(notices, t => t.text));
+			Assert.Contains("Bob Jumper was stopped by a mummy at 12m", System.Array.ConvertAll(notices, t => t.text));
 
 			Assert.True(Run(() => Object.FindObjectsOfType(typeof(CreatFloor)).Length == 5, 300));
 			float[] floors = System.Array.ConvertAll(Object.FindObjectsOfType(typeof(CreatFloor)), f => ((CreatFloor)f).transform.position.x);
@@ -144,15 +156,25 @@ namespace Game.Tests
 			Assert.Equal(coins + paid, GlobalManager.instance.playerInfoController.GetCoin());
 			GameOver_Endless_GUI cards = end.GetComponent<GameOver_Endless_GUI>();
 			Assert.Equal(distance + "M", Field(Field(cards, "user"), "distance"));
-			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "user"), "rankImage")).name);
-			Assert.Equal("Mia", Field(Field(cards, "friend1"), "name"));
-			Assert.Equal("rank_2", ((Texture2D)Field(Field(cards, "friend1"), "rankImage")).name);
+			Assert.Equal("rank_2", ((Texture2D)Field(Field(cards, "user"), "rankImage")).name);
+			Assert.Equal("Bob Jumper", Field(Field(cards, "friend1"), "name"));
+			Assert.Equal("rank_3", ((Texture2D)Field(Field(cards, "friend1"), "rankImage")).name);
+			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "friend2"), "rankImage")).name);
 
-			Assert.True(Await(() => { lock (server.Sync) return server.Records.Exists(r => r.UserId == "BB"); }));
-			GameServer.Record mine = server.Records.Find(r => r.UserId == "BB");
+			Assert.True(Await(() => { lock (server.Sync) return server.Records.Exists(r => r.UserId == Me); }));
+			GameServer.Record mine = server.Records.Find(r => r.UserId == Me);
 			Assert.Equal("el1", mine.Map);
 			Assert.Contains("<rundistant>" + distance + "</rundistant>", mine.Content);
 			Assert.Contains(",y</opera>", mine.Content);
+
+			// Again: the next map runs only its own friends.
+			Click(Child(end.gameObject, "btn3/again"));
+			Application.LoadLevel(GlobelMember.LoadScene);
+			Host.RunFrames(1);
+			Scene();
+			Host.RunFrames(1);
+			Assert.Equal(Alexandrina, Assert.Single(GlobelMember.playerList).id);
+			Assert.NotNull(Ghost(Alexandrina));
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 
@@ -186,9 +208,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSoloButtonHidesTheFriendsAndShowsThemAgainAndGoesWithTheGameOver()
 		{
-			StartServer();
-			Friend("F1", "Mia");
-			XmlIO.SaveXML("<root><opera>30,3000_60,y</opera></root>", "/Record/F1", "el1");
+			SignIn(Record(Bob, "<root><opera>30,3000_60,y</opera></root>"));
 			Endless();
 			Host.RunFrames(2);
 			GameObject solo = GameObject.Find("Prefab_SoloButton(Clone)");
@@ -196,7 +216,7 @@ namespace Game.Tests
 			Assert.False(button.activeSelf);
 			NewFingerControl ghost = Ghost();
 			Assert.True(Run(() => button.activeSelf, 60));
-			Assert.Equal("Mia", Field(ghost.GetComponent<NPC>(), "userName"));
+			Assert.Equal("Bob Jumper", Field(ghost.GetComponent<NPC>(), "userName"));
 			Assert.True(ghost.GetComponent<LineRenderer>().enabled);
 			Assert.Equal("solo_hide_en", button.GetComponent<UISprite>().spriteName);
 
@@ -226,15 +246,14 @@ namespace Game.Tests
 		[Fact]
 		public void AFriendStepsOutAtTheEndOfItsWorldAndGoesOnFromThereInTheNextOne()
 		{
-			Friend("F1", "Mia");
-			XmlIO.SaveXML("<root><rundistant>30</rundistant><opera>0.3,300_60,y</opera><opera>0.2,100_60,e</opera></root>", "/Record/F1", "el1");
+			SignIn(Record(Bob, "<root><rundistant>30</rundistant><opera>0.3,300_60,y</opera><opera>0.2,100_60,e</opera></root>"));
 			Endless();
 			Host.RunFrames(1);
 			NewFingerControl ghost = Ghost();
 			Assert.True(Run(() => !ghost.gameObject.activeSelf, 30));
 			Assert.True(ghost != null);
-			Assert.Equal(1, UserTempData.GetOperateIndex("F1"));
-			Assert.False(UserTempData.IsPlayerDead("F1"));
+			Assert.Equal(1, UserTempData.GetOperateIndex(Bob));
+			Assert.False(UserTempData.IsPlayerDead(Bob));
 			Assert.Null(GameObject.Find("Prefab_DeathFriendInfo(Clone)"));
 
 			GameObject gate = Spawn("Transmit");
@@ -248,7 +267,7 @@ namespace Game.Tests
 			ghost = Ghost();
 			Assert.Equal(1, ghost.info.operaRecordsIndex);
 			Assert.True(Run(() => ghost == null, 15));
-			Assert.True(UserTempData.IsPlayerDead("F1"));
+			Assert.True(UserTempData.IsPlayerDead(Bob));
 			Assert.NotNull(GameObject.Find("Prefab_DeathFriendInfo(Clone)"));
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
@@ -256,10 +275,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheEndRanksTiedFriendsTogetherAndAgainPlaysTheNextPlannedMapWhileHomeGoesToTheMenu()
 		{
-			Friend("F1", "Mia");
-			Friend("F2", "Alexandrina");
-			foreach (string id in new[] { "F1", "F2" })
-				XmlIO.SaveXML("<root><rundistant>1000</rundistant><opera>60,9000_60,y</opera></root>", "/Record/" + id, "el1");
+			SignIn(Record(Bob, LongRun), Record(Alexandrina, LongRun));
 			Endless();
 			Assert.True(Run(() => bodhi.transform.position.x > 300, 60));
 			Click(Child(pause, "screen"));
@@ -267,8 +283,7 @@ namespace Game.Tests
 			Host.RunFrames(1);
 			GameObject end = GameObject.Find("result_less");
 			GameOver_Endless_GUI cards = end.GetComponent<GameOver_Endless_GUI>();
-			Assert.Equal("Bodhi", Field(Field(cards, "user"), "name"));
-			Assert.Equal("Bodhi", ((Texture2D)Field(Field(cards, "user"), "image")).name);
+			Assert.Equal("Alice Runn.", Field(Field(cards, "user"), "name"));
 			Assert.Equal("rank_3", ((Texture2D)Field(Field(cards, "user"), "rankImage")).name);
 			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "friend1"), "rankImage")).name);
 			Assert.Equal("rank_1", ((Texture2D)Field(Field(cards, "friend2"), "rankImage")).name);
@@ -291,8 +306,8 @@ namespace Game.Tests
 		[Fact]
 		public void EveryEndScreenGivesItsFriendsDifferentPictures()
 		{
-			StartServer();
-			foreach (string name in new[] { "Mia", "Ben", "Kai" }) GlobelMember.playerList.Add(new UserInfo { name = name });
+			SignIn(Record(Bob, LongRun), Record(Carol, LongRun), Record(Alexandrina, LongRun));
+			Endless();
 			for (int screen = 0; screen < 4; screen++)
 			{
 				GameObject view = Spawn("2dUI/Prefab/Prefab_GameOver");

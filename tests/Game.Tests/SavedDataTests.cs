@@ -7,7 +7,7 @@ namespace Game.Tests
 	public class SavedDataTests : GameTest
 	{
 		[Fact]
-		public void J20_XmlSavedBySaveXmlReadsBackOnTheAndroidPath()
+		public void J20_XmlSavedBySaveXmlReadsBackOnTheAndroidPathAndAMissingFileIsNull()
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml("<Level name=\"y1\"><Floor x=\"1.5\" type=\"CreatFloor\" /></Level>");
@@ -17,6 +17,7 @@ namespace Game.Tests
 			XmlDocument back = XmlIO.LoadXML("TestXml", "saved");
 
 			Assert.Equal(doc.InnerXml, back.InnerXml);
+			Assert.Null(XmlIO.LoadXML("TestXml", "missing"));
 		}
 
 		[Fact]

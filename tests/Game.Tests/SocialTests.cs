@@ -207,6 +207,7 @@ namespace Game.Tests
 
 			ModelSocialUser me = ModelSocialUser.loadformLocal();
 			Assert.Equal("Lin Feng", me.name);
+			Assert.Equal("2000000001", LocalUserInfo.getID());
 			Assert.Equal("http://images.example/avatar/2000000001", me.imageUrl);
 			Assert.True(menu.panelHead.activeSelf);
 			Assert.False(menu.panelLogin.activeSelf);
@@ -229,6 +230,7 @@ namespace Game.Tests
 
 			Assert.False(ModelSocialUser.isLogin);
 			Assert.Equal("", ModelSocialUser.loadformLocal().getUID());
+			Assert.Equal("", LocalUserInfo.getID());
 			Assert.Null(ModelSocialFriend.myresult);
 			Assert.True(menu.panelLogin.activeSelf);
 			Assert.False(menu.panelHead.activeSelf);
@@ -319,6 +321,7 @@ namespace Game.Tests
 
 			Assert.False(xSocialManager.instance.playerController.isloginState());
 			Assert.Equal(0, PlayerPrefs.GetInt("xloginState"));
+			Assert.Equal("", LocalUserInfo.getID());
 			Assert.Null(ModelSocialFriend.myresult);
 			Assert.True(head.panelLogin.gameObject.activeSelf);
 			Assert.True(head.panelMove.btn_facebook.activeSelf);
