@@ -30,14 +30,18 @@ namespace Game.Tests
 
 		bodhiRunState State { get { return bodhi.GetComponent<BodhiControl>().theRunState; } }
 
-		/// <summary>Runs on the ground, meeting each coin it passes, until the condition holds.</summary>
+		/// <summary>Runs on the ground, meeting each coin it passes and each piece it runs into (not those it jumps over), until the condition holds.</summary>
 		bool RunUntil(System.Func<bool> done, int frames)
 		{
+			float x = bodhi.transform.position.x;
 			return Host.RunUntil(() =>
 			{
 				if (bodhi.transform.root.GetComponent<Rigidbody>().velocity.y < 0) Land();
 				foreach (GameObject c in GameObject.FindGameObjectsWithTag("coin"))
 					if (c.transform.position.x <= bodhi.transform.position.x) Touch(c);
+				foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
+					if (c.isTrigger && c.tag == "Untagged" && State == bodhiRunState.run && c.transform.position.x > x && c.transform.position.x <= bodhi.transform.position.x) Touch(c.gameObject);
+				x = bodhi.transform.position.x;
 				return done();
 			}, frames);
 		}
@@ -68,7 +72,12 @@ namespace Game.Tests
 			Host.RunFrames(3);
 			Assert.True(bodhi.transform.position.y > 60);
 
-			Assert.True(RunUntil(() => GameObject.Find("result_win") != null, 600));
+			float thorns = GameObject.Find("Brambles").transform.position.x;
+			Assert.True(RunUntil(() =>
+			{
+				if (State == bodhiRunState.run && bodhi.transform.position.x > thorns - 200 && bodhi.transform.position.x < thorns) Click(Child(pause, "screen"));
+				return GameObject.Find("result_win") != null;
+			}, 600));
 			Assert.Equal("100/100", coins.text);
 			Assert.True(GlobelMember.GameScore >= 40);
 			RunUntil(() => false, 90);
@@ -81,14 +90,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J5_AFallShowsTheFailedScreenWhoseRetryAndHomeLoadTheirScenes()
+		public void J5_RunningIntoTheLevelsThornsShowsTheFailedScreenWhoseRetryAndHomeLoadTheirScenes()
 		{
 			Play("y1");
 			Host.RunFrames(2);
 			Land();
-			Click(Child(pause, "screen"));
 
-			Assert.True(Host.RunUntil(() => GameObject.Find("result_lose") != null, 300));
+			Assert.True(RunUntil(() => GameObject.Find("result_lose") != null, 300));
+			Assert.Equal(43, DeadInfo.GetDeadType());
 			Assert.Equal(bodhiRunState.die, State);
 			Assert.Null(GameObject.Find("result_win"));
 			Assert.False(pause.activeSelf);
