@@ -37,6 +37,8 @@ public class PlayerInfoController
 		{
 			playerInfo = new PlayerInfo();
 		}
+		GlobelSetting.bgaVolume = playerInfo.musicVol;
+		GlobelSetting.seVolume = playerInfo.soundVol;
 	}
 
 	private void savePlayerInfo()

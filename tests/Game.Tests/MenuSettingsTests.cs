@@ -52,11 +52,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J13_EscapeClosesTheHomeSettingsAndKeepsTheVolumesThatWereNotMoved()
+		public void J13_SoundsFollowTheSavedVolumesFromTheStartAndEscapeKeepsThem()
 		{
 			Info.SetMusicVol(0.8f);
 			Info.SetSoundVol(0.1f);
+			RestartGame();
 			Menu m = MainMenu();
+			OstrichSound ostrich = Wake(Make<OstrichSound>("ostrich"));
+			Host.RunFrames(1);
+			Assert.Equal(0.1f, ostrich.audio.volume, 3);
 			Click(m.settings);
 			Host.RunFrames(2);
 
