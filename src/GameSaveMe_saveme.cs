@@ -115,4 +115,10 @@ public class GameSaveMe_saveme : MonoBehaviour {
 			showBank();
 		}
 	}
+
+	void OnDestroy()
+	{
+		GlobalManager.instance.globalEventController.BuyIosShopSucceedEvent -= this.buyDiamond_ok;
+        GlobalManager.instance.globalEventController.BuyIosShopLoseEvent -= this.buyDiamond_no;
+	}
 }

@@ -248,6 +248,9 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => State == bodhiRunState.run, 120));
 			Host.RunSeconds(3);
 			Assert.Null(GameObject.Find("result_lose"));
+			GlobalManager.instance.globalEventController.SendBuyIosShopSucceedEvent("com.bodhirun.diamond1");
+			Host.RunFrames(1);
+			Assert.Null(Object.FindObjectOfType(typeof(GameSaveMe_count)));
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 
