@@ -140,6 +140,9 @@ public class GameInviteFriend : MonoBehaviour {
 	private void btn_invite(){
 		// 转化成json数据
 		phpInvateMan pim = new phpInvateMan();
+		pim.player = new phpMan();
+		pim.player.id 	= new ModelSocialUser().getUID();
+		pim.player.name = new ModelSocialUser().getName();
 		pim.friends = new List<phpMan>();
 		
 		for(int i = 0; i < listPanel.Count; i++){

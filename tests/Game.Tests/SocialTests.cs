@@ -435,7 +435,7 @@ namespace Game.Tests
 			Assert.True(Run(() => { lock (server.Sync) return server.Messages.Count == 1; }));
 
 			GameServer.Message sent = server.Messages[0];
-			Assert.Equal(new[] { "300000000000003", "carol.dash" }, new[] { sent.ToId, sent.ToName });
+			Assert.Equal(new[] { "300000000000001", "alice.runner", "300000000000003", "carol.dash" }, new[] { sent.FromId, sent.FromName, sent.ToId, sent.ToName });
 		}
 
 		[Fact]
