@@ -49,12 +49,16 @@ public class GameShopUIManage : MonoBehaviour {
 	}
 
 	void Start () {
-	
+		GlobalManager.instance.globalEventController.BuyIosShopSucceedEvent += this.afterIAPEvent;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
+	}
+
+	void OnDestroy(){
+		GlobalManager.instance.globalEventController.BuyIosShopSucceedEvent -= this.afterIAPEvent;
 	}
 
 	public void init(){

@@ -149,8 +149,10 @@ namespace Game.Tests
 			coins.sellCoin = 6000; coins.iap_id = "c1";
 			gems.sellDiamond = 50; gems.iap_id = "d1";
 			shop.shopItems_bank = new[] { coins, gems };
-			shop.SendMessage("afterIAPEvent", "d1");
-			shop.SendMessage("afterIAPEvent", "nope");
+			Host.RunFrames(1);
+			GlobalEventController events = GlobalManager.instance.globalEventController;
+			events.SendBuyIosShopSucceedEvent("d1");
+			events.SendBuyIosShopSucceedEvent("nope");
 			Assert.Equal(9000, GlobelMember.ReallCoin);
 			Assert.Equal(1050, GlobelMember.RealDiamond);
 			Assert.Equal("1050", shop.lb_diamond.text);
@@ -159,6 +161,10 @@ namespace Game.Tests
 			Assert.Equal(Vector3.zero, shop.go_bank.transform.localPosition);
 			Assert.Equal(new Vector3(-1000, 0, 0), shop.go_upgrades.transform.localPosition);
 			Assert.True(shop.go_top_sp[1].activeSelf);
+			UnityEngine.Object.Destroy(shop.gameObject);
+			Host.RunFrames(1);
+			events.SendBuyIosShopSucceedEvent("d1");
+			Assert.Equal(1050, GlobelMember.RealDiamond);
 		}
 
 		/// <summary>Item template for the level grid and the world choice.</summary>
