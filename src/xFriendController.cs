@@ -22,10 +22,11 @@ using JsonFx.Json;
 			
 			// The check below only passes when the deserializer produced typed dictionaries, not a
 			// plain object array.
-			Debug.Log("---analyzeJson--11-" + (result["msg"] is Dictionary<string, object>[]));
+			object msg = result.ContainsKey("msg") ? result["msg"] : null;
+			Debug.Log("---analyzeJson--11-" + (msg is Dictionary<string, object>[]));
 			
-			object[] os  = result["msg"] as object[];
-			if (!(result["msg"] is Dictionary<string, object>[]))
+			object[] os  = msg as object[];
+			if (!(msg is Dictionary<string, object>[]))
 			{
 				// A missing or differently shaped "msg" clears the list, which makes downRecord
 				// skip the download.

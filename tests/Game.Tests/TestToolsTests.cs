@@ -24,6 +24,8 @@ namespace Game.Tests
 			Assert.Equal("2", xSocialManager.instance.playerController.getPlayerModel().type);
 			Assert.Equal("AAAA", PlayerPrefs.GetString("xPlayerName"));
 			Assert.True(Await(() => server.Users.Exists(u => u.UserId == "1111" && u.Name == "AAAA")));
+			xTestData.exLoadUserFriendList();
+			Assert.True(Logged("---downRecord--True"));
 			xTestData.exShareInfo("Weibo", "ran 300m", "http://images.example/avatar/1");
 			Assert.True(Logged("ran 300m"));
 			xTestData.exLogout();
