@@ -141,7 +141,7 @@ public class GameInviteFriend : MonoBehaviour {
 		// 转化成json数据
 		phpInvateMan pim = new phpInvateMan();
 		pim.player = new phpMan();
-		pim.player.id 	= new ModelSocialUser().getUID();
+		pim.player.id = new ModelSocialUser().getUID();
 		pim.player.name = new ModelSocialUser().getName();
 		pim.friends = new List<phpMan>();
 		

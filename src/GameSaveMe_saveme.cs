@@ -119,6 +119,6 @@ public class GameSaveMe_saveme : MonoBehaviour {
 	void OnDestroy()
 	{
 		GlobalManager.instance.globalEventController.BuyIosShopSucceedEvent -= this.buyDiamond_ok;
-        GlobalManager.instance.globalEventController.BuyIosShopLoseEvent -= this.buyDiamond_no;
+		GlobalManager.instance.globalEventController.BuyIosShopLoseEvent -= this.buyDiamond_no;
 	}
 }
