@@ -64,6 +64,8 @@ namespace Game.Tests
 				Land();
 				foreach (GameObject c in GameObject.FindGameObjectsWithTag("coin"))
 					if (c.transform.position.x <= bodhi.transform.position.x) c.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+				GameObject hole = GameObject.Find("Hole(Clone)");
+				if (hole != null && bodhi.GetComponent<Collider>().enabled && hole.transform.position.x <= bodhi.transform.position.x) hole.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
 				return done();
 			}, frames);
 		}
@@ -269,6 +271,23 @@ namespace Game.Tests
 			Assert.True(Run(() => ghost == null, 15));
 			Assert.True(UserTempData.IsPlayerDead(Bob));
 			Assert.NotNull(GameObject.Find("Prefab_DeathFriendInfo(Clone)"));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void TheThirdMapGoesDownItsHoleIntoTheCaveAndUpByItsUFOIntoSpaceAndOutOfEachThroughItsTransmit()
+		{
+			PlayerPrefs.SetInt("CurMapIndex", 2);
+			Endless();
+			Assert.Equal("el3", GlobelMember.LoadedEL);
+			foreach (string world in new[] { "c", "y", "u", "y" })
+			{
+				loaded = null;
+				Assert.True(Run(() => loaded == "MainGame3D", 150), world);
+				Host.RunFrames(1);
+				Assert.Equal(world + "0", GlobelMember.LoadedLevel);
+				Scene();
+			}
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 
