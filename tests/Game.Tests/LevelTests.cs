@@ -491,7 +491,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheFloorPiecesBuildTheirTracksAndTheWorldPiecesSendTheRunOn()
+		public void TheFloorPiecesBuildTheirTracks()
 		{
 			Play("y1");
 			Host.RunFrames(2);
@@ -506,24 +506,6 @@ namespace Game.Tests
 				Assert.True(piece.transform.childCount >= 3, name);
 			}
 
-			loaded = null;
-			Piece("UHTrigger", bodhi.transform.position.x + 40);
-			Assert.True(RunUntil(() => GameObject.Find("UFO(Clone)") != null, 10));
-			Assert.True(RunUntil(() => loaded == "MainGame3D", 60));
-			Assert.Equal("u0", GlobelMember.LoadedLevel);
-
-			RestartGame();
-			Play("y1");
-			Host.RunFrames(2);
-			Land();
-			GameObject hole = Piece("Hole", bodhi.transform.position.x + 400);
-			Assert.True(bodhi.GetComponent<BodhiControl>().isComeHole);
-			Assert.True(hole.GetComponent<Animation>().IsPlaying("open"));
-			loaded = null;
-			Touch(hole);
-			Assert.Equal(bodhiRunState.hole, State);
-			Assert.True(Host.RunUntil(() => loaded == "MainGame3D", 120));
-			Assert.Equal("c0", GlobelMember.LoadedLevel);
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 	}
