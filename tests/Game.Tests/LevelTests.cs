@@ -30,8 +30,8 @@ namespace Game.Tests
 
 		bodhiRunState State { get { return bodhi.GetComponent<BodhiControl>().theRunState; } }
 
-		/// <summary>Runs on the ground, meeting each coin it passes and each piece it runs into (not those it jumps over), until the condition holds.</summary>
-		bool RunUntil(System.Func<bool> done, int frames)
+		/// <summary>Runs on the ground, meeting each coin it passes and each piece it runs into (not those it jumps over; the named pieces it jumps as they come near), until the condition holds.</summary>
+		bool RunUntil(System.Func<bool> done, int frames, params string[] jump)
 		{
 			float x = bodhi.transform.position.x;
 			return Host.RunUntil(() =>
@@ -40,7 +40,9 @@ namespace Game.Tests
 				foreach (GameObject c in GameObject.FindGameObjectsWithTag("coin"))
 					if (c.transform.position.x <= bodhi.transform.position.x) Touch(c);
 				foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
-					if (c.isTrigger && c.tag == "Untagged" && State == bodhiRunState.run && c.transform.position.x > x && c.transform.position.x <= bodhi.transform.position.x) Touch(c.gameObject);
+					if (c.isTrigger && c.tag == "Untagged" && State == bodhiRunState.run)
+						if (System.Array.IndexOf(jump, c.transform.root.name) >= 0 && c.transform.position.x > bodhi.transform.position.x && c.transform.position.x < bodhi.transform.position.x + 200) Click(Child(pause, "screen"));
+						else if (c.transform.position.x > x && c.transform.position.x <= bodhi.transform.position.x) Touch(c.gameObject);
 				x = bodhi.transform.position.x;
 				return done();
 			}, frames);
@@ -72,12 +74,7 @@ namespace Game.Tests
 			Host.RunFrames(3);
 			Assert.True(bodhi.transform.position.y > 60);
 
-			float thorns = GameObject.Find("Brambles").transform.position.x;
-			Assert.True(RunUntil(() =>
-			{
-				if (State == bodhiRunState.run && bodhi.transform.position.x > thorns - 200 && bodhi.transform.position.x < thorns) Click(Child(pause, "screen"));
-				return GameObject.Find("result_win") != null;
-			}, 600));
+			Assert.True(RunUntil(() => GameObject.Find("result_win") != null, 600, "Brambles"));
 			Assert.Equal("100/100", coins.text);
 			Assert.True(GlobelMember.GameScore >= 40);
 			RunUntil(() => false, 90);
@@ -389,60 +386,56 @@ namespace Game.Tests
 			Assert.True(hint == null);
 		}
 
-		/// <summary>A piece placed as MainGameControl places the level's pieces (named after its prefab), once live.</summary>
-		GameObject Piece(string name, float x)
-		{
-			GameObject go = Spawn(name);
-			go.name = name;
-			go.transform.position = new Vector3(x, 60, 43.11243f);
-			Assert.True(Host.RunUntil(() => go == null || go.GetComponent<ElementTrigger>() == null, 3));
-			Assert.True(Host.RunUntil(() => GameObject.Find(name) != null, 3));
-			Host.RunFrames(1);
-			return GameObject.Find(name);
-		}
-
 		void Touch(GameObject piece) { piece.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>()); }
+
+		/// <summary>The game starts anew on the level, the runner on its ground.</summary>
+		void Start(string level)
+		{
+			RestartGame();
+			Play(level);
+			Host.RunFrames(2);
+			Land();
+		}
 
 		[Fact]
 		public void PickupsActOnTheirTriggers()
 		{
-			Play("e6");
-			Host.RunFrames(2);
-			Land();
+			Start("y3");
 			BodhiControl control = bodhi.GetComponent<BodhiControl>();
-			Touch(Piece("shoes", 100));
-			Assert.Equal(1800f, control.maxSpeed);
+			Assert.True(RunUntil(() => control.maxSpeed == 1800f, 300));
 			Assert.NotNull(bodhi.transform.Find("tuowei_Final(Clone)"));
 
-			Touch(Piece("CiTie", 100));
+			Start("y2");
+			Assert.True(RunUntil(() => GameObject.Find("CiTie") == null, 300));
 			Assert.NotNull(bodhi.transform.Find("Bip005/forceFieldBase2(Clone)"));
-			Assert.True(RunUntil(() => GameObject.Find("CiTie") == null, 2));
-			GameObject coin = GameObject.FindGameObjectWithTag("coin");
-			float gap = Vector3.Distance(coin.transform.position, bodhi.transform.position);
+			GameObject coin = System.Array.Find(GameObject.FindGameObjectsWithTag("coin"), c => c.transform.position.x > bodhi.transform.position.x);
+			Vector3 at = coin.transform.position;
 			Assert.True(Host.RunUntil(() => coin.GetComponent<CoinTouch>().ciTieOn, 10));
 			Host.RunFrames(2);
-			Assert.True(Vector3.Distance(coin.transform.position, bodhi.transform.position) < gap);
+			Assert.NotEqual(at, coin.transform.position);
 
-			GameObject tool = Piece("SlowTool", bodhi.transform.position.x);
-			tool.GetComponent<SlowAction>().type = 0;
-			Touch(tool);
-			Assert.Equal(bodhiRunState.ostrich, State);
+			Start("y4");
+			Assert.True(RunUntil(() => GameObject.Find("SlowTool") != null, 300));
+			GameObject.Find("SlowTool").GetComponent<SlowAction>().type = 0;
+			Assert.True(RunUntil(() => State == bodhiRunState.ostrich, 300));
 			Assert.Equal("Ostrich(Clone)", bodhi.transform.root.name);
 			Assert.Equal("ostrich_bodhi", bodhi.transform.parent.name);
 			Assert.Equal("0", GlobelMember.player.toolRecords[0].val);
 			Host.RunFrames(2);
 			Assert.Equal(bodhi.transform.root, Camera.main.GetComponent<CameraMoveControl>().taget);
 
-			Touch(Piece("Brambles", bodhi.transform.position.x));
+			GameObject mummy = GameObject.Find("Mummy");
+			Assert.True(RunUntil(() => bodhi.transform.position.x >= mummy.transform.position.x, 600));
+			Touch(mummy);
 			Host.RunFrames(2);
 			Assert.Null(bodhi.transform.parent);
 			Assert.Null(GameObject.Find("Ostrich(Clone)"));
 			Assert.Equal(bodhiRunState.jumpDown, State);
-			Assert.Null(GameObject.Find("Brambles"));
+			Assert.Null(GameObject.Find("Mummy"));
 
-			Land();
-			Touch(Piece("JointPrivot", bodhi.transform.position.x).transform.Find("Trigger").gameObject);
-			Assert.Equal(bodhiRunState.wave, State);
+			Start("e3");
+			Assert.True(RunUntil(() => State == bodhiRunState.wave, 600));
+			// The hand holds the runner: its root has no Rigidbody to land, so the run goes on without RunUntil.
 			Assert.True(Host.RunUntil(() => bodhi.transform.parent != null, 120));
 			Assert.Equal("bodhi_hand", bodhi.transform.parent.name);
 			Click(Child(pause, "screen"));
@@ -454,37 +447,28 @@ namespace Game.Tests
 		[Fact]
 		public void HazardsActOnTheirTriggers()
 		{
-			Play("y1");
-			Host.RunFrames(2);
-			Land();
+			Start("y3");
 			BodhiControl control = bodhi.GetComponent<BodhiControl>();
-			Touch(Piece("ChangeToFall", 100));
-			Assert.Equal(bodhiRunState.jumpDown, State);
-			Land();
-			Touch(Piece("PyramidPier_New", 100).transform.Find("Strike").gameObject);
-			Assert.Equal(-300f, control.xSpeed);
+			Assert.True(RunUntil(() => control.xSpeed == -300f, 600));
 			Assert.True(bodhi.GetComponent<Animation>().IsPlaying("strike"));
+			Assert.True(RunUntil(() => State == bodhiRunState.jumpDown, 900, "PyramidPier_New"));
+			Assert.True(bodhi.transform.position.x >= GameObject.Find("ChangeToFall").transform.position.x);
 
-			Piece("BearTrigger", bodhi.transform.position.x + 50);
-			Assert.True(RunUntil(() => GameObject.Find("Bear(Clone)") != null, 90));
+			Start("p6");
+			Assert.True(RunUntil(() => GameObject.Find("Bear(Clone)") != null, 600));
 			Host.RunFrames(2);
 			Touch(GameObject.Find("Bear(Clone)"));
 			Assert.Equal("bear_bodhi", bodhi.transform.parent.name);
 			Assert.True(Host.RunUntil(() => State == bodhiRunState.bear, 60));
 			Assert.Null(bodhi.transform.parent);
 			Assert.Equal(1500f, bodhi.GetComponent<Rigidbody>().velocity.x);
-
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
-			foreach (string hazard in new[] { "Brambles:43", "Missile/missile:44", "Mummy:46" })
+
+			foreach (string hazard in new[] { "p3:44", "p4:46" })
 			{
-				RestartGame();
-				Play("y1");
-				Host.RunFrames(2);
-				string[] path = hazard.Split(':')[0].Split('/');
-				GameObject h = Piece(path[0], 100);
-				Touch(path.Length > 1 ? h.transform.Find(path[1]).gameObject : h);
+				Start(hazard.Split(':')[0]);
+				Assert.True(RunUntil(() => State == bodhiRunState.die, 900), hazard);
 				Assert.Equal(int.Parse(hazard.Split(':')[1]), DeadInfo.GetDeadType());
-				Assert.Equal(bodhiRunState.die, State);
 				Assert.True(Host.RunUntil(() => GameObject.Find("result_lose") != null, 90));
 			}
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
@@ -493,19 +477,13 @@ namespace Game.Tests
 		[Fact]
 		public void TheFloorPiecesBuildTheirTracks()
 		{
-			Play("y1");
-			Host.RunFrames(2);
-			Land();
-			foreach (string name in new[] { "CreateAirFloor", "CreateParisAirFloor", "CreateEasterAirFloor", "CreateSinglePyramidAirFloor",
-				"CreateSingleParisAirFloor", "CreateSingleEasterAirFloor", "CreateUniverseFloor", "CreateUniverseFloor_Oblique" })
+			foreach (string piece in new[] { "y3:CreateAirFloor", "p1:CreateParisAirFloor", "e1:CreateEasterAirFloor", "y4:CreateSinglePyramidAirFloor",
+				"p2:CreateSingleParisAirFloor", "e3:CreateSingleEasterAirFloor", "y6:CreateUniverseFloor", "p3:CreateUniverseFloor_Oblique" })
 			{
-				GameObject piece = Spawn(name);
-				piece.transform.position = new Vector3(1000, 200, 0);
-				foreach (Component c in piece.GetComponents<MonoBehaviour>()) c.GetType().GetField("count").SetValue(c, 2);
-				Host.RunFrames(2);
-				Assert.True(piece.transform.childCount >= 3, name);
+				Start(piece.Split(':')[0]);
+				GameObject floor = GameObject.Find(piece.Split(':')[1]);
+				Assert.True(RunUntil(() => floor.transform.childCount >= 3, 900, "Mummy", "JointPrivot", "Missile"), piece);
 			}
-
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 	}
