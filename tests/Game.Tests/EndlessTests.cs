@@ -248,7 +248,8 @@ namespace Game.Tests
 		[Fact]
 		public void AFriendStepsOutAtTheEndOfItsWorldAndGoesOnFromThereInTheNextOne()
 		{
-			SignIn(Record(Bob, "<root><rundistant>30</rundistant><opera>0.3,300_60,y</opera><opera>0.2,100_60,e</opera></root>"));
+			PlayerPrefs.SetInt("CurMapIndex", 2);
+			SignIn(Record(Bob, "<root><rundistant>30</rundistant><opera>0.3,300_60,y</opera><opera>0.2,100_60,c</opera></root>", "el3"));
 			Endless();
 			Host.RunFrames(1);
 			NewFingerControl ghost = Ghost();
@@ -258,12 +259,10 @@ namespace Game.Tests
 			Assert.False(UserTempData.IsPlayerDead(Bob));
 			Assert.Null(GameObject.Find("Prefab_DeathFriendInfo(Clone)"));
 
-			GameObject gate = Spawn("Transmit");
-			gate.GetComponent<TransmitAction>().world = "e";
-			gate.transform.position = new Vector3(bodhi.transform.position.x, 60, 43.11243f);
-			Assert.True(Run(() => loaded == "MainGame3D", 5));
+			loaded = null;
+			Assert.True(Run(() => loaded == "MainGame3D", 150));
 			Host.RunFrames(1);
-			Assert.Equal("e0", GlobelMember.LoadedLevel);
+			Assert.Equal("c0", GlobelMember.LoadedLevel);
 			Scene();
 			Host.RunFrames(1);
 			ghost = Ghost();
