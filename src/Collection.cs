@@ -33,9 +33,8 @@ public class Collection
     /// <returns></returns>
     public static int GetCollectionCount(string cpath)
     {
-        // Takes the three characters after the 14-character prefix "CollectionItems/", as in
-        // "CollectionItems/A/A_3" giving key "C_A/A".
-        string key = "C_" + cpath.Substring(14, 3);
+        // Takes the file name after the last '/', as in "CollectionItems/A/A_3" giving key "C_A_3".
+        string key = "C_" + cpath.Substring(cpath.LastIndexOf('/') + 1);
         int value = PlayerPrefs.GetInt(key);      
         return value;
     }
