@@ -42,8 +42,7 @@ public class NewCreateBGElement : MonoBehaviour {
 		// Panels further right of the camera wait longer before loading, one second per 1000
 		// units, truncated toward zero.
 		int interval = (int)((transform.position.x - Camera.main.transform.position.x) / 1000.0f);
-		// This dereferences LoadedLevel even when the null check above skipped the setup.
-		if(GlobelMember.LoadedLevel.Substring(0, 1) == "p"){
+		if(GlobelMember.LoadedLevel != null && GlobelMember.LoadedLevel.Substring(0, 1) == "p"){
 			transform.position += new Vector3(-900.0f, 0.0f, 0.0f);
 			if(transform.position.x < 0.0f){
 				StartCoroutine(LoadBGElement(0));
