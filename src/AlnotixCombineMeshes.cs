@@ -6,7 +6,7 @@ public class AlnotixCombineMeshes : MonoBehaviour {
 
 	/// <summary>
 	/// Merges every child mesh into this object's mesh in world space, then hides the sources and
-	/// this object.
+	/// shows this object again with the merged mesh.
 	/// </summary>
 	void Start () {
 		//MeshFilter combine
@@ -25,7 +25,7 @@ public class AlnotixCombineMeshes : MonoBehaviour {
 		//把重组后的mesh赋值给mesh
         transform.GetComponent<MeshFilter>().mesh = new Mesh();
         transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
-        transform.gameObject.SetActive(false);
+        transform.gameObject.SetActive(true);
     }
 	
 	// Update is called once per frame
