@@ -31,11 +31,8 @@ public class InvisibilityCloak : MonoBehaviour {
 	
 	void WearInvisibilityCloak()
 	{
-		// The lists are rebuilt on every call. TakeOff restores only what the latest Wear
-		// recorded.
-		meshRenders.Clear();
-		sMeshRenders.Clear();
-		lineRenders.Clear();
+		// The lists add up until TakeOff restores them, so a second Wear while hidden keeps what
+		// the first recorded.
 		InvisibleBodhiBody();
 		InvisibleBodhiNameAndLine();
 		InvisibleBodhiShadow();
@@ -50,7 +47,9 @@ public class InvisibilityCloak : MonoBehaviour {
 		VisibleBodhiNameAndLine();
 		VisibleBodhiShadow();
 		VisibleTuoWeiEffect();
-		
+		meshRenders.Clear();
+		sMeshRenders.Clear();
+		lineRenders.Clear();
 	}
 	
 	
