@@ -80,11 +80,11 @@ public class AlnotixTools {
 	public static GameObject loadPrefab(string path,GameObject parent,Vector3 localPos,Vector3 localScale)
 	{
 		if(prefabList == null){prefabList = new Dictionary<string, Object>();}
-		if(!prefabList.ContainsKey(path))
+		if(!prefabList.ContainsKey(path) || prefabList[path] == null)
 		{
-			// A failed load is cached as null too, so every later call on that path returns null
-			// without loading again.
-			prefabList.Add(path,Resources.Load(path));
+			// A failed load is tried again on the next call, and this call returns null.
+			prefabList[path] = Resources.Load(path);
+			if(prefabList[path] == null){return null;}
 		}
 		GameObject _back = Object.Instantiate(prefabList[path]) as GameObject;
 		
