@@ -132,8 +132,8 @@ public class CollectionControl : MonoBehaviour {
             }
             else if (Collection.randMapID + Collection.section * 14 == Collection.sumMapPart && showCollectionSignal == 1)
             {
-                // Only a 20% roll in ShowCollectionItem sets the signal to 2. On a miss the signal
-                // stays 1 and the roll repeats every frame while on that part.
+                // Only a 20% roll in ShowCollectionItem sets the signal to 2. A miss sets it to 0,
+                // so each section rolls once.
                 ShowCollectionItem();
             }
         }
@@ -224,6 +224,7 @@ public class CollectionControl : MonoBehaviour {
             randItemID = ItemsID[randomValue];
             ItemsID.RemoveAt(randomValue);
         } else {
+            showCollectionSignal = 0;
             return ;
         }
         
