@@ -58,13 +58,14 @@ public class DeathFriendInfomation : MonoBehaviour
     /// <returns>The start offset x value.</returns>
     float GetStartOffsetXValue()
     {
-        // How far the last notice has moved since it started, minus its length, gives the gap
-        // still needed. E.g. 0.5 s at 500 px/s is 250 px; a 600 px text leaves 350 px more offset.
+        // How far the last notice has moved since it started, minus its start offset and length,
+        // gives the gap still needed. E.g. 0.5 s at 500 px/s is 250 px; a 600 px text started at 0
+        // leaves 350 px of offset.
         float nowTime = Time.time;
         float time_interval = nowTime - lastMovementTime;
         float time_interval_distance = time_interval * text_move_speed;
 
-        float result = time_interval_distance - lastTextLength;
+        float result = time_interval_distance - lastTextLength - lastPixedOffsetX;
 
         if (result >= 0)
         {
@@ -78,8 +79,8 @@ public class DeathFriendInfomation : MonoBehaviour
     public void ReadyToDisplayFriendDeathInfo(UserInfo info)
     {
         text_count++;
-        // Offsets add up, so notices queued in quick succession line up one after another.
-        float offsetX = GetStartOffsetXValue() + lastPixedOffsetX;
+        // Notices queued in quick succession line up one after another.
+        float offsetX = GetStartOffsetXValue();
 
         lastPixedOffsetX = offsetX;
 
@@ -131,7 +132,7 @@ public class DeathFriendInfomation : MonoBehaviour
 			yield return new WaitForSeconds(Time.fixedDeltaTime);
 		}
         
-		Destroy(gtt);
+		Destroy(gtt.gameObject);
 		text_count--;
 		// Only the last notice still on screen removes the host object.
 		if(text_count==0)
