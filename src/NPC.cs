@@ -118,7 +118,7 @@ public class NPC : MonoBehaviour
                 this.Line2.renderer.material.color = Color.black;
             }
             this.Line2.renderer.enabled = true;
-            return;
+            break;
         }
         // Lines stay hidden until the "CameraFadeEffectOver" notification arrives.
         this.CameraFadeEfeectStart();
