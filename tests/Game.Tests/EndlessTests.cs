@@ -246,6 +246,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ATappedCollectionCardIsCountedUnderItsPicturesPath()
+		{
+			Endless();
+			CollectionControl card = Make<CollectionControl>("Collection");
+			card.gameObject.AddComponent<BoxCollider>();
+			card.gameObject.AddComponent<MeshRenderer>();
+			Kid(card.gameObject, "CollectionEffect");
+			Wake(card);
+			Host.RunFrames(1);
+			card.gameObject.SetActive(true);
+			Host.PressKey(KeyCode.X);
+			Host.RunFrames(1);
+			card.SendMessage("OnMouseDown");
+			Assert.Equal(1, Collection.GetCollectionCount(Collection.GetMyCollections()[0]));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
 		public void AFriendStepsOutAtTheEndOfItsWorldAndGoesOnFromThereInTheNextOne()
 		{
 			PlayerPrefs.SetInt("CurMapIndex", 2);
