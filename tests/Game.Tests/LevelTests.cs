@@ -486,5 +486,18 @@ namespace Game.Tests
 			}
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
+
+		[Fact]
+		public void SceneryMergedIntoOneMeshShowsTheMergeAndHidesItsParts()
+		{
+			AlnotixCombineMeshes scenery = Make<AlnotixCombineMeshes>("scenery");
+			scenery.gameObject.AddComponent<MeshFilter>();
+			Kid(scenery.gameObject, "rock").AddComponent<MeshFilter>().sharedMesh = new Mesh();
+			Wake(scenery);
+			Host.RunFrames(1);
+			Assert.True(scenery.gameObject.activeSelf);
+			Assert.NotNull(scenery.GetComponent<MeshFilter>().mesh);
+			Assert.False(Child(scenery.gameObject, "rock").activeSelf);
+		}
 	}
 }
