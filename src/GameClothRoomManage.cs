@@ -41,7 +41,8 @@ public class GameClothRoomManage : MonoBehaviour {
 
 	public DressingRoomAction ra;
 	/// <summary>
-	/// Either "head" or "body". It decides whether a purchase or equip updates curHead or curBody.
+	/// Either "head" or "body": the tab shown. A purchase or equip updates curHead or curBody by the
+	/// part of the item under preview, which may belong to the other tab.
 	/// </summary>
 	private string curStatu = "head";
 	// Use this for initialization
@@ -333,7 +334,7 @@ public class GameClothRoomManage : MonoBehaviour {
 	/// Commits the previewed suit to the current tab's slot without charging anything.
 	/// </summary>
 	private void btnCenterEqui(){
-		if(curStatu == "head"){
+		if(curItem == null || curItem.spName.Split('_')[1].ToLower() == "head"){
 			curHead = curTempItemName;
 		}else
 		{
@@ -357,7 +358,7 @@ public class GameClothRoomManage : MonoBehaviour {
 		GlobelMember.RealDiamond -= curItem.price;
 		lb_diamond.text = GlobelMember.RealDiamond.ToString();
 		
-		if(curStatu == "head"){
+		if(curItem.spName.Split('_')[1].ToLower() == "head"){
 			curHead = curTempItemName;
 		}else
 		{

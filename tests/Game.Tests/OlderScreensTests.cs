@@ -355,9 +355,14 @@ namespace Game.Tests
 			Assert.Equal("buyed", cowboy.sp_Statu.spriteName);
 			Assert.True(room.go_btn_equi.activeSelf && !room.go_btn_buy.activeSelf);
 
+			Click(room.gcr_head_items[6].sp_Content.gameObject);
 			room.SendMessage("btnBody");
 			Assert.True(room.PanelBody.activeSelf && !room.PanelHead.activeSelf);
 			Assert.Equal("btn_Body_select", room.btn_sp_body.spriteName);
+			GlobelMember.RealDiamond = 160;
+			room.SendMessage("btnCenterBuyEvent");
+			Assert.Equal("Pirate", room.curHead);
+			Assert.Equal("normal", room.curBody);
 		}
 
 		[Fact]
