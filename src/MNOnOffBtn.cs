@@ -68,11 +68,13 @@ public class MNOnOffBtn : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows the state with no flip and no cooldown, for setting up from saved values.
+    /// Shows the state with no cooldown, for setting up from saved values; the flag is then left
+    /// opposite to the shown position, as ChangeValue leaves it, so the next tap flips the switch.
     /// </summary>
     public void setValue(bool v) { 
         _isOn = v;
         initView();
+        _isOn = !v;
     }
     void btn_click() { 
         ChangeValue();

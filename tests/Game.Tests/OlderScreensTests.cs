@@ -447,7 +447,8 @@ namespace Game.Tests
 			Assert.Equal(left, sw.t_btn.localPosition);
 			sw.setValue(true);
 			Assert.Equal(Vector3.right, sw.t_btn.localPosition);
-			Assert.True(sw._isOn);
+			sw.SendMessage("btn_click");
+			Assert.Equal(left, sw.t_btn.localPosition);
 
 			DressingRoomUI dress = Make<DressingRoomUI>("dress");
 			dress.headButtonList = Under(dress.gameObject, "heads");
