@@ -10,13 +10,16 @@ public class SkinMeshSystem : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The renderers found at start are the default parts; normalSMRs is later used as the
-		// template list for new parts.
-		normalSMRs =  GetComponentsInChildren<SkinnedMeshRenderer>();
-		foreach (SkinnedMeshRenderer tsmr in normalSMRs) {
-			if(tsmr.name == "normal_head")
-			{
-				normalHeadMesh = tsmr.sharedMesh;
-				break;
+		// template list for new parts. A ShowView before Start has read them already, before its
+		// parts were added.
+		if(normalSMRs == null){
+			normalSMRs =  GetComponentsInChildren<SkinnedMeshRenderer>();
+			foreach (SkinnedMeshRenderer tsmr in normalSMRs) {
+				if(tsmr.name == "normal_head")
+				{
+					normalHeadMesh = tsmr.sharedMesh;
+					break;
+				}
 			}
 		}
 		tempSuit = new List<string>();
@@ -45,15 +48,18 @@ public class SkinMeshSystem : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Repeats the Start setup so the outfit can be rebuilt on demand.
+	/// Repeats the Start setup so the outfit can be rebuilt on demand. The defaults are read only
+	/// the first time, while no other part has replaced them.
 	/// </summary>
 	public void ShowView(){
-		normalSMRs =  GetComponentsInChildren<SkinnedMeshRenderer>();
-		foreach (SkinnedMeshRenderer tsmr in normalSMRs) {
-			if(tsmr.name == "normal_head")
-			{
-				normalHeadMesh = tsmr.sharedMesh;
-				break;
+		if(normalSMRs == null){
+			normalSMRs =  GetComponentsInChildren<SkinnedMeshRenderer>();
+			foreach (SkinnedMeshRenderer tsmr in normalSMRs) {
+				if(tsmr.name == "normal_head")
+				{
+					normalHeadMesh = tsmr.sharedMesh;
+					break;
+				}
 			}
 		}
 		tempSuit = new List<string>();
@@ -322,13 +328,13 @@ public class SkinMeshSystem : MonoBehaviour {
 	{
 		List<string> tempSuit;
 		if(GetComponent<NewFingerControl>() == null){
-			tempSuit = GlobelMember.player.suit;
+			tempSuit = new List<string>(GlobelMember.player.suit);
 		}
 		else{
 			tempSuit = GetComponent<NewFingerControl>().info.suit;
 	    }
-        // Reapplies each saved part; the source list may be the one ChangeSuitPart clears and
-        // refills, which can break the foreach.
+        // Reapplies each saved part; the global suit is copied first, since ChangeSuitPart clears
+        // and refills it.
         foreach (string s in GlobelMember.player.suit)
         {
         }
