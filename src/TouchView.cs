@@ -29,6 +29,8 @@ public class TouchView : MonoBehaviour {
 	void Update () {
 		for (int i = 0; i < Input.touchCount; i++) {
 			if (Input.GetTouch(i).phase == TouchPhase.Began) {
+				// Forgets the last touch on the character, so a touch that misses it is never a tap.
+				t_beginPos = float.MaxValue;
 				Ray ray = cameraMain.camera.ScreenPointToRay(Input.GetTouch(i).position);
 
 				RaycastHit hit;
@@ -58,8 +60,8 @@ public class TouchView : MonoBehaviour {
 					}
 				}			
 			} else if (Input.GetTouch(i).phase == TouchPhase.Ended) {
-				// A release within 35 pixels of where the touch began counts as a tap, not a
-				// swipe.
+				// A release within 35 pixels of where a touch on the character began counts as a
+				// tap, not a swipe.
 				if(Mathf.Abs(Input.GetTouch(i).position.x - t_beginPos) < 35)
 			    {
                     // A tap on a spinning body (over 1 rad/s) stops it; a tap on a slow one plays

@@ -182,6 +182,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J2_ATapBesideBodhiPlaysNoAction()
+		{
+			Menu m = MainMenu();
+			Host.Tap(new Vector2(20, 300));
+			Host.RunFrames(3);
+
+			Assert.True(m.bodhi.animation.IsPlaying("idle"));
+		}
+
+		[Fact]
 		public void J2_ChangeClothMergesThePartsIntoOneRendererOnTheirBonesAndPlaysThem()
 		{
 			ChangeCloth target = Make<ChangeCloth>("Target");
