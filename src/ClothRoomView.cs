@@ -222,7 +222,7 @@ public class ClothRoomView : MonoBehaviour {
 				var shopMode = shopModeArr[i] as ShopMode;
 				// An item is highlighted only if it is worn and nothing else is selected, or it is
 				// the current selection.
-				isEquiting = GlobalManager.instance.shopController.GetHeadShopMode().id == shopMode.id&&(curShopMode==null||curShopMode.id==shopMode.id);
+				isEquiting = curShopMode==null?GlobalManager.instance.shopController.GetHeadShopMode().id == shopMode.id:curShopMode.id==shopMode.id;
 				// Reuses existing item views by index and creates only the missing ones; views
 				// beyond the new list length are left as they are.
 				if (i >= count) {
@@ -278,7 +278,7 @@ public class ClothRoomView : MonoBehaviour {
 					continue;
 				}
 				var shopMode = shopModeArr[i] as ShopMode;
-				isEquiting = GlobalManager.instance.shopController.GetBodyShopMode().id==shopMode.id&&(curShopMode==null||curShopMode.id==shopMode.id);
+				isEquiting = curShopMode==null?GlobalManager.instance.shopController.GetBodyShopMode().id==shopMode.id:curShopMode.id==shopMode.id;
 				if (i >= count) {
 					var obj = AlnotixTools.loadPrefab("alnotix/Prefab_ClothItem", _bodyGrid.gameObject, new Vector3(0, -_bodyGrid.cellHeight * i, 0));
 					var item = obj.GetComponent<ClothRoomItemView>();

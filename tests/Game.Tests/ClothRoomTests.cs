@@ -146,6 +146,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J12_ASelectedOutfitStaysHighlightedWhenTheCoinsChange()
+		{
+			Open();
+			TapItem("head", 1);
+			Info.SetCoin(10);
+			Assert.True(Child(Item("head", 1), "btn").GetComponent<UIImageButton>().UnClick);
+
+			Tap("left/bodyBtn");
+			TapItem("body", 2);
+			Info.SetDiamond(5);
+			Assert.True(Child(Item("body", 2), "btn").GetComponent<UIImageButton>().UnClick);
+		}
+
+		[Fact]
 		public void J12_TheDanceButtonStartsAndStopsBodhisDanceAndItsSprite()
 		{
 			Open();
