@@ -75,9 +75,7 @@ public class ClothRoomView : MonoBehaviour {
 	public void show() {
 
 		mheadContainPos = _headContainObj.transform.localPosition;
-		// Both saved positions come from the head container, so the body list takes the head
-		// list's y and z.
-		mBodyContainPos = _headContainObj.transform.localPosition;
+		mBodyContainPos = _bodyContainObj.transform.localPosition;
 
 		onHeadBtn();
 		TweenPosition.Begin(_leftFlashObj, 0.5f, new Vector3(0, 0, 0));
