@@ -79,8 +79,8 @@ public class GameStartMenuControl : MonoBehaviour
 
 	private void Update()
 	{
-		// While locked, the lock also releases itself after theMovingTime seconds (2). This frees
-		// the menu even if execFinish never runs.
+		// While locked, the lock also releases itself once the running sequence's time
+		// (theMovingTime) has passed. This frees the menu even if execFinish never runs.
 		if (this.theMovingLock)
 		{
 			this.curMovingTime += Time.deltaTime;
@@ -374,6 +374,7 @@ public class GameStartMenuControl : MonoBehaviour
 	private void execScript()
 	{
 		this.theMovingLock = true;
+		this.curMovingTime = 0f;
 		float num = 0f;
 		for (int i = 0; i < this.funName.Length; i++)
 		{
@@ -382,6 +383,7 @@ public class GameStartMenuControl : MonoBehaviour
 			base.Invoke(this.funName[i], num);
 			num += this.execDelayTime[i];
 		}
+		this.theMovingTime = num;
 	}
 
 	private void execGameCareerPanelshowView()

@@ -172,6 +172,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J2_BackIsIgnoredUntilTheCareerMapHasFinishedOpening()
+		{
+			Menu m = MainMenu();
+			Click(m.career);
+			Host.RunSeconds(3f);
+			Assert.True(m.back.activeSelf);
+			Click(m.back);
+			Host.RunSeconds(4f);
+
+			Assert.NotNull(CareerViewOf(m));
+			Assert.True(Distance(Camera.main.gameObject, m.sky) < 1f);
+		}
+
+		[Fact]
 		public void J2_ASceneOverrideOfTheBodyIsWornAsABody()
 		{
 			Menu m = MainMenu(scene => scene.mc.curBody = "pirate");
