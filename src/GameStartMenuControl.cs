@@ -237,12 +237,10 @@ public class GameStartMenuControl : MonoBehaviour
 				delay = 0.2f;
 				this.execScriptBack(text, delay);
 				break;
-			// Here the hide call receives delay 0 because delay is assigned only after the call,
-			// so the later steps start earlier than in the other cases.
 			case GameMenuPoint.shop:
 				text = "execGameShop_hideView";
-				this.execScriptBack(text, delay);
 				delay = 0.2f;
+				this.execScriptBack(text, delay);
 				break;
 			case GameMenuPoint.clothroom:
 				text = "execGameShop_hideClothRoom";
@@ -269,8 +267,8 @@ public class GameStartMenuControl : MonoBehaviour
 				break;
 			case GameMenuPoint.shop:
 				text = "execGameShop_hideView";
-				this.execScriptBack(text, delay);
 				delay = 0.2f;
+				this.execScriptBack(text, delay);
 				break;
 			case GameMenuPoint.clothroom:
 				// The value is kept for the shop, which execGameShop_ShowView passes to
