@@ -34,6 +34,11 @@ public class GameSettingView : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        GlobalManager.instance.globalEventController.LanguageChangeEvent -= new GlobalEventController.LanguageChanged(globalEventController_LanguageChangeEvent);
+    }
+
 
     public void addCallback(CallBack callback)
     {

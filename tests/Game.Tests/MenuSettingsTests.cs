@@ -98,6 +98,8 @@ namespace Game.Tests
 			Assert.Equal(0.2f, Info.GetSoundVol(), 3);
 			Assert.Equal(1f, Info.GetMusicVol());
 			Assert.Equal("s", Info.GetPlayerInfo().languageName);
+			GlobalManager.instance.languageController.Name = "e";
+			Assert.Equal("确定", view.okLabel.text);
 		}
 
 		[Fact]
