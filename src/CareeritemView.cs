@@ -41,6 +41,7 @@ public class CareeritemView : MonoBehaviour {
 			// Drops the first character of the name, so a name like "L12" selects the number
 			// sprite "12"; a one-character name gives an empty sprite name.
 			_numSp.spriteName = careerMode.name.Substring (1, careerMode.name.Length - 1);
+			_numSp.gameObject.SetActive(true);
 		} else {
 			_numSp.gameObject.SetActive(false);
 		}
