@@ -280,7 +280,7 @@ public class ShopView : MonoBehaviour {
 		
 		int len = shopInfo.Count;
 		//security protection
-		if(len < 0)
+		if(len <= 0)
 		{
 			if(upgradesShopItemList != null)
 			{
