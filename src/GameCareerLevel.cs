@@ -39,9 +39,11 @@ public class GameCareerLevel : MonoBehaviour {
 	
 	//显示信息是否可玩，star个数
 	public void showStar(int count){
-		for(int i=0;i<count;i++){
-			sp_stars[i].enabled = true;
+		for(int i=0;i<sp_stars.Length;i++){
+			sp_stars[i].enabled = i<count;
 		}
+		lv.gameObject.SetActive(true);
+		transform.FindChild("Button").GetComponent<UIButtonScale>().enabled = true;
 		// The background is chosen by the first letter of the scene name: y, e or p. Any other
 		// letter gives an empty sprite name.
 		bg.spriteName = getBgSpriteName (getFirstCode (gc._scenseName), true);
