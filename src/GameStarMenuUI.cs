@@ -251,7 +251,8 @@ public class GameStarMenuUI : MonoBehaviour
         }
         else
         {
-            textureHead.material.mainTexture = headimage.texture;
+            Texture2D texture = headimage.texture;
+            textureHead.material.mainTexture = texture;
 
             //存储
             string path = getFilePath(userID);
@@ -261,7 +262,7 @@ public class GameStarMenuUI : MonoBehaviour
                 System.IO.File.Delete(path);
             }
 
-            byte[] byt = headimage.texture.EncodeToPNG();
+            byte[] byt = texture.EncodeToPNG();
             System.IO.File.WriteAllBytes(path, byt);
 
             //面板效果
