@@ -75,9 +75,7 @@ public class ClothRoomView : MonoBehaviour {
 	public void show() {
 
 		mheadContainPos = _headContainObj.transform.localPosition;
-		// Both saved positions come from the head container, so the body list takes the head
-		// list's y and z.
-		mBodyContainPos = _headContainObj.transform.localPosition;
+		mBodyContainPos = _bodyContainObj.transform.localPosition;
 
 		onHeadBtn();
 		TweenPosition.Begin(_leftFlashObj, 0.5f, new Vector3(0, 0, 0));
@@ -222,7 +220,7 @@ public class ClothRoomView : MonoBehaviour {
 				var shopMode = shopModeArr[i] as ShopMode;
 				// An item is highlighted only if it is worn and nothing else is selected, or it is
 				// the current selection.
-				isEquiting = GlobalManager.instance.shopController.GetHeadShopMode().id == shopMode.id&&(curShopMode==null||curShopMode.id==shopMode.id);
+				isEquiting = curShopMode==null?GlobalManager.instance.shopController.GetHeadShopMode().id == shopMode.id:curShopMode.id==shopMode.id;
 				// Reuses existing item views by index and creates only the missing ones; views
 				// beyond the new list length are left as they are.
 				if (i >= count) {
@@ -278,7 +276,7 @@ public class ClothRoomView : MonoBehaviour {
 					continue;
 				}
 				var shopMode = shopModeArr[i] as ShopMode;
-				isEquiting = GlobalManager.instance.shopController.GetBodyShopMode().id==shopMode.id&&(curShopMode==null||curShopMode.id==shopMode.id);
+				isEquiting = curShopMode==null?GlobalManager.instance.shopController.GetBodyShopMode().id==shopMode.id:curShopMode.id==shopMode.id;
 				if (i >= count) {
 					var obj = AlnotixTools.loadPrefab("alnotix/Prefab_ClothItem", _bodyGrid.gameObject, new Vector3(0, -_bodyGrid.cellHeight * i, 0));
 					var item = obj.GetComponent<ClothRoomItemView>();

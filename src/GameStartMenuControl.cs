@@ -79,8 +79,8 @@ public class GameStartMenuControl : MonoBehaviour
 
 	private void Update()
 	{
-		// While locked, the lock also releases itself after theMovingTime seconds (2). This frees
-		// the menu even if execFinish never runs.
+		// While locked, the lock also releases itself once the running sequence's time
+		// (theMovingTime) has passed. This frees the menu even if execFinish never runs.
 		if (this.theMovingLock)
 		{
 			this.curMovingTime += Time.deltaTime;
@@ -237,12 +237,10 @@ public class GameStartMenuControl : MonoBehaviour
 				delay = 0.2f;
 				this.execScriptBack(text, delay);
 				break;
-			// Here the hide call receives delay 0 because delay is assigned only after the call,
-			// so the later steps start earlier than in the other cases.
 			case GameMenuPoint.shop:
 				text = "execGameShop_hideView";
-				this.execScriptBack(text, delay);
 				delay = 0.2f;
+				this.execScriptBack(text, delay);
 				break;
 			case GameMenuPoint.clothroom:
 				text = "execGameShop_hideClothRoom";
@@ -269,8 +267,8 @@ public class GameStartMenuControl : MonoBehaviour
 				break;
 			case GameMenuPoint.shop:
 				text = "execGameShop_hideView";
-				this.execScriptBack(text, delay);
 				delay = 0.2f;
+				this.execScriptBack(text, delay);
 				break;
 			case GameMenuPoint.clothroom:
 				// The value is kept for the shop, which execGameShop_ShowView passes to
@@ -374,6 +372,7 @@ public class GameStartMenuControl : MonoBehaviour
 	private void execScript()
 	{
 		this.theMovingLock = true;
+		this.curMovingTime = 0f;
 		float num = 0f;
 		for (int i = 0; i < this.funName.Length; i++)
 		{
@@ -382,6 +381,7 @@ public class GameStartMenuControl : MonoBehaviour
 			base.Invoke(this.funName[i], num);
 			num += this.execDelayTime[i];
 		}
+		this.theMovingTime = num;
 	}
 
 	private void execGameCareerPanelshowView()

@@ -172,6 +172,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J2_BackIsIgnoredUntilTheCareerMapHasFinishedOpening()
+		{
+			Menu m = MainMenu();
+			Click(m.career);
+			Host.RunSeconds(3f);
+			Assert.True(m.back.activeSelf);
+			Click(m.back);
+			Host.RunSeconds(4f);
+
+			Assert.NotNull(CareerViewOf(m));
+			Assert.True(Distance(Camera.main.gameObject, m.sky) < 1f);
+		}
+
+		[Fact]
 		public void J2_ASceneOverrideOfTheBodyIsWornAsABody()
 		{
 			Menu m = MainMenu(scene => scene.mc.curBody = "pirate");
@@ -179,6 +193,16 @@ namespace Game.Tests
 			Assert.Equal(new List<string> { "pirate_body" }, GlobelMember.player.suit);
 			Assert.NotNull(m.bodhi.transform.Find("pirate_body"));
 			Assert.False(Logged("Exception"));
+		}
+
+		[Fact]
+		public void J2_ATapBesideBodhiPlaysNoAction()
+		{
+			Menu m = MainMenu();
+			Host.Tap(new Vector2(20, 300));
+			Host.RunFrames(3);
+
+			Assert.True(m.bodhi.animation.IsPlaying("idle"));
 		}
 
 		[Fact]

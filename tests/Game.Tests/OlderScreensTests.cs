@@ -355,9 +355,14 @@ namespace Game.Tests
 			Assert.Equal("buyed", cowboy.sp_Statu.spriteName);
 			Assert.True(room.go_btn_equi.activeSelf && !room.go_btn_buy.activeSelf);
 
+			Click(room.gcr_head_items[6].sp_Content.gameObject);
 			room.SendMessage("btnBody");
 			Assert.True(room.PanelBody.activeSelf && !room.PanelHead.activeSelf);
 			Assert.Equal("btn_Body_select", room.btn_sp_body.spriteName);
+			GlobelMember.RealDiamond = 160;
+			room.SendMessage("btnCenterBuyEvent");
+			Assert.Equal("Pirate", room.curHead);
+			Assert.Equal("normal", room.curBody);
 		}
 
 		[Fact]
@@ -442,7 +447,8 @@ namespace Game.Tests
 			Assert.Equal(left, sw.t_btn.localPosition);
 			sw.setValue(true);
 			Assert.Equal(Vector3.right, sw.t_btn.localPosition);
-			Assert.True(sw._isOn);
+			sw.SendMessage("btn_click");
+			Assert.Equal(left, sw.t_btn.localPosition);
 
 			DressingRoomUI dress = Make<DressingRoomUI>("dress");
 			dress.headButtonList = Under(dress.gameObject, "heads");
