@@ -26,6 +26,10 @@ public class DownloadFriendsList : MonoBehaviour {
 		WWW www = new WWW(downloadUser,form);
 		
 		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			yield break;
+		}
 		
 		// The resolver is null, so external entities in the server reply are not fetched.
 		XmlDocument xdoc = new XmlDocument();
@@ -92,7 +96,8 @@ public class DownloadFriendsList : MonoBehaviour {
 		
 		WWW image = new WWW(url);
 		yield return image;
-		SaveTextureToFile (image.texture, ID);
+		if (string.IsNullOrEmpty(image.error))
+			SaveTextureToFile (image.texture, ID);
 		ui.headPic = image.texture;
 	}
 	

@@ -96,11 +96,13 @@ public class WeiboLogin : MonoBehaviour {
 		yield return www;
 		
 		//read data from xml format
-		System.Xml.XmlDocument xdoc = new System.Xml.XmlDocument();
-		xdoc.XmlResolver = null;
-		xdoc.LoadXml(www.text);
-		
-		xmlDocReader(xdoc);
+		if (string.IsNullOrEmpty(www.error)) {
+			System.Xml.XmlDocument xdoc = new System.Xml.XmlDocument();
+			xdoc.XmlResolver = null;
+			xdoc.LoadXml(www.text);
+			
+			xmlDocReader(xdoc);
+		}
 		loadImage();
 	}
 	
@@ -164,8 +166,11 @@ public class WeiboLogin : MonoBehaviour {
 		
 		yield return image;
 		
-		// The file is written before the avatar is shown, so the next login loads it from disk.
-		SaveTextureToFile (image.texture, ID);
+		// The file is written before the avatar is shown, so the next login loads it from disk; a
+		// failed download is not kept, so the next login tries again.
+		if (string.IsNullOrEmpty(image.error)) {
+			SaveTextureToFile (image.texture, ID);
+		}
 		ui.headPic = image.texture;
 		headPic = image.texture;
 		ChangeMaterial(headPic);

@@ -24,6 +24,9 @@ namespace Game.Tests
 
 		static string Label(Transform t, string child) { return t.Find(child).GetComponent<UILabel>().text; }
 
+		/// <summary>Every host of the game pointed at a closed port.</summary>
+		string Offline { get { return server.WwwHosts.Replace("127.0.0.1:" + server.Port, "127.0.0.1:9"); } }
+
 		[Fact]
 		public void J22_OldLoginStoresTheAccountShowsItThenStoresAndShowsTheFriends()
 		{
@@ -43,6 +46,13 @@ namespace Game.Tests
 			WeiboLogin login = Under(null, "login", typeof(WeiboLogin), typeof(UpdateFriends)).GetComponent<WeiboLogin>();
 			Host.RunFrames(1);
 
+			// Offline the login still goes on to the menu, and the failed avatar is not cached.
+			System.Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", Offline);
+			login.SendMessage("theLogin", "w1\nLin\nhttp://images.example/avatar/w1");
+			Assert.True(Await(() => GameObject.Find("LoginView") == null));
+			Assert.False(File.Exists(Persistent("w1.png")));
+			System.Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", server.WwwHosts);
+			Under(null, "LoginView", typeof(LoginVIewControl));
 			login.SendMessage("theLogin", "w1\nLin\nhttp://images.example/avatar/w1");
 			Assert.True(Await(() => GameObject.Find("LoginView") == null));
 			Assert.Equal(LoginState.weibo, GlobelMember.theLoginState);
@@ -61,6 +71,10 @@ namespace Game.Tests
 			Assert.True(Await(() => server.FriendLists.ContainsKey("w1")));
 			Assert.Equal(new[] { "w2", "w3" }, server.FriendLists["w1"]);
 			Under(null, "theGrid", typeof(UIGrid));
+			System.Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", Offline);
+			Under(null, "friends", typeof(DownloadFriendsList));
+			Host.RunFrames(1);
+			System.Environment.SetEnvironmentVariable("UNITY_WWW_HOSTS", server.WwwHosts);
 			Under(null, "friends", typeof(DownloadFriendsList));
 			Assert.True(Await(() => GameObject.Find("theGrid").transform.childCount == 1));
 			Assert.Equal("Mei", Label(GameObject.Find("theGrid").transform.GetChild(0), "name"));
