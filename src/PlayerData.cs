@@ -12,18 +12,23 @@ public class PlayerData : MonoBehaviour
 	private string uploadURL = GlobelMember.serverController.uploadUrl;
     private string downloadURL = GlobelMember.serverController.downUrl;
 	
+	/// <summary>
+	/// The result of the last request that finished. Each method below returns its request's
+	/// coroutine, so a caller yields on it and then reads this.
+	/// </summary>
+	public bool succeed;
+	
 	void Start () {
 		
 	}
 	
-	public bool UploadPlayerData(XmlDocument xmlDoc, string id, string map)
+	public Coroutine UploadPlayerData(XmlDocument xmlDoc, string id, string map)
 	{
-		bool succeed = false;
-	    StartCoroutine(UploadData( xmlDoc,  id,  map, succeed));
-		return succeed;
+		succeed = false;
+	    return StartCoroutine(UploadData( xmlDoc,  id,  map));
 	}
 	
-	IEnumerator UploadData(XmlDocument doc, string id, string map, bool succeed)
+	IEnumerator UploadData(XmlDocument doc, string id, string map)
 	{
 		if(doc == null)
         {
@@ -50,14 +55,13 @@ public class PlayerData : MonoBehaviour
 		}		
 	}
 	
-	public bool UploadPlayerData( string id, string map)
+	public Coroutine UploadPlayerData( string id, string map)
 	{
-		bool succeed = false;
-	    StartCoroutine(UploadData( id,  map, succeed));
-		return succeed;
+		succeed = false;
+	    return StartCoroutine(UploadData( id,  map));
 	}
 	
-	IEnumerator UploadData( string id, string map, bool succeed)
+	IEnumerator UploadData( string id, string map)
 	{
 		//获取当前这场游戏的文件
 		XmlDocument doc = XmlIO.LoadXML("/Record/" + id, map, true, true);
@@ -85,14 +89,13 @@ public class PlayerData : MonoBehaviour
 		}		
 	}
 	
-	public bool DownloadPlayerData( string id, string map)
+	public Coroutine DownloadPlayerData( string id, string map)
 	{
-		bool succeed = false;
-	    StartCoroutine(DownloadData( id,  map, succeed));
-		return succeed;
+		succeed = false;
+	    return StartCoroutine(DownloadData( id,  map));
 	}
 	
-	IEnumerator DownloadData( string id, string map, bool succeed)
+	IEnumerator DownloadData( string id, string map)
 	{
 		//先从网络下载记录文件
         WWW w = new WWW(downloadURL + "/userId/" + id + "/fileName/" + map);
@@ -114,14 +117,13 @@ public class PlayerData : MonoBehaviour
 	}
 	
 	//从网络下载头像
-	public bool DownloadPlayerHeadPic(string id, string url)
+	public Coroutine DownloadPlayerHeadPic(string id, string url)
 	{
-		bool succeed = false;
-	    StartCoroutine(DownloadHeadPic( id,  url, succeed));
-		return succeed;
+		succeed = false;
+	    return StartCoroutine(DownloadHeadPic( id,  url));
 	}
 	
-	IEnumerator DownloadHeadPic( string id, string url, bool succeed)
+	IEnumerator DownloadHeadPic( string id, string url)
 	{
 		//先从网络下载头像
         WWW w = new WWW(url);
@@ -143,11 +145,12 @@ public class PlayerData : MonoBehaviour
         }
 	}
 	
-	public void AddPlayer(string id)
+	public IEnumerator AddPlayer(string id)
 	{
 		//为了该情况下的完整度 
-		if(!DownloadPlayerData(id, "yeg1"))
-			return;
+		yield return DownloadPlayerData(id, "yeg1");
+		if(!succeed)
+			yield break;
 		
 		UserInfo info = new UserInfo();
 		info.id = id;
@@ -156,6 +159,7 @@ public class PlayerData : MonoBehaviour
 		
 		
 		// File.ReadAllBytes throws if the picture has not been saved yet.
+		info.headPic = new Texture2D(2, 2);
 		info.headPic.LoadImage(System.IO.File.ReadAllBytes(XmlIO.GetDataPath() + "/Record/" + id + "/headPic.png"));
 		
 		GlobelMember.playerList.Add(info);		

@@ -256,7 +256,7 @@ namespace Game.Tests
 				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 				doc.LoadXml("<root><run>12</run></root>");
 				data.UploadPlayerData(doc, "u1", "el1");
-				Assert.True(Await(() => server.Records.Count == 1));
+				Assert.True(Await(() => server.Records.Count == 1 && data.succeed));
 				Assert.Equal(new[] { "u1", "el1", "el1", "me" }, new[] { server.Records[0].UserId, server.Records[0].Map, server.Records[0].GameId, server.Records[0].UploaderId });
 
 				data.DownloadPlayerData("u1", "el2");
@@ -268,6 +268,15 @@ namespace Game.Tests
 				Assert.True(File.Exists(folder + "/headPic.png"));
 				Assert.Equal(2, Directory.GetFiles(folder).Length);
 				Assert.Equal("<root><run>12</run></root>", XmlIO.LoadXML("/Record/u1", "el1").InnerXml);
+
+				data.UploadPlayerData(doc, "u1", "yeg1");
+				Assert.True(Await(() => data.succeed));
+				data.SendMessage("AddPlayer", "u1");
+				Assert.True(Await(() => GlobelMember.playerList.Count == 1));
+				data.SendMessage("AddPlayer", "u2");
+				Assert.True(Await(() => server.Requests.Exists(r => r.Path.EndsWith("/u2/fileName/yeg1"))));
+				Host.RunFrames(5);
+				Assert.Equal("u1", Assert.Single(GlobelMember.playerList).id);
 			}
 			finally
 			{
