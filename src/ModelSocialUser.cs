@@ -148,7 +148,8 @@ public class ModelSocialUser
     }
     public int getGender()
     {
-        return PlayerPrefs.GetInt("model_gender");
+        string gender = PlayerPrefs.GetString("model_gender");
+        return gender == "m" || gender == "male" ? 1 : 0;
     }
     public string getUID()
     {

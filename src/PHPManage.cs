@@ -180,7 +180,7 @@ public class PHPManage : MonoBehaviour
 			WWWForm wform = new WWWForm();
 			wform.AddField("user_id", user_id);
 			wform.AddField("token", token);
-			wform.AddField("type", strType);
+			wform.AddField("sns_type", strType);
 			WWW w = new WWW(url, wform);
 			yield return w;
 			if (!string.IsNullOrEmpty(w.error))

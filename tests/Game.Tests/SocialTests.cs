@@ -207,6 +207,7 @@ namespace Game.Tests
 
 			ModelSocialUser me = ModelSocialUser.loadformLocal();
 			Assert.Equal("Lin Feng", me.name);
+			Assert.Equal(1, me.getGender());
 			Assert.Equal("2000000001", LocalUserInfo.getID());
 			Assert.Equal("http://images.example/avatar/2000000001", me.imageUrl);
 			Assert.True(menu.panelHead.activeSelf);
@@ -254,6 +255,15 @@ namespace Game.Tests
 			Assert.True(Run(() => ModelSocialUser.isLogin && menu.textureHead.mainTexture != null && ModelSocialFriend.myresult != null));
 			Assert.True(menu.panelHead.activeSelf);
 			Assert.Equal(1, Asked("300000000000001/friends"));
+		}
+
+		[Fact]
+		public void J15_AShareSdkCenterTokenRegistersTheUserWithItsSnsType()
+		{
+			Door();
+			new ShareSDKCenter().TokenFacebook(GameObject.Find("_IOSDoor").GetComponent<IOSDoor>());
+			Assert.True(Run(() => Asked("addUser") == 1));
+			lock (server.Sync) Assert.Equal("facebook", server.Requests.Single(r => r.Path.EndsWith("addUser")).Fields["sns_type"]);
 		}
 
 		[Fact]
