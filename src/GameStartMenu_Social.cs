@@ -127,13 +127,13 @@ public class GameStartMenu_Social : MonoBehaviour
 				return;
 			}
 			string s = dictionary["time"].ToString();
-			// Reward window: hours left in the last login day are 24 - hour. For a login at 20:00
-			// that is 4. More than 4 hours later grants a reward. 28 or more hours later resets
-			// the login streak before granting.
+			// Reward window: hours left in the last login day are 24 - its time of day. For a login
+			// at 20:00 that is 4. More than 4 hours later grants a reward. 28 or more hours later
+			// resets the login streak before granting.
 			DateTime timeDateByUnixString = TimeUtil.GetTimeDateByUnixString(s);
 			DateTime lastLoginTime = GlobalManager.instance.playerInfoController.GetLastLoginTime();
 			TimeSpan timeSpan = timeDateByUnixString - lastLoginTime;
-			float num = (float)(24 - lastLoginTime.Hour);
+			float num = (float)(24 - lastLoginTime.TimeOfDay.TotalHours);
 			if (timeSpan.TotalHours - (double)num > 0.0)
 			{
 				if (timeSpan.TotalHours - (double)num < 24.0)

@@ -352,10 +352,10 @@ public class SocialController : MonoBehaviour
 
 						TimeSpan ts = dt - lastDt;
 
-						// Hours left until midnight of the last login day, counted in whole hours.
-						// A last login at 22:30 gives 2, and a server time 10 hours later gives 10
-						// - 2 = 8, which falls in the first window.
-						float hour = 24 - lastDt.Hour; 
+						// Hours left until midnight of the last login day. A last login at 22:30
+						// gives 1.5, and a server time 10 hours later gives 10 - 1.5 = 8.5, which
+						// falls in the first window.
+						float hour = 24 - (float)lastDt.TimeOfDay.TotalHours; 
 
 						// Nothing happens on the same calendar day. The next day shows the reward,
 						// and a gap of 24 hours or more past that midnight resets the login streak

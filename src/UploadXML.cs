@@ -30,9 +30,9 @@ public class UploadXML : MonoBehaviour {
 		//     store data on device          application/data   
 		string filepath=Application.persistentDataPath+"/"+fileName;
 		
-		// The existence test changes nothing; a missing file makes Load throw and ends the
-		// coroutine.
-		if(File.Exists(filepath)){
+		// Nothing is uploaded until the level file has been saved.
+		if(!File.Exists(filepath)){
+			yield break;
 		}
 				
 		
