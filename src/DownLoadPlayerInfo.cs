@@ -9,11 +9,13 @@ public class DownLoadPlayerInfo : MonoBehaviour {
 	public GameObject item;
 	/// <summary>
 	/// Each friend decrements a counter, and the list is shown when the counter reaches 0. An empty
-	/// list never shows anything.
+	/// list is shown at once.
 	/// </summary>
 	public void GetAllFriends()
 	{
 		totalFriendsCount = GlobelMember.playerList.Count;
+		if(totalFriendsCount == 0)
+			ShowFriends();
 		foreach(UserInfo ui in GlobelMember.playerList)
 		{
 			string path = Application.persistentDataPath+"/"+ui.name+".png";		
@@ -44,8 +46,10 @@ public class DownLoadPlayerInfo : MonoBehaviour {
 		
 		yield return headImage;
 		
-		// A name that is not valid as a file name is not saved, but the texture is still used.
-		SaveTextureToFile (headImage.texture, ui.name);
+		// A name that is not valid as a file name, or a failed download, is not saved, but the
+		// texture is still used.
+		if(string.IsNullOrEmpty(headImage.error))
+			SaveTextureToFile (headImage.texture, ui.name);
 		
 		ui.headPic = headImage.texture;
 		
