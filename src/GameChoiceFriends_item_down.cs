@@ -80,6 +80,7 @@ public class GameChoiceFriends_item_down : MonoBehaviour {
 			texture_head.mainTexture = _texture;
 			
 		}
+		w.Dispose();
 	}
 
 	void showSelected(bool isSelect){

@@ -17,6 +17,7 @@ public class GameInviteFriend_ManPanel : MonoBehaviour {
 	public string	ManSex;
 	public string	ManImageUrl;
 	public bool isSelect = false;
+	private Texture2D _tempTexture;
 	// Use this for initialization
 	void Start () {
 		// Runs in Start, so ManImageUrl must be set before the first frame after the entry is
@@ -58,10 +59,15 @@ public class GameInviteFriend_ManPanel : MonoBehaviour {
 		else
 		{
 			// success
-			Texture2D _tempTexture = new Texture2D(128,128);
+			_tempTexture = new Texture2D(128,128);
 			_www.LoadImageIntoTexture(_tempTexture);
 			te_headimage.material.mainTexture = _tempTexture;
 		}
+	}
+	
+	void OnDestroy () {
+		if (_tempTexture != null)
+			Destroy(_tempTexture);
 	}
 	
 	private void click_panel(){

@@ -390,6 +390,7 @@ public class GameOver_Endless_GUI : MonoBehaviour
             man.image = headimage.texture;
 
         }
+        headimage.Dispose();
 
     }
 

@@ -85,10 +85,9 @@ public class UIAndDateBinding {
 			_ShareSDK_share(type, content, imageUrl);	
 		} 
 		else if (Application.platform == RuntimePlatform.Android) {
-			// Unlike the IAP and ad helpers, these Java handles are not disposed.
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        	AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        	jo.Call("_ShareSDK_share",type,content,imageUrl);
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        	using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        		jo.Call("_ShareSDK_share",type,content,imageUrl);
 		}
 	}
 	
@@ -98,9 +97,9 @@ public class UIAndDateBinding {
 			ShareSDK_Login_Weibo_IOS();	
 		} 
 		else if (Application.platform == RuntimePlatform.Android) {
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        	AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        	jo.Call("_ShareSDK_Login_Weibo");
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        	using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        		jo.Call("_ShareSDK_Login_Weibo");
 		}
 	}
 	
@@ -110,9 +109,9 @@ public class UIAndDateBinding {
 			_ShareSDK_Login_Facebook();	
 		} 
 		else if (Application.platform == RuntimePlatform.Android) {
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        	AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        	jo.Call("_ShareSDK_Login_Facebook");
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        	using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        		jo.Call("_ShareSDK_Login_Facebook");
 		}
 	}
 	
@@ -122,9 +121,9 @@ public class UIAndDateBinding {
 			_ShareSDK_Logout();	
 		} 
 		else if (Application.platform == RuntimePlatform.Android) {
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        	AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        	jo.Call("_ShareSDK_Logout");
+			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        	using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        		jo.Call("_ShareSDK_Logout");
 		}
 	}
 	#endregion
