@@ -561,8 +561,10 @@ public class BodhiControl : MonoBehaviour
     public void Citieon()
     {
         // The magnet stays on for the duration bought in the shop. CitieOff turns it off when that
-        // time ends, unless OpenCitie has set isHandleCitie in the meantime.
-        StartCoroutine(CitieOff());
+        // time ends, unless OpenCitie has set isHandleCitie in the meantime. A new magnet restarts
+        // the timer, so an earlier magnet's timer cannot end it early.
+        StopCoroutine("CitieOff");
+        StartCoroutine("CitieOff");
         iscitieOn = true;
     }
 
@@ -594,14 +596,14 @@ public class BodhiControl : MonoBehaviour
     // bodhi has extra function of protection when he rushs
     public void Rush()
     {
-        StartCoroutine(CancelPotected());
+        // A new rush restarts the 10 s, so an earlier rush cannot end it early.
+        StopCoroutine("CancelPotected");
+        StartCoroutine("CancelPotected");
     }
     IEnumerator CancelPotected()
     {
         yield return new WaitForSeconds(10f);
-        // This clears protection on whatever object is tagged Player when the 10 s end, which is
-        // not always this one.
-        GameObject.FindGameObjectWithTag("Player").GetComponent<BodhiControl>().isPotected = false;
+        isPotected = false;
     }
 
     // bodhi jump off from the helicopter
@@ -819,8 +821,8 @@ public class BodhiControl : MonoBehaviour
                 else if (transform.name == "Motorcycle(Clone)")
                 {
                     animation.Play("secondjump");
-                    animation["jump"].speed = 1;
-                    animation["jump"].time = 0;
+                    animation["secondjump"].speed = 1;
+                    animation["secondjump"].time = 0;
 
                     childBodhi.animation.Play("motorcycle_jump");
                     childBodhi.animation["motorcycle_jump"].speed = 1;
