@@ -3,6 +3,7 @@ using UnityEngine;
 using System.IO;
 using System.Xml;
 using System.Collections;
+using System.Globalization;
 
 public class BodhiMaterialSystem : MonoBehaviour {
 	Hashtable MaterialColors = new Hashtable();
@@ -30,10 +31,10 @@ public class BodhiMaterialSystem : MonoBehaviour {
 					string cValue = MaterialColors[cName].ToString();
 					// The stored value is r_g_b_a; for example "1_0.5_0_1" gives Color(1, 0.5, 0,
 					// 1).
-					Color nColor = new Color(float.Parse(cValue.Split(new char[]{'_'})[0]),
-					                         float.Parse(cValue.Split(new char[]{'_'})[1]),
-					                         float.Parse(cValue.Split(new char[]{'_'})[2]),
-					                         float.Parse(cValue.Split(new char[]{'_'})[3]));
+					Color nColor = new Color(float.Parse(cValue.Split(new char[]{'_'})[0], CultureInfo.InvariantCulture),
+					                         float.Parse(cValue.Split(new char[]{'_'})[1], CultureInfo.InvariantCulture),
+					                         float.Parse(cValue.Split(new char[]{'_'})[2], CultureInfo.InvariantCulture),
+					                         float.Parse(cValue.Split(new char[]{'_'})[3], CultureInfo.InvariantCulture));
 					smr.materials[i].color = nColor;
 				}
 			}
@@ -50,7 +51,7 @@ public class BodhiMaterialSystem : MonoBehaviour {
 				string cName = smr.materials[i].name.Split(new char[]{' '})[0];
 				
 				// Written in the same r_g_b_a form that Start parses.
-				string cValue = smr.materials[i].color.r+"_"+smr.materials[i].color.g+"_"+smr.materials[i].color.b+"_"+smr.materials[i].color.a;
+				string cValue = smr.materials[i].color.r.ToString(CultureInfo.InvariantCulture)+"_"+smr.materials[i].color.g.ToString(CultureInfo.InvariantCulture)+"_"+smr.materials[i].color.b.ToString(CultureInfo.InvariantCulture)+"_"+smr.materials[i].color.a.ToString(CultureInfo.InvariantCulture);
 				if(MaterialColors.ContainsKey(cName)){
 					// Remove then Add replaces an existing entry, since Add rejects duplicates.
 					MaterialColors.Remove(cName);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 /**
  * 生成金币。
@@ -99,7 +100,7 @@ public class CreatCoins : MonoBehaviour {
                     }
 					
 					go.transform.parent = transform;
-					go.transform.localPosition = new Vector3(float.Parse(node.InnerText.Split(',')[0]), float.Parse(node.InnerText.Split(',')[1]), float.Parse(node.InnerText.Split(',')[2]));
+					go.transform.localPosition = new Vector3(float.Parse(node.InnerText.Split(',')[0], CultureInfo.InvariantCulture), float.Parse(node.InnerText.Split(',')[1], CultureInfo.InvariantCulture), float.Parse(node.InnerText.Split(',')[2], CultureInfo.InvariantCulture));
 				}
 			}
 		}
@@ -130,7 +131,7 @@ public class CreatCoins : MonoBehaviour {
 		    else
 		    {
 		        XmlElement pos = xmlInfo.CreateElement("pos");
-		        pos.InnerText = coin.transform.localPosition.x + "," + coin.transform.localPosition.y + "," + coin.transform.localPosition.z;
+		        pos.InnerText = coin.transform.localPosition.x.ToString(CultureInfo.InvariantCulture) + "," + coin.transform.localPosition.y.ToString(CultureInfo.InvariantCulture) + "," + coin.transform.localPosition.z.ToString(CultureInfo.InvariantCulture);
 		        root.AppendChild(pos);
 		    }
 		}

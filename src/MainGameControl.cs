@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System;
+using System.Globalization;
 public class MainGameControl : MonoBehaviour
 {
 	public UILabel coins;
@@ -145,7 +146,7 @@ public class MainGameControl : MonoBehaviour
 					// lengths 800 and 900 give offsets 0, 1000, 2100. Place "distant" before the
 					// objects so they use the updated offset.
 					distant += lastDistant;
-					lastDistant = float.Parse (xe.InnerText) + 200;
+					lastDistant = float.Parse (xe.InnerText, CultureInfo.InvariantCulture) + 200;
 				} else {
 					Vector3 tmp;
 					GameObject tmpGameObject;
@@ -153,12 +154,12 @@ public class MainGameControl : MonoBehaviour
 						string tmpValue = xe.InnerText.Split ('_') [0];
 						// Format "x,y,z_..."; only the part before the first '_' is used as the
 						// position.
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 					} else if (xe.Name == "CreateUniverseFloor_Oblique") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						// Format "x,y,z_count_id1,id2,..._close". count must not exceed the number
@@ -178,7 +179,7 @@ public class MainGameControl : MonoBehaviour
 						}
 					} else if (xe.Name == "CreateUniverseFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						int temp = int.Parse (xe.InnerText.Split ('_') [1]);
@@ -195,7 +196,7 @@ public class MainGameControl : MonoBehaviour
 						}
 					} else if (xe.Name == "CreatFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreatFloor> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
@@ -210,49 +211,49 @@ public class MainGameControl : MonoBehaviour
 						}
 					} else if (xe.Name == "CreateAirFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreateAirFloor> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
 					} else if (xe.Name == "CreateParisAirFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreateParisAirFloor> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
 					} else if (xe.Name == "CreateEasterAirFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreateEasterAirFloor> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
 					} else if (xe.Name == "CreateSinglePyramidAirFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreateSinglePyramidAirTrack> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
 					} else if (xe.Name == "CreateSingleParisAirFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreateSingleParisAirTrack> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
 					} else if (xe.Name == "CreateSingleEasterAirFloor") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreateSingleEasterAirTrack> ().count = int.Parse (xe.InnerText.Split ('_') [1]);
 					} else if (xe.Name == "Coins") {
 						string tmpValue = xe.InnerText.Split ('_') [0];
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						tmpGameObject.GetComponent<CreatCoins> ().type = xe.InnerText.Split ('_') [1];
 					} else if (xe.Name == "UHTrigger") {
 						string tmpValue = xe.InnerText;
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						// When isSkip is set, the trigger is given the world letter of the segment
@@ -265,7 +266,7 @@ public class MainGameControl : MonoBehaviour
 						}
 					} else if (xe.Name == "Transmit") {
 						string tmpValue = xe.InnerText;
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 						if (isSkip) {
@@ -275,7 +276,7 @@ public class MainGameControl : MonoBehaviour
 						}
 					} else {
 						string tmpValue = xe.InnerText;
-						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0]), float.Parse (tmpValue.Split (',') [1]), float.Parse (tmpValue.Split (',') [2]));
+						tmp = new Vector3 (float.Parse (tmpValue.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [1], CultureInfo.InvariantCulture), float.Parse (tmpValue.Split (',') [2], CultureInfo.InvariantCulture));
 						tmpGameObject = Instantiate (Resources.Load (xe.Name)) as GameObject;
 						tmpGameObject.transform.position = tmp;
 					}
@@ -510,7 +511,7 @@ public class MainGameControl : MonoBehaviour
 		totalCoin += plus;
 		// Each coin also adds 10 to the game score, on top of the distance points.
 		ScoreAdd (10);
-		coins.text = totalCoin.ToString ();
+		UpdateGameScore ();
 		GameObject g = (GameObject)Instantiate (ps, ps.transform.position, ps.transform.rotation);
 		g.transform.parent = GameObject.Find ("thePanel").transform;
 		g.GetComponent<PlusActionGo> ().getIn (plus);
