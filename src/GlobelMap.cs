@@ -62,8 +62,8 @@ public class GlobelMap {
     }
     private string getNextMapByRandom()
     {
-        // Random.Range with int arguments excludes the maximum, so this gives el0 to el299.
-        return "el" + UnityEngine.Random.Range(0, maxMap);
+        // Random.Range with int arguments excludes the maximum, so this gives el1 to el300.
+        return "el" + UnityEngine.Random.Range(1, maxMap + 1);
     }
 
     private string getNextMapByOrder()
