@@ -42,14 +42,14 @@ public class GroundReact : MonoBehaviour {
 				case GroundState.normal:
 			 		break;
 			 	case GroundState.erase:
-					// Needs a neighbour on both sides. The first or last tile in the list would
-					// index out of range.
 					int index = cg1.groundList.IndexOf(gameObject);
 					// The left neighbour gets the "left" edge texture and the right neighbour the
 					// "right" one before this tile leaves the list, because removing it first
-					// would shift the indices.
-					cg1.groundList[index - 1].GetComponent<GroundReact>().changeTex("left");
-					cg1.groundList[index + 1].GetComponent<GroundReact>().changeTex("right");
+					// would shift the indices. The first and last tiles have only one neighbour.
+					if(index > 0)
+						cg1.groundList[index - 1].GetComponent<GroundReact>().changeTex("left");
+					if(index < cg1.groundList.Count - 1)
+						cg1.groundList[index + 1].GetComponent<GroundReact>().changeTex("right");
 					cg1.groundList.Remove(gameObject);
 					Destroy(gameObject); 
 			 		break;
