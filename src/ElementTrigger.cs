@@ -116,7 +116,10 @@ public class ElementTrigger : MonoBehaviour {
                         GameObject slowtool = Instantiate(Resources.Load("SlowTool"), transform.position, transform.rotation) as GameObject;
                         slowtool.name = element;
                         slowtool.GetComponent<SlowAction>().belongID = GlobelMember.playerList[index2].id;
-                        Destroy(slowtool.GetComponent<ElementTrigger>());
+                        // The copy keeps its ElementTrigger, marked active, so it is released
+                        // behind the camera like the original.
+                        slowtool.GetComponent<ElementTrigger>().element = element;
+                        slowtool.GetComponent<ElementTrigger>().isActive = true;
                         foreach (MeshRenderer r in slowtool.GetComponentsInChildren<MeshRenderer>())
                         {
                             r.material.color = new Color(r.material.color.r, r.material.color.g, r.material.color.b, 0.2f);
@@ -131,7 +134,10 @@ public class ElementTrigger : MonoBehaviour {
                         GameObject shoes = Instantiate(Resources.Load("shoes"), transform.position, transform.rotation) as GameObject;
                         shoes.name = element;
                         shoes.GetComponent<ShoesSpeedUp>().belongID = GlobelMember.playerList[index3].id;
-                        Destroy(shoes.GetComponent<ElementTrigger>());
+                        // The copy keeps its ElementTrigger, marked active, so it is released
+                        // behind the camera like the original.
+                        shoes.GetComponent<ElementTrigger>().element = element;
+                        shoes.GetComponent<ElementTrigger>().isActive = true;
                         foreach (MeshRenderer r in shoes.GetComponentsInChildren<MeshRenderer>())
                         {
                             r.material.color = new Color(r.material.color.r, r.material.color.g, r.material.color.b, 0.2f);
