@@ -96,7 +96,7 @@ public class CoinAudioController : MonoBehaviour
 			coinAudioIndex = 0;
 		// Clamps at 18, the last loaded clip, so a long run repeats the top clip.
 		if(coinAudioIndex >= (maxCoinSound-7))
-			coinAudioIndex = (maxCoinSound-1 -7);
+			coinAudioIndex = (maxCoinSound-7);
 		
 		lastCoinTime = Time.time;
 

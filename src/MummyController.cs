@@ -266,7 +266,7 @@ public class MummyController : MonoBehaviour
         {
             Transform length = base.transform;
             length.localEulerAngles = length.localEulerAngles + new Vector3(0f, 
-                180f - this.rotateTick, 0f);
+                this.rotateTick - 180f, 0f);
             this.SetState(MummyState.RUN);
             this.rotateTick = 0f;
         }

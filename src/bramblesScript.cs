@@ -22,6 +22,7 @@ public class bramblesScript : MonoBehaviour {
 					audio.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
 					audio.Play();
 					Instantiate(Resources.Load("ShowPartical2"), transform.position + new Vector3(0, 30, -50), transform.rotation);
+					break;
 				}
 			}
 		}
