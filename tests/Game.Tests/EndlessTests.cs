@@ -200,11 +200,11 @@ namespace Game.Tests
 			RestartGame();
 			Assert.Equal("el299", GlobelMember.map.getNextMapName_fivemap());
 			Assert.Equal("el300", GlobelMember.map.getNextMapName_fivemap());
-			for (int i = 0; i < 40; i++)
-			{
-				int n = int.Parse(GlobelMember.map.getNextMapName_fivemap().Substring(2));
-				Assert.InRange(n, 0, 299);
-			}
+			System.Collections.Generic.HashSet<int> drawn = new System.Collections.Generic.HashSet<int>();
+			for (int i = 0; i < 6000; i++)
+				drawn.Add(int.Parse(GlobelMember.map.getNextMapName_fivemap().Substring(2)));
+			Assert.All(drawn, n => Assert.InRange(n, 1, 300));
+			Assert.Contains(300, drawn);
 		}
 
 		[Fact]

@@ -87,6 +87,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ALevelStandsWhereItsFilePutsItOnAPhoneWithCommaDecimals()
+		{
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Play("y1");
+				Host.RunFrames(2);
+				Assert.Equal(new Vector3(4600, 0, 43.11243f), GameObject.Find("EndPoint").transform.position);
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		}
+
+		[Fact]
 		public void J5_RunningIntoTheLevelsThornsShowsTheFailedScreenWhoseRetryAndHomeLoadTheirScenes()
 		{
 			Play("y1");
