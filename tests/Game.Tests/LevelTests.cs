@@ -500,5 +500,39 @@ namespace Game.Tests
 			}
 			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
+
+		[Fact]
+		public void AnEraserTakesOutTheFirstAndTheLastGroundTileToo()
+		{
+			GameObject runner = Kid(null, "Bodhi");
+			runner.tag = "Player";
+			runner.transform.position = new Vector3(-1000, 0, 0);
+			CreatGround1 ground = Make<CreatGround1>("CreatGround");
+			ground.groundList = new System.Collections.Generic.List<GameObject>();
+			ground.landL = GroundTile("landL");
+			ground.landM = GroundTile("landM");
+			ground.landR = GroundTile("landR");
+			Wake(ground);
+			Host.RunFrames(2);
+			foreach (bool first in new[] { true, false })
+			{
+				int count = ground.groundList.Count;
+				GameObject tile = ground.groundList[first ? 0 : count - 1];
+				new GameObject("Eraser").AddComponent<Eraser>().SendMessage("OnTriggerEnter", tile.GetComponent<Collider>());
+				Host.RunFrames(1);
+				Assert.True(tile == null);
+				Assert.Equal(count - 1, ground.groundList.Count);
+			}
+		}
+
+		static GameObject GroundTile(string name)
+		{
+			GameObject tile = Kid(null, name);
+			tile.tag = "groundcollider";
+			tile.AddComponent<BoxCollider>();
+			tile.AddComponent<MeshRenderer>();
+			tile.AddComponent<GroundReact>();
+			return tile;
+		}
 	}
 }
