@@ -208,6 +208,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheFriendsCopiesOfTheSlowToolAndTheShoesGoOnceTheCameraHasPassedThem()
+		{
+			PlayerPrefs.SetInt("CurMapIndex", 3);
+			SignIn(Record(Bob, LongRun, "el4"));
+			Endless();
+			Assert.Equal("el4", GlobelMember.LoadedEL);
+			Assert.True(Run(() => Object.FindObjectsOfType(typeof(SlowAction)).Length == 2 && Object.FindObjectsOfType(typeof(ShoesSpeedUp)).Length == 2, 60));
+			Assert.True(Run(() => Object.FindObjectsOfType(typeof(SlowAction)).Length + Object.FindObjectsOfType(typeof(ShoesSpeedUp)).Length == 0, 300));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
 		public void TheSoloButtonHidesTheFriendsAndShowsThemAgainAndGoesWithTheGameOver()
 		{
 			SignIn(Record(Bob, "<root><opera>30,3000_60,y</opera></root>"));
