@@ -220,6 +220,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASecondMagnetKeepsPullingAfterTheFirstOnesTimeRunsOut()
+		{
+			PlayerPrefs.SetInt("CurMapIndex", 3);
+			Endless();
+			float first = 0;
+			int taken = 0;
+			Assert.True(Run(() =>
+			{
+				foreach (CiTie magnet in Object.FindObjectsOfType(typeof(CiTie)))
+					if (magnet.transform.position.x <= bodhi.transform.position.x)
+					{
+						magnet.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+						if (taken++ == 0) first = Time.time;
+					}
+				return taken == 2;
+			}, 90));
+			float magnetTime = GlobalManager.instance.shopController.GetShopModeByShopId(1).currAtt;
+			Assert.True(Run(() => Time.time > first + magnetTime + 0.2f, 300));
+			Assert.True((bool)Field(bodhi.GetComponent<BodhiControl>(), "iscitieOn"));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
 		public void TheSoloButtonHidesTheFriendsAndShowsThemAgainAndGoesWithTheGameOver()
 		{
 			SignIn(Record(Bob, "<root><opera>30,3000_60,y</opera></root>"));
