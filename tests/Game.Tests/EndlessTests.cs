@@ -200,11 +200,46 @@ namespace Game.Tests
 			RestartGame();
 			Assert.Equal("el299", GlobelMember.map.getNextMapName_fivemap());
 			Assert.Equal("el300", GlobelMember.map.getNextMapName_fivemap());
-			for (int i = 0; i < 40; i++)
+			System.Collections.Generic.HashSet<int> drawn = new System.Collections.Generic.HashSet<int>();
+			for (int i = 0; i < 6000; i++)
+				drawn.Add(int.Parse(GlobelMember.map.getNextMapName_fivemap().Substring(2)));
+			Assert.All(drawn, n => Assert.InRange(n, 1, 300));
+			Assert.Contains(300, drawn);
+		}
+
+		[Fact]
+		public void TheFriendsCopiesOfTheSlowToolAndTheShoesGoOnceTheCameraHasPassedThem()
+		{
+			PlayerPrefs.SetInt("CurMapIndex", 3);
+			SignIn(Record(Bob, LongRun, "el4"));
+			Endless();
+			Assert.Equal("el4", GlobelMember.LoadedEL);
+			Assert.True(Run(() => Object.FindObjectsOfType(typeof(SlowAction)).Length == 2 && Object.FindObjectsOfType(typeof(ShoesSpeedUp)).Length == 2, 60));
+			Assert.True(Run(() => Object.FindObjectsOfType(typeof(SlowAction)).Length + Object.FindObjectsOfType(typeof(ShoesSpeedUp)).Length == 0, 300));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
+		}
+
+		[Fact]
+		public void ASecondMagnetKeepsPullingAfterTheFirstOnesTimeRunsOut()
+		{
+			PlayerPrefs.SetInt("CurMapIndex", 3);
+			Endless();
+			float first = 0;
+			int taken = 0;
+			Assert.True(Run(() =>
 			{
-				int n = int.Parse(GlobelMember.map.getNextMapName_fivemap().Substring(2));
-				Assert.InRange(n, 0, 299);
-			}
+				foreach (CiTie magnet in Object.FindObjectsOfType(typeof(CiTie)))
+					if (magnet.transform.position.x <= bodhi.transform.position.x)
+					{
+						magnet.SendMessage("OnTriggerEnter", bodhi.GetComponent<Collider>());
+						if (taken++ == 0) first = Time.time;
+					}
+				return taken == 2;
+			}, 90));
+			float magnetTime = GlobalManager.instance.shopController.GetShopModeByShopId(1).currAtt;
+			Assert.True(Run(() => Time.time > first + magnetTime + 0.2f, 300));
+			Assert.True((bool)Field(bodhi.GetComponent<BodhiControl>(), "iscitieOn"));
+			Assert.False(Logged("Exception"), string.Join("\n", Host.Log));
 		}
 
 		[Fact]

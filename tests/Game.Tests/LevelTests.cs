@@ -87,6 +87,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ALevelStandsWhereItsFilePutsItOnAPhoneWithCommaDecimals()
+		{
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Play("y1");
+				Host.RunFrames(2);
+				Assert.Equal(new Vector3(4600, 0, 43.11243f), GameObject.Find("EndPoint").transform.position);
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		}
+
+		[Fact]
 		public void J5_RunningIntoTheLevelsThornsShowsTheFailedScreenWhoseRetryAndHomeLoadTheirScenes()
 		{
 			Play("y1");
@@ -498,6 +512,40 @@ namespace Game.Tests
 			Assert.True(scenery.gameObject.activeSelf);
 			Assert.NotNull(scenery.GetComponent<MeshFilter>().mesh);
 			Assert.False(Child(scenery.gameObject, "rock").activeSelf);
+		}
+
+		[Fact]
+		public void AnEraserTakesOutTheFirstAndTheLastGroundTileToo()
+		{
+			GameObject runner = Kid(null, "Bodhi");
+			runner.tag = "Player";
+			runner.transform.position = new Vector3(-1000, 0, 0);
+			CreatGround1 ground = Make<CreatGround1>("CreatGround");
+			ground.groundList = new System.Collections.Generic.List<GameObject>();
+			ground.landL = GroundTile("landL");
+			ground.landM = GroundTile("landM");
+			ground.landR = GroundTile("landR");
+			Wake(ground);
+			Host.RunFrames(2);
+			foreach (bool first in new[] { true, false })
+			{
+				int count = ground.groundList.Count;
+				GameObject tile = ground.groundList[first ? 0 : count - 1];
+				new GameObject("Eraser").AddComponent<Eraser>().SendMessage("OnTriggerEnter", tile.GetComponent<Collider>());
+				Host.RunFrames(1);
+				Assert.True(tile == null);
+				Assert.Equal(count - 1, ground.groundList.Count);
+			}
+		}
+
+		static GameObject GroundTile(string name)
+		{
+			GameObject tile = Kid(null, name);
+			tile.tag = "groundcollider";
+			tile.AddComponent<BoxCollider>();
+			tile.AddComponent<MeshRenderer>();
+			tile.AddComponent<GroundReact>();
+			return tile;
 		}
 	}
 }
