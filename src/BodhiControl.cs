@@ -597,6 +597,7 @@ public class BodhiControl : MonoBehaviour
     public void Rush()
     {
         // A new rush restarts the 10 s, so an earlier rush cannot end it early.
+        isPotected = true;
         StopCoroutine("CancelPotected");
         StartCoroutine("CancelPotected");
     }
