@@ -117,8 +117,8 @@ public class GameOver_Endless_GUI : MonoBehaviour
         }
         else
         {
-            string aIImage = GlobelData.getBodhiImage();
-            user.image = (Texture2D)Resources.Load(aIImage);
+            string bodhiImage = GlobelData.getBodhiImage();
+            user.image = (Texture2D)Resources.Load(bodhiImage);
         }
         isShowUser = true;
     }
@@ -255,12 +255,12 @@ public class GameOver_Endless_GUI : MonoBehaviour
         Rect genderRect = new Rect(genderx * scale, gendery * scale, genderWidth * scale, genderHeight * scale);
         GUI.DrawTexture(genderRect, man.gender_image);
 
-        float sexX = startX + 82;
-        float sexY = startY + 10;
-        float sexWidth = 100;
-        float sexHeight = 24;
-        Rect sexRect = new Rect(sexX * scale, sexY * scale, sexWidth * scale, sexHeight * scale);
-        GUI.Label(sexRect, man.name, gs_name);
+        float nameX = startX + 82;
+        float nameY = startY + 10;
+        float nameWidth = 100;
+        float nameHeight = 24;
+        Rect nameRect = new Rect(nameX * scale, nameY * scale, nameWidth * scale, nameHeight * scale);
+        GUI.Label(nameRect, man.name, gs_name);
 
         float scoreX = startX + 82;
         float scoreY = startY + 50;
@@ -402,35 +402,33 @@ public class GameOver_Endless_GUI : MonoBehaviour
     /// </summary>
     private string changeNameLength(string name)
     {
-        string rename = string.Empty;
-        string rename2 = string.Empty;
+        string cutMark = string.Empty;
         if (name.Length < 5)
         {
             return name;
         }
-        int num = 0;
+        int width = 0;
         int length = 0;
         for (int i = 0; i < name.Length; i++)
         {
             string charStr = name.Substring(i, 1);
             if (IsCN(charStr))
             {
-                num += 2;
+                width += 2;
             }
             else
             {
-                num++;
+                width++;
             }
 
-            if (num > 10)
+            if (width > 10)
             {
-                rename2 += ".";
+                cutMark += ".";
                 break;
             }
             length++;
         }
-        rename = name.Substring(0, length) + rename2;
-        return rename;
+        return name.Substring(0, length) + cutMark;
     }
 
     private bool IsCN(string strInput)
