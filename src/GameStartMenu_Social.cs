@@ -117,35 +117,35 @@ public class GameStartMenu_Social : MonoBehaviour
 		else if (www.text != null)
 		{
 			string text = www.text;
-			Dictionary<string, object> dictionary = null;
+			Dictionary<string, object> reply = null;
 			if (!string.IsNullOrEmpty(text))
 			{
-				dictionary = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(text);
+				reply = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(text);
 			}
-			if (dictionary == null || !dictionary.ContainsKey("time"))
+			if (reply == null || !reply.ContainsKey("time"))
 			{
 				return;
 			}
-			string s = dictionary["time"].ToString();
+			string unixTime = reply["time"].ToString();
 			// Reward window: hours left in the last login day are 24 - its time of day. For a login
 			// at 20:00 that is 4. More than 4 hours later grants a reward. 28 or more hours later
 			// resets the login streak before granting.
-			DateTime timeDateByUnixString = TimeUtil.GetTimeDateByUnixString(s);
+			DateTime serverTime = TimeUtil.GetTimeDateByUnixString(unixTime);
 			DateTime lastLoginTime = GlobalManager.instance.playerInfoController.GetLastLoginTime();
-			TimeSpan timeSpan = timeDateByUnixString - lastLoginTime;
-			float num = (float)(24 - lastLoginTime.TimeOfDay.TotalHours);
-			if (timeSpan.TotalHours - (double)num > 0.0)
+			TimeSpan timeSpan = serverTime - lastLoginTime;
+			float hoursLeftInLoginDay = (float)(24 - lastLoginTime.TimeOfDay.TotalHours);
+			if (timeSpan.TotalHours - hoursLeftInLoginDay > 0.0)
 			{
-				if (timeSpan.TotalHours - (double)num < 24.0)
+				if (timeSpan.TotalHours - hoursLeftInLoginDay < 24.0)
 				{
 					GlobalManager.instance.dialogController.showDailyLogin(base.transform.parent.gameObject);
-					GlobalManager.instance.playerInfoController.SetLastLoginTime(timeDateByUnixString);
+					GlobalManager.instance.playerInfoController.SetLastLoginTime(serverTime);
 				}
 				else
 				{
 					GlobalManager.instance.playerInfoController.ResetLoginTime();
 					GlobalManager.instance.dialogController.showDailyLogin(base.transform.parent.gameObject);
-					GlobalManager.instance.playerInfoController.SetLastLoginTime(timeDateByUnixString);
+					GlobalManager.instance.playerInfoController.SetLastLoginTime(serverTime);
 				}
 			}
 		}
