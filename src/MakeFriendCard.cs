@@ -18,25 +18,25 @@ public class MakeFriendCard : MonoBehaviour
 
     public void SetFriendsInfo(UserInfo ui)
     {
-        string text;
+        string genderText;
         // Only sex 1 shows "boy"; every other value, including unexpected ones, shows "girl".
         if (ui.sex == 1)
         {
-            text = "boy";
+            genderText = "boy";
         }
         else
         {
-            text = "girl";
+            genderText = "girl";
         }
-        string text2 = "level:" + ui.level;
-        string text3 = "name:" + ui.name;
+        string levelText = "level:" + ui.level;
+        string nameText = "name:" + ui.name;
         // A new Material is created on every call, so each card gets its own material for its head
         // picture.
         Material material = new Material(Shader.Find("Unlit/Transparent Colored"));
-        material.mainTexture = (Texture)ui.headPic;
-        transform.Find("gender").GetComponent<UILabel>().text = text;
-        transform.Find("level").GetComponent<UILabel>().text = text2;
-        transform.Find("name").GetComponent<UILabel>().text = text3;
+        material.mainTexture = ui.headPic;
+        transform.Find("gender").GetComponent<UILabel>().text = genderText;
+        transform.Find("level").GetComponent<UILabel>().text = levelText;
+        transform.Find("name").GetComponent<UILabel>().text = nameText;
         transform.Find("image").GetComponent<UITexture>().material = material;
         // Requires an object named "View Camera" with a UIDraggableCamera in the scene, or this
         // line throws.
