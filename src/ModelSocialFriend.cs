@@ -13,51 +13,48 @@ public class ModelSocialFriend
 
 	public string dealFriendText_weibo(string str)
 	{
-		Dictionary<string, object> dictionary = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(str);
+		Dictionary<string, object> reply = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(str);
 		// The "users" key must hold an array of objects. Each entry needs id, name, gender and
 		// avatar_large, otherwise the loop throws.
-		Dictionary<string, object>[] array = dictionary["users"] as Dictionary<string, object>[];
+		Dictionary<string, object>[] users = reply["users"] as Dictionary<string, object>[];
 		ModelSocialFriend.FriendsInfo = new List<ModelFriend>();
-		List<string> list = new List<string>();
-		Dictionary<string, object>[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		List<string> ids = new List<string>();
+		for (int i = 0; i < users.Length; i++)
 		{
-			Dictionary<string, object> dictionary2 = array2[i];
-			list.Add(dictionary2["id"].ToString());
+			Dictionary<string, object> user = users[i];
+			ids.Add(user["id"].ToString());
 			ModelFriend modelFriend = new ModelFriend();
-			modelFriend.uid = dictionary2["id"].ToString();
-			modelFriend.name = dictionary2["name"].ToString();
-			modelFriend.gender = dictionary2["gender"].ToString();
-			modelFriend.imageUrl = dictionary2["avatar_large"].ToString();
+			modelFriend.uid = user["id"].ToString();
+			modelFriend.name = user["name"].ToString();
+			modelFriend.gender = user["gender"].ToString();
+			modelFriend.imageUrl = user["avatar_large"].ToString();
 			ModelSocialFriend.FriendsInfo.Add(modelFriend);
 		}
 		// Returns the friend ids as a JSON array and replaces the cached friend list.
-		string result = JsonFx.Json.JsonWriter.Serialize(list);
-		return result;
+		return JsonFx.Json.JsonWriter.Serialize(ids);
 	}
 
 	public string dealFriendText_facebook(string str)
 	{
 		Debug.Log("-----dealFriendText_facebook---11----");
-		Dictionary<string, object> dictionary = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(str);
-		Dictionary<string, object>[] array = dictionary["data"] as Dictionary<string, object>[];
+		Dictionary<string, object> reply = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(str);
+		Dictionary<string, object>[] users = reply["data"] as Dictionary<string, object>[];
 		Debug.Log("-----dealFriendText_facebook---22----");
 		ModelSocialFriend.FriendsInfo = new List<ModelFriend>();
-		List<string> list = new List<string>();
+		List<string> ids = new List<string>();
 		Debug.Log("-----dealFriendText_facebook---333----");
-		Dictionary<string, object>[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < users.Length; i++)
 		{
-			Dictionary<string, object> dictionary2 = array2[i];
-			list.Add(dictionary2["id"].ToString());
+			Dictionary<string, object> user = users[i];
+			ids.Add(user["id"].ToString());
 			ModelFriend modelFriend = new ModelFriend();
-			modelFriend.uid = dictionary2["id"].ToString();
-			modelFriend.name = dictionary2["name"].ToString();
-			modelFriend.gender = dictionary2["gender"].ToString();
+			modelFriend.uid = user["id"].ToString();
+			modelFriend.name = user["name"].ToString();
+			modelFriend.gender = user["gender"].ToString();
 			// Facebook entries carry no image, so imageUrl stays null.
 			ModelSocialFriend.FriendsInfo.Add(modelFriend);
 		}
-		string result = JsonFx.Json.JsonWriter.Serialize(list);
+		string result = JsonFx.Json.JsonWriter.Serialize(ids);
 		Debug.Log(" --dealFriendText_facebook--" + result);
 		return result;
 	}
@@ -65,18 +62,14 @@ public class ModelSocialFriend
 	public void dealFriend_normal(List<xFriendModel> flist)
 	{
 		ModelSocialFriend.FriendsInfo = new List<ModelFriend>();
-		using (List<xFriendModel>.Enumerator enumerator = flist.GetEnumerator())
+		foreach (xFriendModel friend in flist)
 		{
-			while (enumerator.MoveNext())
-			{
-				xFriendModel current = enumerator.Current;
-				ModelFriend modelFriend = new ModelFriend();
-				modelFriend.uid = current.id;
-				modelFriend.name = current.name;
-				modelFriend.gender = current.gender;
-				modelFriend.imageUrl = current.headurl;
-				ModelSocialFriend.FriendsInfo.Add(modelFriend);
-			}
+			ModelFriend modelFriend = new ModelFriend();
+			modelFriend.uid = friend.id;
+			modelFriend.name = friend.name;
+			modelFriend.gender = friend.gender;
+			modelFriend.imageUrl = friend.headurl;
+			ModelSocialFriend.FriendsInfo.Add(modelFriend);
 		}
 	}
 
@@ -92,35 +85,33 @@ public class ModelSocialFriend
 		{
 			return;
 		}
-		Dictionary<string, object> dictionary = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(strResult);
+		Dictionary<string, object> reply = JsonFx.Json.JsonReader.Deserialize<Dictionary<string, object>>(strResult);
 		ModelSocialFriend.myresult = new myModelResult();
-		ModelSocialFriend.myresult.result = dictionary["result"].ToString();
-		ModelSocialFriend.myresult.message = dictionary["message"].ToString();
-		Dictionary<string, object>[] array = dictionary["output"] as Dictionary<string, object>[];
+		ModelSocialFriend.myresult.result = reply["result"].ToString();
+		ModelSocialFriend.myresult.message = reply["message"].ToString();
+		Dictionary<string, object>[] games = reply["output"] as Dictionary<string, object>[];
 		ModelSocialFriend.myresult.records = new List<myModelGameRecord>();
-		Dictionary<string, object>[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < games.Length; i++)
 		{
-			Dictionary<string, object> dictionary2 = array2[i];
-			myModelGameRecord myModelGameRecord = new myModelGameRecord();
-			myModelGameRecord.game_id = dictionary2["game_id"].ToString();
-			myModelGameRecord.users = new List<myModelRecordUser>();
-			Dictionary<string, object>[] array3 = dictionary2["record"] as Dictionary<string, object>[];
+			Dictionary<string, object> game = games[i];
+			myModelGameRecord gameRecord = new myModelGameRecord();
+			gameRecord.game_id = game["game_id"].ToString();
+			gameRecord.users = new List<myModelRecordUser>();
+			Dictionary<string, object>[] records = game["record"] as Dictionary<string, object>[];
 			// A game with no record array is left out of the records entirely.
-			if (array3 == null)
+			if (records == null)
 			{
 				continue;
 			}
-			Dictionary<string, object>[] array4 = array3;
-			for (int j = 0; j < array4.Length; j++)
+			for (int j = 0; j < records.Length; j++)
 			{
-				Dictionary<string, object> dictionary3 = array4[j];
-				myModelRecordUser myModelRecordUser = new myModelRecordUser();
-				myModelRecordUser.id = dictionary3["user_id"].ToString();
-				myModelRecordUser.content = dictionary3["content"].ToString();
-				myModelGameRecord.users.Add(myModelRecordUser);
+				Dictionary<string, object> record = records[j];
+				myModelRecordUser recordUser = new myModelRecordUser();
+				recordUser.id = record["user_id"].ToString();
+				recordUser.content = record["content"].ToString();
+				gameRecord.users.Add(recordUser);
 			}
-			ModelSocialFriend.myresult.records.Add(myModelGameRecord);
+			ModelSocialFriend.myresult.records.Add(gameRecord);
 		}
 	}
 
@@ -144,19 +135,15 @@ public class ModelSocialFriend
 		{
 			return false;
 		}
-		foreach (myModelGameRecord current in ModelSocialFriend.myresult.records)
+		foreach (myModelGameRecord gameRecord in ModelSocialFriend.myresult.records)
 		{
-			if (current.game_id == mapID)
+			if (gameRecord.game_id == mapID)
 			{
-				using (List<myModelRecordUser>.Enumerator enumerator2 = current.users.GetEnumerator())
+				foreach (myModelRecordUser recordUser in gameRecord.users)
 				{
-					while (enumerator2.MoveNext())
+					if (recordUser.content != "False")
 					{
-						myModelRecordUser current2 = enumerator2.Current;
-						if (!(current2.content == "False"))
-						{
-							result = true;
-						}
+						result = true;
 					}
 				}
 			}
@@ -169,15 +156,11 @@ public class ModelSocialFriend
 		myModelGameRecord result = null;
 		// Requires SaveFriendRecord to have run first, since myresult must not be null. With
 		// duplicate game_ids the last match wins.
-		using (List<myModelGameRecord>.Enumerator enumerator = ModelSocialFriend.myresult.records.GetEnumerator())
+		foreach (myModelGameRecord gameRecord in ModelSocialFriend.myresult.records)
 		{
-			while (enumerator.MoveNext())
+			if (gameRecord.game_id == map_id)
 			{
-				myModelGameRecord current = enumerator.Current;
-				if (current.game_id == map_id)
-				{
-					result = current;
-				}
+				result = gameRecord;
 			}
 		}
 		return result;
@@ -188,16 +171,12 @@ public class ModelSocialFriend
 		ModelFriend result = null;
 		// Requires a friend list to have been loaded first. The first uid match is returned, or
 		// null if there is none.
-		using (List<ModelFriend>.Enumerator enumerator = ModelSocialFriend.FriendsInfo.GetEnumerator())
+		foreach (ModelFriend friend in ModelSocialFriend.FriendsInfo)
 		{
-			while (enumerator.MoveNext())
+			if (id == friend.uid)
 			{
-				ModelFriend current = enumerator.Current;
-				if (id == current.uid)
-				{
-					result = current;
-					break;
-				}
+				result = friend;
+				break;
 			}
 		}
 		return result;
