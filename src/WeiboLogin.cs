@@ -57,11 +57,11 @@ public class WeiboLogin : MonoBehaviour {
 	private void theLogin(string ss)
 	{
 		ChangeToWaiting();
-		string[] s = ss.Split ('\n');
+		string[] lines = ss.Split ('\n');
 		
-		string theID = s[0];
-		string theName = s[1];
-		string theURL = s[2];
+		string theID = lines[0];
+		string theName = lines[1];
+		string theURL = lines[2];
 		
 		GlobelMember.player.name = theName;
 		GlobelMember.player.id = theID;
@@ -152,9 +152,9 @@ public class WeiboLogin : MonoBehaviour {
 		 *  iOS : /var/mobile/Applications/<application id>/Documents
 	　　 *  Android :/data/data/<package name>/files
 		*/
-		string temp = Application.persistentDataPath + "/" + theFacebookID + ".png";
+		string imagePath = Application.persistentDataPath + "/" + theFacebookID + ".png";
 		// The avatar is cached as <id>.png in persistent data; it is downloaded only once per id.
-		if (!System.IO.File.Exists(temp)) {
+		if (!System.IO.File.Exists(imagePath)) {
 			StartCoroutine(downLoadImage(theURL,theFacebookID,ui));
 		} else {
 			StartCoroutine(LoadTexture(theFacebookID,ui));
