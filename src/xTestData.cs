@@ -48,9 +48,8 @@ public class xTestData{
 	/// </summary>
 	public static xSocialMonitor getMonitor()
 	{
-		GameObject tString = GameObject.Find("_IOSDoor");
-		xSocialMonitor te = tString.GetComponent<xSocialMonitor>();
-		return te;
+		GameObject door = GameObject.Find("_IOSDoor");
+		return door.GetComponent<xSocialMonitor>();
 	}
 
 	private void _debug(){
