@@ -25,7 +25,6 @@ using JsonFx.Json;
 			object msg = result.ContainsKey("msg") ? result["msg"] : null;
 			Debug.Log("---analyzeJson--11-" + (msg is Dictionary<string, object>[]));
 			
-			object[] os  = msg as object[];
 			if (!(msg is Dictionary<string, object>[]))
 			{
 				// A missing or differently shaped "msg" clears the list, which makes downRecord
@@ -107,16 +106,16 @@ using JsonFx.Json;
 			}
 			
 			Debug.Log("--downRecord---" + flist.Count);
-			string lvOne = getFriendjson();
+			string users = getFriendjson();
 			
 			// Second form field comes from the map, paired with the friend ids as "users".
-			string lvTwo = GlobelMember.map.getNextFiveFriendList();
+			string maps = GlobelMember.map.getNextFiveFriendList();
 			
-			Debug.Log("--downRecord---" + lvOne);
-			Debug.Log("--downRecord---" + lvTwo);
+			Debug.Log("--downRecord---" + users);
+			Debug.Log("--downRecord---" + maps);
 			
 			//启动下载
-			xSocialManager.instance.phpManage.downloadMuliRecord(lvOne, lvTwo);
+			xSocialManager.instance.phpManage.downloadMuliRecord(users, maps);
 		}
 		
 		public void clear()
