@@ -282,15 +282,15 @@ public class PHPManage : MonoBehaviour
 				{
 					JsonData records = output[i]["record"];
 					
-					string userId = (string)output[i]["user_id"];
-					IODataFriend.saveFriendsID(userId, userID);
+					string friendId = (string)output[i]["user_id"];
+					IODataFriend.saveFriendsID(friendId, userID);
 					for (int j = 0; j < records.Count; j++)
 					{
 						string game_id = (string)records[j]["game_id"];
 						
-						XmlIO.SaveXML((string)records[j]["content"], "/Record/" + userId, game_id);
+						XmlIO.SaveXML((string)records[j]["content"], "/Record/" + friendId, game_id);
 						
-						IODataFriend.saveFriendsData(userId, userID, game_id);
+						IODataFriend.saveFriendsData(friendId, userID, game_id);
 					}
 				}
 				
