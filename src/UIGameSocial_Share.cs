@@ -14,7 +14,7 @@ public class UIGameSocial_Share : MonoBehaviour {
     public UILabel btn_content;
 
     private string stype = string.Empty;
-    private string _content;
+    private string sharedContent;
     private string content;
     private string _imageUrl;
 	// Use this for initialization
@@ -27,7 +27,7 @@ public class UIGameSocial_Share : MonoBehaviour {
 	}
 
     /// <summary>
-    /// The displayed text (content) and the posted text (_content) come from paired entries at the
+    /// The displayed text (content) and the posted text (sharedContent) come from paired entries at the
     /// same random index, so the label and the post always tell the same story.
     /// </summary>
     public void showView(string type, GameType gameType)
@@ -43,21 +43,21 @@ public class UIGameSocial_Share : MonoBehaviour {
             // letter; for a level named "p3" this gives "3".
             string roleIndex = GlobelMember.LoadedLevel.Substring(1, GlobelMember.LoadedLevel.Length - 1);
 
-            int[] _con = new int[] { 79, 147, 149 };
-            int[] _con2 = new int[] { 80, 148, 150 };
+            int[] shownTextIds = new int[] { 79, 147, 149 };
+            int[] sharedTextIds = new int[] { 80, 148, 150 };
 
             // Random.Range with int bounds excludes the upper bound, so the index is 0, 1 or 2.
-            int _index = Random.Range(0, _con.Length);
+            int index = Random.Range(0, shownTextIds.Length);
 
-            content = GlobalManager.instance.languageController.GetLanguageByID(_con[_index], new System.Collections.ArrayList() { sceneName, roleIndex });
-            _content = GlobalManager.instance.languageController.GetLanguageByID(_con2[_index], new System.Collections.ArrayList() { sceneName, roleIndex });
+            content = GlobalManager.instance.languageController.GetLanguageByID(shownTextIds[index], new System.Collections.ArrayList() { sceneName, roleIndex });
+            sharedContent = GlobalManager.instance.languageController.GetLanguageByID(sharedTextIds[index], new System.Collections.ArrayList() { sceneName, roleIndex });
         }
         else {
-            int[] _con = new int[] { 50, 151, 153 };
-            int[] _con2 = new int[] { 51, 152, 154 };
-            int _index = Random.Range(0,_con.Length);
-            content = GlobalManager.instance.languageController.GetLanguageByID(_con[_index], new System.Collections.ArrayList() { roleDistance });
-            _content = GlobalManager.instance.languageController.GetLanguageByID(_con2[_index], new System.Collections.ArrayList() { roleDistance });
+            int[] shownTextIds = new int[] { 50, 151, 153 };
+            int[] sharedTextIds = new int[] { 51, 152, 154 };
+            int index = Random.Range(0,shownTextIds.Length);
+            content = GlobalManager.instance.languageController.GetLanguageByID(shownTextIds[index], new System.Collections.ArrayList() { roleDistance });
+            sharedContent = GlobalManager.instance.languageController.GetLanguageByID(sharedTextIds[index], new System.Collections.ArrayList() { roleDistance });
         }
 
         _imageUrl = GlobalManager.instance.languageController.GetLanguageByID(155);
@@ -102,7 +102,7 @@ public class UIGameSocial_Share : MonoBehaviour {
     /// Shares the paired message, not the displayed one, then closes the social screen.
     /// </summary>
     void btnShare() {
-        xSocialExchange.ShareInfo(stype,_content,_imageUrl);
+        xSocialExchange.ShareInfo(stype,sharedContent,_imageUrl);
 
         gs.hideView();
     }
