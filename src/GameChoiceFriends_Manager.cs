@@ -41,14 +41,14 @@ public class GameChoiceFriends_Manager : MonoBehaviour {
 
 	//添加朋友
 	void addTopItem(GameChoiceFriends_item_down idown){
-		bool isId = false;
-		foreach(GameChoiceFriends_item_down tmp in items_select){
-			if(tmp==idown){
-				isId=true;
+		bool isSelected = false;
+		foreach(GameChoiceFriends_item_down selected in items_select){
+			if(selected==idown){
+				isSelected=true;
 				break;
 			}
 		}
-		if(isId){
+		if(isSelected){
 			return;
 		}
 
