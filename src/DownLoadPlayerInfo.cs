@@ -110,10 +110,10 @@ public class DownLoadPlayerInfo : MonoBehaviour {
 		
 		for(int i = 0; i< GlobelMember.playerList.Count;i++)
 		{
-				GameObject Item = Instantiate(item, item.transform.position, item.transform.rotation) as GameObject;
-				Item.transform.parent = this.transform;
+				GameObject card = Instantiate(item, item.transform.position, item.transform.rotation) as GameObject;
+				card.transform.parent = this.transform;
 				
-				Item.GetComponent<MakeFriendCard>().SetFriendsInfo(GlobelMember.playerList[i]);
+				card.GetComponent<MakeFriendCard>().SetFriendsInfo(GlobelMember.playerList[i]);
 				// The table repositions once, after the last card is added.
 				if(i == GlobelMember.playerList.Count - 1)
 					GetComponent<UITable>().repositionNow = true;
