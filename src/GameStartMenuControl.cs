@@ -55,13 +55,13 @@ public class GameStartMenuControl : MonoBehaviour
 		// Shop icon names are split on '_' so that element 0 is the suit name and element 1 is the
 		// part name passed to ChangeSuitPart. The icon therefore needs at least one underscore, or
 		// indexing element 1 throws.
-		string[] array = GlobalManager.instance.shopController.GetHeadShopMode().icon.ToLower().Split(separator);
-		string[] array2 = GlobalManager.instance.shopController.GetBodyShopMode().icon.ToLower().Split(separator);
+		string[] headParts = GlobalManager.instance.shopController.GetHeadShopMode().icon.ToLower().Split(separator);
+		string[] bodyParts = GlobalManager.instance.shopController.GetBodyShopMode().icon.ToLower().Split(separator);
 		// An empty curHead or curBody means no override is set, so the equipped shop item is worn
 		// instead.
 		if (this.curHead == string.Empty)
 		{
-			GameObject.Find("Bodhi").GetComponent<SkinMeshSystem>().ChangeSuitPart(array[0], array[1]);
+			GameObject.Find("Bodhi").GetComponent<SkinMeshSystem>().ChangeSuitPart(headParts[0], headParts[1]);
 		}
 		else
 		{
@@ -69,7 +69,7 @@ public class GameStartMenuControl : MonoBehaviour
 		}
 		if (this.curBody == string.Empty)
 		{
-			GameObject.Find("Bodhi").GetComponent<SkinMeshSystem>().ChangeSuitPart(array2[0], array2[1]);
+			GameObject.Find("Bodhi").GetComponent<SkinMeshSystem>().ChangeSuitPart(bodyParts[0], bodyParts[1]);
 		}
 		else
 		{
@@ -228,24 +228,24 @@ public class GameStartMenuControl : MonoBehaviour
 		if (!this.theMovingLock)
 		{
 			this.tempTheType = 1;
-			string text = string.Empty;
+			string hideFunName = string.Empty;
 			float delay = 0f;
 			switch (this.curUI)
 			{
 			case GameMenuPoint.lv:
-				text = "execGameCareerPanelhideView";
+				hideFunName = "execGameCareerPanelhideView";
 				delay = 0.2f;
-				this.execScriptBack(text, delay);
+				this.execScriptBack(hideFunName, delay);
 				break;
 			case GameMenuPoint.shop:
-				text = "execGameShop_hideView";
+				hideFunName = "execGameShop_hideView";
 				delay = 0.2f;
-				this.execScriptBack(text, delay);
+				this.execScriptBack(hideFunName, delay);
 				break;
 			case GameMenuPoint.clothroom:
-				text = "execGameShop_hideClothRoom";
+				hideFunName = "execGameShop_hideClothRoom";
 				delay = 0.2f;
-				this.execScriptBackForClothRoom(text, delay);
+				this.execScriptBackForClothRoom(hideFunName, delay);
 				break;
 			}
 		}
@@ -256,27 +256,27 @@ public class GameStartMenuControl : MonoBehaviour
 		if (!this.theMovingLock)
 		{
 			this.tempTheType = 1;
-			string text = string.Empty;
+			string hideFunName = string.Empty;
 			float delay = 0f;
 			switch (this.curUI)
 			{
 			case GameMenuPoint.lv:
-				text = "execGameCareerPanelhideView";
+				hideFunName = "execGameCareerPanelhideView";
 				delay = 0.2f;
-				this.execScriptBack(text, delay);
+				this.execScriptBack(hideFunName, delay);
 				break;
 			case GameMenuPoint.shop:
-				text = "execGameShop_hideView";
+				hideFunName = "execGameShop_hideView";
 				delay = 0.2f;
-				this.execScriptBack(text, delay);
+				this.execScriptBack(hideFunName, delay);
 				break;
 			case GameMenuPoint.clothroom:
 				// The value is kept for the shop, which execGameShop_ShowView passes to
 				// shopView.show when returning from the dressing room.
 				this.clothroomParams = Params;
-				text = "execGameShop_hideClothRoom";
+				hideFunName = "execGameShop_hideClothRoom";
 				delay = 0.2f;
-				this.execScriptBackForClothRoom(text, delay);
+				this.execScriptBackForClothRoom(hideFunName, delay);
 				break;
 			}
 		}
@@ -373,15 +373,15 @@ public class GameStartMenuControl : MonoBehaviour
 	{
 		this.theMovingLock = true;
 		this.curMovingTime = 0f;
-		float num = 0f;
+		float stepTime = 0f;
 		for (int i = 0; i < this.funName.Length; i++)
 		{
 			// Invoke resolves methods by name, so renaming any exec* method silently breaks its
 			// sequence.
-			base.Invoke(this.funName[i], num);
-			num += this.execDelayTime[i];
+			base.Invoke(this.funName[i], stepTime);
+			stepTime += this.execDelayTime[i];
 		}
-		this.theMovingTime = num;
+		this.theMovingTime = stepTime;
 	}
 
 	private void execGameCareerPanelshowView()

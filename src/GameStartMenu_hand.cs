@@ -18,7 +18,7 @@ public class GameStartMenu_hand : MonoBehaviour
 
 	private void changeSprite()
 	{
-		UISprite component = base.GetComponent<UISprite>();
+		UISprite sprite = base.GetComponent<UISprite>();
 		this.passcount += this.space;
 		if (this.passcount >= this.maxcount)
 		{
@@ -29,11 +29,11 @@ public class GameStartMenu_hand : MonoBehaviour
 		this.isOne = !this.isOne;
 		if (this.isOne)
 		{
-			component.spriteName = "hand1";
+			sprite.spriteName = "hand1";
 		}
 		else
 		{
-			component.spriteName = "hand2";
+			sprite.spriteName = "hand2";
 		}
 	}
 }

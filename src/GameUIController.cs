@@ -18,8 +18,8 @@ public class GameUIController : MonoBehaviour
 		// Observes the notification named after event_showGameSaveMe, which opens the revive
 		// dialog.
 		NotificationCenter.DefaultCenter.AddObserver(this, "event_showGameSaveMe");
-		GameObject gameObject = Resources.Load("2dUI/Prefab/Prefab_SoloButton") as GameObject;
-		NGUITools.AddChild(base.transform.parent.gameObject, gameObject);
+		GameObject soloButton = Resources.Load("2dUI/Prefab/Prefab_SoloButton") as GameObject;
+		NGUITools.AddChild(base.transform.parent.gameObject, soloButton);
 	}
 
 	private void Update()
@@ -38,17 +38,17 @@ public class GameUIController : MonoBehaviour
 
 	private void showGameSaveMe_saveme()
 	{
-		GameObject gameObject = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameSaveMe_saveme");
-		gameObject = NGUITools.AddChild(base.gameObject, gameObject);
-		this._gamesaveme_saveme = gameObject.GetComponent<GameSaveMe_saveme>();
+		GameObject dialog = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameSaveMe_saveme");
+		dialog = NGUITools.AddChild(base.gameObject, dialog);
+		this._gamesaveme_saveme = dialog.GetComponent<GameSaveMe_saveme>();
 		this._gamesaveme_saveme.showView(new Closeback(this.event_GameSaveme_saveme_close), new Closeback(this.event_GameSaveme_saveme));
 	}
 
 	private void showGameSaveMe_ThreeCount()
 	{
-		GameObject gameObject = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameSaveMe_count");
-		gameObject = NGUITools.AddChild(base.gameObject, gameObject);
-		this._gamesaveme_threecout = gameObject.GetComponent<GameSaveMe_count>();
+		GameObject dialog = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameSaveMe_count");
+		dialog = NGUITools.AddChild(base.gameObject, dialog);
+		this._gamesaveme_threecout = dialog.GetComponent<GameSaveMe_count>();
 		this._gamesaveme_threecout.showView(new Closeback(this.event_GameSaveme_threecount_close));
 	}
 
@@ -64,9 +64,9 @@ public class GameUIController : MonoBehaviour
 
 	private void showGameSocial(GameType gameType)
 	{
-		GameObject gameObject = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameSocial");
-		gameObject = NGUITools.AddChild(base.gameObject, gameObject);
-		this._gameSocial = gameObject.GetComponent<UIGameSocial>();
+		GameObject dialog = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameSocial");
+		dialog = NGUITools.AddChild(base.gameObject, dialog);
+		this._gameSocial = dialog.GetComponent<UIGameSocial>();
 		this._gameSocial.showView(this, gameType);
 	}
 
@@ -77,9 +77,9 @@ public class GameUIController : MonoBehaviour
 
 	private void showGameOver(gameOverType type)
 	{
-		GameObject gameObject = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameOver");
-		gameObject = NGUITools.AddChild(base.gameObject, gameObject);
-		this._gameOver = gameObject.GetComponent<UIGameOver>();
+		GameObject dialog = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameOver");
+		dialog = NGUITools.AddChild(base.gameObject, dialog);
+		this._gameOver = dialog.GetComponent<UIGameOver>();
 		this._gameOver.showView(type, this);
 	}
 
