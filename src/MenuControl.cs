@@ -36,10 +36,6 @@ public class MenuControl : MonoBehaviour
 
     public GameObject go_setting;
 
-    public MenuControl()
-    {
-    }
-
     /// <summary>
     /// Blocks the send* handlers and turns off the scale effect on every button under "Main_Button"
     /// while isOK is false.
@@ -47,19 +43,17 @@ public class MenuControl : MonoBehaviour
     public void changeCanBeControl(bool isOK)
     {
         this.canBeTouch = isOK;
-        UIButtonScale[] componentsInChildren = GameObject.Find(
+        UIButtonScale[] buttonScales = GameObject.Find(
             "Main_Button").GetComponentsInChildren<UIButtonScale>();
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        for (int i = 0; i < buttonScales.Length; i++)
         {
-            UIButtonScale uIButtonScale = componentsInChildren[i];
-            uIButtonScale.enabled = isOK;
+            buttonScales[i].enabled = isOK;
         }
     }
 
     private void hideShop()
     {
-        GameShopUIManage component = this.go_UIShop.GetComponent<GameShopUIManage>();
-        component.hide();
+        this.go_UIShop.GetComponent<GameShopUIManage>().hide();
     }
 
     public void MoveBack()
@@ -163,8 +157,7 @@ public class MenuControl : MonoBehaviour
 
     private void showShop()
     {
-        GameShopUIManage component = this.go_UIShop.GetComponent<GameShopUIManage>();
-        component.show();
+        this.go_UIShop.GetComponent<GameShopUIManage>().show();
     }
 
     private void Start()

@@ -9,10 +9,6 @@ public class MenuStart : MonoBehaviour
 
     public GameObject loginView;
 
-    public MenuStart()
-    {
-    }
-
     private void achievement()
     {
         Application.LoadLevel("Achievement");
