@@ -96,9 +96,9 @@ public class AboutMeView : MonoBehaviour {
 	/// showHeight is 668.
 	/// </summary>
 	void initValue(){
-		float ss1 = Screen.width/1024f;
-		float ss2 = Screen.height/768f;
-		float s = ss1<ss2?ss1:ss2;
+		float widthScale = Screen.width/1024f;
+		float heightScale = Screen.height/768f;
+		float s = widthScale<heightScale?widthScale:heightScale;
 		float ssWidth = Screen.width/s;
 		float ssHeight = Screen.height/s;
 		showHeight = Screen.height/s-100;

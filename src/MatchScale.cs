@@ -28,36 +28,36 @@ public class MatchScale : MonoBehaviour
     /// <returns></returns>
     public static float getcurScale()
     {
-        float scale, scale1, scale2, scale3;
+        float widthScale, heightScale, baseWidth, baseHeight;
 
         float width = Screen.width;
         float height = Screen.height;
 
-        scale2 = 1024;
+        baseWidth = 1024;
 
-        scale3 = 768;
+        baseHeight = 768;
 
-        scale = width / scale2;
+        widthScale = width / baseWidth;
 
-        scale1 = height / scale3;
+        heightScale = height / baseHeight;
 
         // The larger of the two axis ratios, so content scaled by it covers the screen on both
         // axes. For example, 2048x768 gives 2.
-        return scale > scale1 ? scale : scale1;
+        return widthScale > heightScale ? widthScale : heightScale;
 
     }
 
     public static float getcurWidthScale()
     {
 
-        float scale, scale2;
+        float scale, baseWidth;
 
         float width = Screen.width;
 
-        scale2 = 1024;
+        baseWidth = 1024;
 
 
-        scale = width / scale2;
+        scale = width / baseWidth;
 
         return scale;
     }
@@ -65,12 +65,12 @@ public class MatchScale : MonoBehaviour
     public static float getcurHeightScale()
     {
 
-        float scale, scale2;
+        float scale, baseHeight;
         float height = Screen.height;
 
-        scale2 = 768;
+        baseHeight = 768;
 
-        scale = height / scale2;
+        scale = height / baseHeight;
 
         return scale;
     }

@@ -11,20 +11,20 @@ public class MatchScaleWidth : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        float scale, scale1, scale2, scale3;
+        float widthScale, heightScale, baseWidth, baseHeight;
 
         float width = Screen.width;
         float height = Screen.height;
 
-        scale2 = 1024;
+        baseWidth = 1024;
 
-        scale3 = 768;
+        baseHeight = 768;
 
-        scale = width / scale2;
+        widthScale = width / baseWidth;
 
-        scale1 = height / scale3;
+        heightScale = height / baseHeight;
 
-        this.transform.localScale = new Vector3(this.transform.localScale.x * scale, this.transform.localScale.y * scale1, this.transform.localScale.z);
+        this.transform.localScale = new Vector3(this.transform.localScale.x * widthScale, this.transform.localScale.y * heightScale, this.transform.localScale.z);
     }
 
    
