@@ -183,7 +183,7 @@ public class NewFingerControl : MonoBehaviour
 	public void JumpPress()
 	{		
         // The state is checked before recording, so a refused press never goes into the recording.
-        if ((int)control.theRunState != 0 && control.theRunState != bodhiRunState.shootJumpDown && control.theRunState != bodhiRunState.shoot && control.theRunState != bodhiRunState.victory)
+        if (control.theRunState != bodhiRunState.nun && control.theRunState != bodhiRunState.shootJumpDown && control.theRunState != bodhiRunState.shoot && control.theRunState != bodhiRunState.victory)
 		{
 			if(!isAI && name == "Bodhi")
 			{
@@ -218,7 +218,7 @@ public class NewFingerControl : MonoBehaviour
 	/// </summary>
 	public void JumpPress(int signal)
 	{
-        if ((int)control.theRunState != 0 && control.theRunState != bodhiRunState.shootJumpDown && control.theRunState != bodhiRunState.shoot && control.theRunState != bodhiRunState.victory)
+        if (control.theRunState != bodhiRunState.nun && control.theRunState != bodhiRunState.shootJumpDown && control.theRunState != bodhiRunState.shoot && control.theRunState != bodhiRunState.victory)
 		{
 			if (signal == 0)
 			{
@@ -383,16 +383,16 @@ public class NewFingerControl : MonoBehaviour
 	{
 		isAI = true;
 		
-		bool tag = GameObject.Find("MainGameControl").GetComponent<MainGameControl>().IsEndless();
+		bool isEndless = GameObject.Find("MainGameControl").GetComponent<MainGameControl>().IsEndless();
 		
 		XmlDocument doc;
 		
 		// Ids starting with "bodhi" load with the extra flag. Endless mode reads the LoadedEL map
 		// instead of LoadedLevel.
 		if(info.id.Length >= 5 && info.id.Substring(0,5) == "bodhi")
-			doc = XmlIO.LoadXML("Record/" + info.id, tag ? GlobelMember.LoadedEL : GlobelMember.LoadedLevel, true);
+			doc = XmlIO.LoadXML("Record/" + info.id, isEndless ? GlobelMember.LoadedEL : GlobelMember.LoadedLevel, true);
 		else
-			doc = XmlIO.LoadXML("Record/" + info.id, tag ? GlobelMember.LoadedEL : GlobelMember.LoadedLevel);
+			doc = XmlIO.LoadXML("Record/" + info.id, isEndless ? GlobelMember.LoadedEL : GlobelMember.LoadedLevel);
 		
 		// With no file, the old records stay, though isAI is already true.
 		if(doc == null)
@@ -477,7 +477,7 @@ public class NewFingerControl : MonoBehaviour
 				|| control.theRunState == bodhiRunState.motorcycle ||control.theRunState == bodhiRunState.skateboard
 				|| control.theRunState == bodhiRunState.skateboardEnter)
 			{
-				(transform.root.GetComponent<PropsAction>() as PropsAction).usedTime = 0;
+				transform.root.GetComponent<PropsAction>().usedTime = 0;
 			}			
 			
 			// Deactivated rather than destroyed, so the ghost can come back on its next map.
