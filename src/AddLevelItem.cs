@@ -18,17 +18,17 @@ public class AddLevelItem : MonoBehaviour
             GameObject item = (GameObject)GameObject.Instantiate(bg);
             //初始化 每个关卡等级显示 （模版 关卡ID，是否锁住，加载数字，场景名称）
             if (i==1)
-                item.GetComponent<InitItem>().InitValue(i, true, 0, "y1".ToString());
+                item.GetComponent<InitItem>().InitValue(i, true, 0, "y1");
             else if (i==2)
-                item.GetComponent<InitItem>().InitValue(i, false, 0, "y2".ToString());
+                item.GetComponent<InitItem>().InitValue(i, false, 0, "y2");
             else if (i == 3)
-                item.GetComponent<InitItem>().InitValue(i, false, 0, "y3".ToString());
+                item.GetComponent<InitItem>().InitValue(i, false, 0, "y3");
             else if (i == 4)
-                item.GetComponent<InitItem>().InitValue(i, false, 0, "y4".ToString());
+                item.GetComponent<InitItem>().InitValue(i, false, 0, "y4");
             else if (i == 5)
-                item.GetComponent<InitItem>().InitValue(i, false, 0, "y5".ToString());
+                item.GetComponent<InitItem>().InitValue(i, false, 0, "y5");
             else if (i == 6)
-                item.GetComponent<InitItem>().InitValue(i, false, 0, "y6".ToString());
+                item.GetComponent<InitItem>().InitValue(i, false, 0, "y6");
 
             //加载的Item添加到Grid里
             item.transform.parent = this.transform;

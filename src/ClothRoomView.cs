@@ -43,7 +43,7 @@ public class ClothRoomView : MonoBehaviour {
 	bool isOneLoadBodyList = true;
 
 	// Use this for initialization
-	new void Start () {
+	void Start () {
 		LanguageChangeEvent();
 		_coinTxt.text = GlobalManager.instance.playerInfoController.GetCoin().ToString();
 		_gemTxt.text = GlobalManager.instance.playerInfoController.GetDiamond().ToString();

@@ -204,7 +204,7 @@ public class GameStarMenuUI : MonoBehaviour
         }
 
         //设置当前视图展现类型
-        GameStartMenuMovePanel mp = panelMove.GetComponent<GameStartMenuMovePanel>() as GameStartMenuMovePanel;
+        GameStartMenuMovePanel mp = panelMove.GetComponent<GameStartMenuMovePanel>();
         if (isLogin)
         {
             mp.showView(true);

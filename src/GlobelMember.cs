@@ -422,8 +422,7 @@ public class GlobelData
     {
         // Picks a random text id from 84 to 135; Range excludes the upper bound for ints.
         int i = UnityEngine.Random.Range(84, 136);
-        string aiName = GlobalManager.instance.languageController.GetLanguageByID(i, null);
-        return aiName;
+        return GlobalManager.instance.languageController.GetLanguageByID(i, null);
     }
 
     public static string getAIImage()

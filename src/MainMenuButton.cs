@@ -52,7 +52,6 @@ public class MainMenuButton : MonoBehaviour {
 			}
 			// Buttons are stacked 0.23 units apart vertically in creation order.
 			enterButn.transform.position+=new Vector3(0,-0.23f*i,0);
-			enterButn=null;
 			
 		}
 	}

@@ -70,9 +70,7 @@ public class VersionManage : MonoBehaviour {
 					// The prompt view is created once and re-initialised on later checks.
 					if(version == null)
 					{
-						GameObject obj = AlnotixTools.loadPrefab("alnotix/version/Prefab_Version");
-						version = obj.GetComponent<VersionView>();
-						obj = null;
+						version = AlnotixTools.loadPrefab("alnotix/version/Prefab_Version").GetComponent<VersionView>();
 					}
 					
 					if(version != null)
