@@ -29,12 +29,12 @@ public class AndroidXmlLoader
 	
 	public static string GetTextWithoutBOM (byte[] bytes)
 	{   
-		MemoryStream Text = new MemoryStream (bytes);
+		MemoryStream stream = new MemoryStream (bytes);
 		// Encoding detection consumes a byte order mark, so it never reaches InnerXml.
-		StreamReader sr = new StreamReader (Text, true);    
+		StreamReader sr = new StreamReader (stream, true);    
 		string textFileString = sr.ReadToEnd ();   
 		sr.Close ();
-		Text.Close ();
+		stream.Close ();
 		return textFileString;
 
 	}

@@ -52,10 +52,10 @@ public class ChangeCloth : MonoBehaviour {
 			
 			// Each bone is matched by name to a transform under this root, in the part's bone
 			// order.
-			foreach(Transform obj in db_skined[i].bones){
-				foreach(Transform o in bones){
-					if(obj.name==o.name){
-						db_bone.Add(o);
+			foreach(Transform partBone in db_skined[i].bones){
+				foreach(Transform bone in bones){
+					if(partBone.name==bone.name){
+						db_bone.Add(bone);
 						break;
 					}
 				}

@@ -379,13 +379,13 @@ public class GameClothRoomManage : MonoBehaviour {
 		
 		// The name comes from spName, so "Cowboy_Head" gives suit "Cowboy" and part "Head". Every
 		// name must contain a '_'.
-		string str = obj.name.Split('_')[0];
+		string suitName = obj.name.Split('_')[0];
 		SkinMeshSystem sms = goModle.GetComponent<SkinMeshSystem>();
-		sms.ChangeSuitPart(str,obj.name.Split('_')[1]);
+		sms.ChangeSuitPart(suitName,obj.name.Split('_')[1]);
 
 		// The clicked object must be a direct child of a GameClothRoomItem.
 		curItem = obj.transform.parent.gameObject.GetComponent<GameClothRoomItem>();
-		curTempItemName = str;
+		curTempItemName = suitName;
 		// The bottom buttons follow the clicked item's status, whether or not it is bought.
 		manageBottomBtn(curItem.statu);
 		

@@ -127,8 +127,8 @@ public class GameShopUIManage : MonoBehaviour {
 	
 	void initShopItem(){
 		for(int i=0;i<7;i++){
-			GameObject ShopItem = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameShop_Item");
-			NGUITools.AddChild(go_shopItemBaba,ShopItem);
+			GameObject itemPrefab = (GameObject)Resources.Load("2dUI/Prefab/Prefab_GameShop_Item");
+			NGUITools.AddChild(go_shopItemBaba,itemPrefab);
 		}
 		
 		UIGrid ug = go_shopItemBaba.GetComponent<UIGrid>();

@@ -114,10 +114,10 @@ public class HomeSettingView : MonoBehaviour
         GameObject objComp = GameObject.Find("Panel  Start Menu new");
         if (objComp != null)
         {
-            GameStarMenuUI runner = objComp.GetComponent<GameStarMenuUI>();
-            if (runner != null)
+            GameStarMenuUI gsmu = objComp.GetComponent<GameStarMenuUI>();
+            if (gsmu != null)
             {
-                runner.EKA_SetShowQuitGameDialog();
+                gsmu.EKA_SetShowQuitGameDialog();
             }
             else
             {

@@ -33,10 +33,10 @@ public class LastTime : MonoBehaviour {
 	}
 	string FormatSeconds(float elapsed) {
         int l_h = (int)(elapsed * 100.0f);
-        int hundreds = l_h /6000;
+        int minutes = l_h /6000;
         int l_secs = l_h % 6000 / 100;
         int l_hun = l_h % 100;
-        return System.String.Format("{0:00}:{1:00}.{2:00}", hundreds, l_secs, l_hun);
+        return System.String.Format("{0:00}:{1:00}.{2:00}", minutes, l_secs, l_hun);
     }
 	void OnGUI() {
 		mystyle.fontSize = 50;

@@ -81,12 +81,10 @@ public class LoadOperating:MonoBehaviour {
 				} 
 				else if(xe.Name == "Index")
 				{
-					OperaRecord index = new OperaRecord();
-					string gh = xe.InnerText;
-					string[] GH = gh.Split('_');
-					index.time = float.Parse(GH[0]);
-					index = null;
-					GH = null;
+					OperaRecord record = new OperaRecord();
+					string entry = xe.InnerText;
+					string[] fields = entry.Split('_');
+					record.time = float.Parse(fields[0]);
 					    		
 				}
 

@@ -307,13 +307,13 @@ public class SkinMeshSystem : MonoBehaviour {
 	{
 		SkinnedMeshRenderer[] smrs =  GetComponentsInChildren<SkinnedMeshRenderer>();
 		// Removes every non-default renderer that shares a part suffix with a default one.
-		foreach (SkinnedMeshRenderer temp2 in normalSMRs) {
-		    foreach (SkinnedMeshRenderer temp in smrs) {	
-				if(temp.name.Split('_')[1] != temp2.name.Split('_')[1])
+		foreach (SkinnedMeshRenderer normalSMR in normalSMRs) {
+		    foreach (SkinnedMeshRenderer smr in smrs) {	
+				if(smr.name.Split('_')[1] != normalSMR.name.Split('_')[1])
 				    continue;
-			    if(temp.name != temp2.name)
+			    if(smr.name != normalSMR.name)
 			    {
-				    Destroy(temp.gameObject);
+				    Destroy(smr.gameObject);
 			    }
             }
 		}

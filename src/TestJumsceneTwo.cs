@@ -9,10 +9,10 @@ public class TestJumsceneTwo : MonoBehaviour {
 		if (getFriendRecordbyMapID("el1").IsArray)
 		{
 		}
-		var str = getFriendRecordbyMapID("el1");
-		if (str.IsArray)
+		var records = getFriendRecordbyMapID("el1");
+		if (records.IsArray)
 		{
-			if (str.Count > 0)
+			if (records.Count > 0)
 			{
 				for (int i = 0; i < 3; i++)
 				{
@@ -40,11 +40,11 @@ public class TestJumsceneTwo : MonoBehaviour {
 		// The record text here is a fixed local string, so the lookup never touches the network.
 		string friendInfo = getFriendRecord();
 	
-		JsonData outputNull = new JsonData();
+		JsonData record = new JsonData();
 		// An empty string still falls through to parsing below, which replaces this null.
 		if (friendInfo.Length == 0)
 		{
-			outputNull = null;
+			record = null;
 		}
 		
 		JsonData jf = JsonMapper.ToObject(friendInfo);
@@ -56,7 +56,7 @@ public class TestJumsceneTwo : MonoBehaviour {
 			{
 				if (jf["output"][i]["game_id"].ToString() == mapID)
 				{
-					outputNull = jf["output"][i]["record"];
+					record = jf["output"][i]["record"];
 					break;
 				}
 			}
@@ -65,10 +65,10 @@ public class TestJumsceneTwo : MonoBehaviour {
 		{
 			// A result other than "true" yields null, so callers must check for null before
 			// reading IsArray.
-			outputNull = null;
+			record = null;
 		}
 		
-		return outputNull;
+		return record;
 	}
 
 	
