@@ -198,7 +198,7 @@ public class ClothRoomView : MonoBehaviour {
     }
 	
 	IEnumerator createHeadItem() {
-		var shopModeArr = GlobalManager.instance.shopController.GetShopModeByType(3);
+		var shopModeArr = GlobalManager.instance.shopController.GetShopModeByType(GlobalConfig.SHOP_TYPE_HEAD);
 		var len = shopModeArr.Count;
 		if (len <= 0) {
 			if (headItemViewArr != null) {
@@ -256,7 +256,7 @@ public class ClothRoomView : MonoBehaviour {
 	}
 	
 	IEnumerator createBodyItem() {
-		var shopModeArr = GlobalManager.instance.shopController.GetShopModeByType(4);
+		var shopModeArr = GlobalManager.instance.shopController.GetShopModeByType(GlobalConfig.SHOP_TYPE_BODY);
 		var len = shopModeArr.Count;
 		if (len <= 0) {
 			if (bodyItemViewArr != null) {
