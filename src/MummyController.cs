@@ -39,12 +39,6 @@ public class MummyController : MonoBehaviour
 
     private bool isShowTime = true;
 
-    private static Dictionary<string, int> fj;
-
-    public MummyController()
-    {
-    }
-
     public MummyState GetLastState()
     {
         return this.lastState;
@@ -64,9 +58,9 @@ public class MummyController : MonoBehaviour
     {
         if (other.name != "Bodhi")
         {
-            string str = other.name;
-            if (str == "Ostrich(Clone)" || str == "Rabbit(Clone)" || str == "Motorcycle(Clone)" ||
-                str == "Skateboard(Clone)")
+            string propName = other.name;
+            if (propName == "Ostrich(Clone)" || propName == "Rabbit(Clone)" || propName == "Motorcycle(Clone)" ||
+                propName == "Skateboard(Clone)")
             {
                 other.gameObject.GetComponent<PropsAction>().usedTime = 0f;
                 return true;
@@ -74,11 +68,11 @@ public class MummyController : MonoBehaviour
         }
         else
         {
-            BodhiControl component = other.gameObject.GetComponent<BodhiControl>();
-            if (component.theRunState == bodhiRunState.ostrich ||
-                component.theRunState == bodhiRunState.rabbit || 
-                component.theRunState == bodhiRunState.skateboard || 
-                component.theRunState == bodhiRunState.motorcycle)
+            BodhiControl bodhi = other.gameObject.GetComponent<BodhiControl>();
+            if (bodhi.theRunState == bodhiRunState.ostrich ||
+                bodhi.theRunState == bodhiRunState.rabbit || 
+                bodhi.theRunState == bodhiRunState.skateboard || 
+                bodhi.theRunState == bodhiRunState.motorcycle)
             {
                 other.transform.root.GetComponent<PropsAction>().usedTime = 0f;
                 return true;
@@ -87,9 +81,9 @@ public class MummyController : MonoBehaviour
         return false;
     }
 
-    public void SetState(MummyState val)
+    public void SetState(MummyState newState)
     {
-        switch (val)
+        switch (newState)
         {
             case MummyState.STOP:
                  this.animation.Stop();
@@ -119,7 +113,7 @@ public class MummyController : MonoBehaviour
         }
         // lastState is recorded even for DEAD, after Destroy has already been queued.
         this.lastState = this.state;
-        this.state = val;
+        this.state = newState;
     }
 
     private void FixedUpdate()
@@ -148,8 +142,7 @@ public class MummyController : MonoBehaviour
         }
         if (this.isStartMoving)
         {
-            MummyState state = this.state;
-            switch (state)
+            switch (this.state)
             {
                 case MummyState.STOP:
                     break;
@@ -257,15 +250,13 @@ public class MummyController : MonoBehaviour
     {
         // Turns 180 degrees per second. Once the total reaches 180, the overshoot is subtracted so
         // the turn ends on exactly half a revolution.
-        float single = 180f * Time.fixedDeltaTime;
-        Transform transforms = base.transform;
-        transforms.localEulerAngles = transforms.localEulerAngles + new Vector3(
-            0f, -single, 0f);
-        this.rotateTick = this.rotateTick + single;
+        float turnStep = 180f * Time.fixedDeltaTime;
+        base.transform.localEulerAngles = base.transform.localEulerAngles + new Vector3(
+            0f, -turnStep, 0f);
+        this.rotateTick = this.rotateTick + turnStep;
         if (this.rotateTick >= 180f)
         {
-            Transform length = base.transform;
-            length.localEulerAngles = length.localEulerAngles + new Vector3(0f, 
+            base.transform.localEulerAngles = base.transform.localEulerAngles + new Vector3(0f, 
                 this.rotateTick - 180f, 0f);
             this.SetState(MummyState.RUN);
             this.rotateTick = 0f;
