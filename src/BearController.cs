@@ -139,9 +139,9 @@ public class BearController : MonoBehaviour {
 	/// 當被Delete時，可能會有Warning，因為Dictionary 不允許刪除之後，
 	/// 在去存取那個物件，而這邊會被呼叫到
 	/// </summary>
-	/// <param name="val">Value.</param>
-	public void SetState(BearState val){
-		switch(val)
+	/// <param name="newState">Value.</param>
+	public void SetState(BearState newState){
+		switch(newState)
 		{
 		case BearState.STOP:
 			animation.Stop();
@@ -163,12 +163,12 @@ public class BearController : MonoBehaviour {
 			catchObject.animation.Play("bear_throw");
 			break;
 		case BearState.DEAD:
-			Destroy((this.gameObject));
+			Destroy(this.gameObject);
 			break;
 		}
 		// The state is stored after the switch, so state-specific setup sees the old state.
 		lastState = state;
-		state = val;
+		state = newState;
 	}
 	public BearState GetState(){
 		return state;
