@@ -13,10 +13,6 @@ public class NPC : MonoBehaviour
 
     private bool isCameraFadeOutOver;
 
-    public NPC()
-    {
-    }
-
     private void CameraFadeEfeectStart()
     {
         if (!GetComponent<NewFingerControl>().isAI)
@@ -44,27 +40,27 @@ public class NPC : MonoBehaviour
         {
             return;
         }
-        Vector3 vector3 = new Vector3(base.transform.position.x - 10f, 
+        Vector3 labelAnchor = new Vector3(base.transform.position.x - 10f, 
             base.transform.position.y + 220f, base.transform.position.z);
-        Vector2 vector2 = Camera.main.WorldToScreenPoint(vector3);
-        vector2 = new Vector2(vector2.x, (float)Screen.height - vector2.y);
-        GUIStyle gUIStyle = new GUIStyle();
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(labelAnchor);
+        screenPos = new Vector2(screenPos.x, Screen.height - screenPos.y);
+        GUIStyle labelStyle = new GUIStyle();
         // Levels whose names start with "u" or "c" get white text and lines; all others get black.
         // An empty LoadedLevel makes Substring throw.
         if (GlobelMember.LoadedLevel.Substring(0, 1) == "u" ||
             GlobelMember.LoadedLevel.Substring(0, 1) == "c")
         {
-            gUIStyle.normal.textColor = Color.white;
+            labelStyle.normal.textColor = Color.white;
         }
         else
         {
-            gUIStyle.normal.textColor = Color.black;
+            labelStyle.normal.textColor = Color.black;
         }
         // The font scales with screen height: 1/30 of it, so 24 px at 720 high.
-        gUIStyle.fontSize = Screen.height / 30;
-        gUIStyle.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect(vector2.x - 30f, vector2.y, 100f, 30f), this.userName, 
-            gUIStyle);
+        labelStyle.fontSize = Screen.height / 30;
+        labelStyle.alignment = TextAnchor.UpperCenter;
+        GUI.Label(new Rect(screenPos.x - 30f, screenPos.y, 100f, 30f), this.userName, 
+            labelStyle);
     }
 
     private void Start()
@@ -96,14 +92,14 @@ public class NPC : MonoBehaviour
             base.GetComponent<NewFingerControl>().info.name);
         // Only the first child Transform that is not named like the root gets the second line,
         // which is drawn as a short horizontal bar.
-        foreach (Transform transforms in base.gameObject.GetComponentsInChildren
+        foreach (Transform child in base.gameObject.GetComponentsInChildren
             <Transform>())
         {
-            if (transforms.name == base.gameObject.name)
+            if (child.name == base.gameObject.name)
             {
                 continue;
             }
-            this.Line2 = transforms.gameObject.AddComponent<LineRenderer>();
+            this.Line2 = child.gameObject.AddComponent<LineRenderer>();
             this.Line2.SetWidth(1f, 1f);
             this.Line2.SetVertexCount(2);
             if (GlobelMember.LoadedLevel.Substring(0, 1) == "u" || 
