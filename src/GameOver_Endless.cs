@@ -74,8 +74,8 @@ public class GameOver_Endless : MonoBehaviour {
 			// The player's distance must go into the list before any getRank call, or the player
 			// cannot be ranked.
 			_distanceList.Add(distance);
-			foreach(UserInfo gui in GlobelMember.playerList){
-				_distanceList.Add(gui.runDistant);
+			foreach(UserInfo otherPlayer in GlobelMember.playerList){
+				_distanceList.Add(otherPlayer.runDistant);
 			}
 			#endregion
 			
@@ -101,8 +101,8 @@ public class GameOver_Endless : MonoBehaviour {
 			// 先把我和他们的玩家记录下
 			_distanceList = new List<int>();
 			_distanceList.Add(distance);
-			foreach(UserInfo gui in GlobelMember.playerList){
-				_distanceList.Add(gui.runDistant);
+			foreach(UserInfo otherPlayer in GlobelMember.playerList){
+				_distanceList.Add(otherPlayer.runDistant);
 			}
 			#endregion
 			
@@ -132,8 +132,8 @@ public class GameOver_Endless : MonoBehaviour {
 			// 先把我和他们的玩家记录下
 			_distanceList = new List<int>();
 			_distanceList.Add(distance);
-			foreach(UserInfo gui in GlobelMember.playerList){
-				_distanceList.Add(gui.runDistant);
+			foreach(UserInfo otherPlayer in GlobelMember.playerList){
+				_distanceList.Add(otherPlayer.runDistant);
 			}
 			#endregion
 			
@@ -155,8 +155,8 @@ public class GameOver_Endless : MonoBehaviour {
 			// 先把我和他们的玩家记录下
 			_distanceList = new List<int>();
 			_distanceList.Add(distance);
-			foreach(UserInfo gui in GlobelMember.playerList){
-				_distanceList.Add(gui.runDistant);
+			foreach(UserInfo otherPlayer in GlobelMember.playerList){
+				_distanceList.Add(otherPlayer.runDistant);
 			}
 			#endregion
 			
@@ -242,8 +242,8 @@ public class GameOver_Endless : MonoBehaviour {
 	private void EKA_btnLess_Home()
 	{
 		// Needs an object named "MainGameControl" in the scene.
-		GameObject GOHome = GameObject.Find("MainGameControl");
-		MainGameControl go = GOHome.GetComponent<MainGameControl>();
-		go.QuitGame();
+		GameObject controlObject = GameObject.Find("MainGameControl");
+		MainGameControl mainGameControl = controlObject.GetComponent<MainGameControl>();
+		mainGameControl.QuitGame();
 	}
 }
