@@ -167,8 +167,8 @@ public class GamePauseControl : MonoBehaviour
 	{
 		isPanelMoving = true;
 		
-		GameUIController ibc = GameObject.Find("Anchor  Center Controller").GetComponent<GameUIController>();	
-		ibc.event_showGameSetting();
+		GameUIController gameUI = GameObject.Find("Anchor  Center Controller").GetComponent<GameUIController>();	
+		gameUI.event_showGameSetting();
 
 		if(maskBgObj != null)
 		{
