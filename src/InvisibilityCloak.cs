@@ -103,12 +103,12 @@ public class InvisibilityCloak : MonoBehaviour {
 		{
 				// Every line renderer is recorded whether or not it was on, so restore turns them
 				// all on.
-				LineRenderer[] tempMeshRenderers =  this.gameObject.GetComponentsInChildren<LineRenderer>();
-				foreach(LineRenderer tempMesh in tempMeshRenderers)
+				LineRenderer[] lineRenderers =  this.gameObject.GetComponentsInChildren<LineRenderer>();
+				foreach(LineRenderer line in lineRenderers)
 				{
 		
-		               tempMesh.enabled = false;
-					   lineRenders.Add(tempMesh);
+		               line.enabled = false;
+					   lineRenders.Add(line);
 				}
 				
 				//The line of bodhi
@@ -130,9 +130,9 @@ public class InvisibilityCloak : MonoBehaviour {
 	{
 		if(transform.name == "Bodhi")
 		{
-				foreach(LineRenderer tempMesh in lineRenders)
+				foreach(LineRenderer line in lineRenders)
 				{
-		             tempMesh.enabled = true;
+		             line.enabled = true;
 				}
 				
 				//The line of bodhi
