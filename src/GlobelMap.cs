@@ -43,10 +43,9 @@ public class GlobelMap {
         getNextFiveMapList();
     }
 
-    public string getCurRunMap111()
+    public string getCurRunMap()
     {
-        string cb = "el" + getCurMapIndex();
-        return cb;
+        return "el" + getCurMapIndex();
     }
 
     private string getNextRunMap()
