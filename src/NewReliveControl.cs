@@ -104,17 +104,17 @@ public class NewReliveControl : MonoBehaviour
 	{										
 		// The nearest "groundcollider" within radius 800 wins. min -1 marks "none yet", since
 		// distances are never negative. With no match the point stays at (0,0,0).
-		Collider[] col = Physics.OverlapSphere(bodhi.transform.position, 800);
+		Collider[] colliders = Physics.OverlapSphere(bodhi.transform.position, 800);
 		
 		Vector3 point = new  Vector3(0,0,0);
 		Vector3 tmp =  new Vector3(0,0,0);
 		
 		float min = -1;
-		foreach(Collider i in col)
+		foreach(Collider ground in colliders)
 	  	{
-		   	if(i.CompareTag("groundcollider"))
+		   	if(ground.CompareTag("groundcollider"))
 			{
-				tmp =  new Vector3(i.transform.position.x, i.transform.position.y,43.11243f);
+				tmp =  new Vector3(ground.transform.position.x, ground.transform.position.y,43.11243f);
 				
 				//取出第一个进行初始化
 				if(min == -1)
@@ -138,10 +138,10 @@ public class NewReliveControl : MonoBehaviour
 		
 		MainGameControl.lastReliveState = GamePlayState.PLAY;
 		
-		BodhiControl tmp = bodhi.GetComponent<BodhiControl>();
+		BodhiControl bodhiControl = bodhi.GetComponent<BodhiControl>();
 		
-		tmp.hasEnd = false;
-		tmp.theRunState = bodhiRunState.nun;
+		bodhiControl.hasEnd = false;
+		bodhiControl.theRunState = bodhiRunState.nun;
 		bodhi.transform.position = myRelivePoint;		
 		// The player reappears above the ground point: 400 up on levels starting with "c" or "u",
 		// 500 up elsewhere.
@@ -160,21 +160,21 @@ public class NewReliveControl : MonoBehaviour
 		// root is destroyed.
 		CleanDangerousElement();
 		
-		tmp.BodhiChangeState(bodhiRunState.relive);
-		tmp.justGo = true;
+		bodhiControl.BodhiChangeState(bodhiRunState.relive);
+		bodhiControl.justGo = true;
 	}
 	
 	private void CleanDangerousElement()
 	{		
 		GameObject[] dangerous = GameObject.FindGameObjectsWithTag("dangerous");
-		foreach(GameObject i in dangerous)
+		foreach(GameObject hazard in dangerous)
 		{
-			if(Mathf.Abs(i.transform.position.x - bodhi.transform.position.x) < 800)
+			if(Mathf.Abs(hazard.transform.position.x - bodhi.transform.position.x) < 800)
 			{
-				if(i.transform.parent == null)
-					Destroy(i);
+				if(hazard.transform.parent == null)
+					Destroy(hazard);
 				else
-					Destroy(i.transform.root.gameObject);				
+					Destroy(hazard.transform.root.gameObject);				
 			}
 		}
 	}
