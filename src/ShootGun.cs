@@ -37,9 +37,9 @@ public class ShootGun : MonoBehaviour
 		// The shoot point position is cached once here; the cannon is assumed not to move
 		// afterwards.
 		shotPointPos = transform.FindChild("ShootPoint").transform.position;
-		ae = gameObject.AddComponent<AudioSource>();
-		ae.clip = Resources.Load("Audio/SoundEffect/shoot") as AudioClip;
-		ae.playOnAwake = false;
+		shootAudio = gameObject.AddComponent<AudioSource>();
+		shootAudio.clip = Resources.Load("Audio/SoundEffect/shoot") as AudioClip;
+		shootAudio.playOnAwake = false;
 	
 	}
 
@@ -87,8 +87,8 @@ public class ShootGun : MonoBehaviour
             // second trigger before then overwrites the fields, so only the latest pair is
             // destroyed.
             Invoke("DestroyBodhiSmoke",bodhiSmokeTime);
-            ae.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
-            ae.Play();
+            shootAudio.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
+            shootAudio.Play();
 		}
 	}
 
@@ -105,31 +105,31 @@ public class ShootGun : MonoBehaviour
 	/// </summary>
 	void InitShoot(int index)
 	{
-		Transform obj = transform.FindChild("Playing a stage");
-		if(obj == null)
+		Transform stage = transform.FindChild("Playing a stage");
+		if(stage == null)
 			return;
 
-		if(obj.FindChild("Box06") == null)
+		if(stage.FindChild("Box06") == null)
 			return;
 
 		switch(index)
 		{
 			case 0:
-				obj.FindChild("______001").renderer.material.mainTexture = shoot_desert;
-				obj.FindChild("Box06").renderer.material.mainTexture = shoot_desert;
+				stage.FindChild("______001").renderer.material.mainTexture = shoot_desert;
+				stage.FindChild("Box06").renderer.material.mainTexture = shoot_desert;
 				break;
 			case 1:
-				obj.FindChild("______001").renderer.material.mainTexture = shoot_easter;
-				obj.FindChild("Box06").renderer.material.mainTexture = shoot_easter;
+				stage.FindChild("______001").renderer.material.mainTexture = shoot_easter;
+				stage.FindChild("Box06").renderer.material.mainTexture = shoot_easter;
 				break;
 			case 2:
-				obj.FindChild("______001").renderer.material.mainTexture = shoot_paris;
-				obj.FindChild("Box06").renderer.material.mainTexture = shoot_paris;
+				stage.FindChild("______001").renderer.material.mainTexture = shoot_paris;
+				stage.FindChild("Box06").renderer.material.mainTexture = shoot_paris;
 				break;
 
 			case 3:
-				obj.FindChild("______001").renderer.material.mainTexture = shoot_greatwall;
-				obj.FindChild("Box06").renderer.material.mainTexture = shoot_greatwall;
+				stage.FindChild("______001").renderer.material.mainTexture = shoot_greatwall;
+				stage.FindChild("Box06").renderer.material.mainTexture = shoot_greatwall;
 				break;
 		}
 		
@@ -140,5 +140,5 @@ public class ShootGun : MonoBehaviour
 	GameObject fireTail;
     GameObject bodhiSmoke;
 	Vector3 shotPointPos;
-	AudioSource ae;
+	AudioSource shootAudio;
 }
