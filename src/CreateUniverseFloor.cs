@@ -89,30 +89,30 @@ public class CreateUniverseFloor : MonoBehaviour
 		GameObject sf = Instantiate(start_floor,new Vector3(wallX - 20,wallY + 40,wallZ - 60),start_floor.transform.rotation) as GameObject; 
 		AddFloorToList(sf);
 		
-		float xx = wallX;
-		int pw = 0;
-		int idd;
+		float newX = wallX;
+		int lastWidth = 0;
+		int pieceId;
 		if(floorID.Count < 1)
 		{
 			for (int i = 0; i < count; i++) 
 			{
 				// The upper bound is exclusive, so ids run from 1 to 5.
-				idd = Random.Range(1,6);
-				floorID.Add(idd);
+				pieceId = Random.Range(1,6);
+				floorID.Add(pieceId);
 
 				// Each centre moves by half the new width plus half the previous width, for
 				// example widths 315 then 200 give x + 157 and then x + 157 + 100 + 157 = x + 414
 				// (integer division).
-				xx = xx + floor_width[idd-1]/2;
-				xx = xx + pw/2;
-				pw = floor_width[idd-1];
+				newX = newX + floor_width[pieceId-1]/2;
+				newX = newX + lastWidth/2;
+				lastWidth = floor_width[pieceId-1];
 				
-				floor = Resources.Load("BGElement/Universe/U_" + idd) as GameObject;
-				GameObject lf = Instantiate(floor,new Vector3( xx,wallY,wallZ),floor.transform.rotation) as GameObject;
+				floor = Resources.Load("BGElement/Universe/U_" + pieceId) as GameObject;
+				GameObject lf = Instantiate(floor,new Vector3( newX,wallY,wallZ),floor.transform.rotation) as GameObject;
 				AddFloorToList(lf);
 			}
 		
-			GameObject ef = Instantiate(end_floor,new Vector3(xx + pw/2 + 100 , wallY + 100 ,wallZ - 60),end_floor.transform.rotation) as GameObject; 
+			GameObject ef = Instantiate(end_floor,new Vector3(newX + lastWidth/2 + 100 , wallY + 100 ,wallZ - 60),end_floor.transform.rotation) as GameObject; 
 			AddFloorToList(ef);
 			// rightClose turns off the fall trigger on the right cap, so the run does not end
 			// there.
@@ -125,18 +125,18 @@ public class CreateUniverseFloor : MonoBehaviour
 		{
 			for(int i = 0; i < count; i++)
 			{
-				idd = floorID[i];
+				pieceId = floorID[i];
 				
-				xx = xx + floor_width[idd-1]/2;
-				xx = xx + pw/2;
-				pw = floor_width[idd-1];
+				newX = newX + floor_width[pieceId-1]/2;
+				newX = newX + lastWidth/2;
+				lastWidth = floor_width[pieceId-1];
 				
-				floor = Resources.Load("BGElement/Universe/U_" + idd) as GameObject;
-				GameObject lf = Instantiate(floor,new Vector3( xx,wallY,wallZ),floor.transform.rotation) as GameObject;
+				floor = Resources.Load("BGElement/Universe/U_" + pieceId) as GameObject;
+				GameObject lf = Instantiate(floor,new Vector3( newX,wallY,wallZ),floor.transform.rotation) as GameObject;
 				AddFloorToList(lf);
 			
 			}
-			GameObject ef = Instantiate(end_floor,new Vector3(xx + pw/2 + 100 , wallY + 100 , wallZ - 60),end_floor.transform.rotation) as GameObject; 
+			GameObject ef = Instantiate(end_floor,new Vector3(newX + lastWidth/2 + 100 , wallY + 100 , wallZ - 60),end_floor.transform.rotation) as GameObject; 
 			AddFloorToList(ef);
 			if(rightClose)
 			{
