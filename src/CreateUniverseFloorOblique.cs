@@ -76,8 +76,8 @@ public class CreateUniverseFloorOblique : MonoBehaviour
         float z = transform.position.z;
         start_floor = Resources.Load("BGElement/Universe/U_L") as GameObject;
         end_floor = Resources.Load("BGElement/Universe/U_R") as GameObject;
-        GameObject o = Instantiate(start_floor, new Vector3(x - 20, y + 40, z - 60), start_floor.transform.rotation) as GameObject;
-        AddFloorToList(o);
+        GameObject startCap = Instantiate(start_floor, new Vector3(x - 20, y + 40, z - 60), start_floor.transform.rotation) as GameObject;
+        AddFloorToList(startCap);
         float newX = x;
         int lastWidth = 0;
         int rand_id;
@@ -94,16 +94,16 @@ public class CreateUniverseFloorOblique : MonoBehaviour
                 newX += lastWidth / 2;
                 lastWidth = floor_width[rand_id - 1];
                 floor = Resources.Load("BGElement/Universe/Oblique/U_" + rand_id) as GameObject;
-                GameObject o1 = Instantiate(floor, new Vector3(newX, y, z), floor.transform.rotation) as GameObject;
-                AddFloorToList(o1);
+                GameObject piece = Instantiate(floor, new Vector3(newX, y, z), floor.transform.rotation) as GameObject;
+                AddFloorToList(piece);
             }
             // The right cap sits 100 past the last piece's edge and 100 higher.
-            GameObject o2 = Instantiate(end_floor, new Vector3(newX + lastWidth / 2 + 100, y + 100, z - 60), end_floor.transform.rotation) as GameObject;
-            AddFloorToList(o2);
+            GameObject endCap = Instantiate(end_floor, new Vector3(newX + lastWidth / 2 + 100, y + 100, z - 60), end_floor.transform.rotation) as GameObject;
+            AddFloorToList(endCap);
             if (rightClose)
             {
                 // With rightClose set the end's fall trigger is turned off.
-                o2.transform.FindChild("FallTrigger").gameObject.SetActive(false);
+                endCap.transform.FindChild("FallTrigger").gameObject.SetActive(false);
             }
         }
         else
@@ -116,14 +116,14 @@ public class CreateUniverseFloorOblique : MonoBehaviour
                 newX += lastWidth / 2;
                 lastWidth = floor_width[rand_id - 1];
                 floor = Resources.Load("BGElement/Universe/Oblique/U_" + rand_id) as GameObject;
-                GameObject o1 = Instantiate(floor, new Vector3(newX, y, z), floor.transform.rotation) as GameObject;
-                AddFloorToList(o1);
+                GameObject piece = Instantiate(floor, new Vector3(newX, y, z), floor.transform.rotation) as GameObject;
+                AddFloorToList(piece);
             }
-            GameObject o2 = Instantiate(end_floor, new Vector3(newX + lastWidth / 2 + 100, y + 100, z - 60), end_floor.transform.rotation) as GameObject;
-            AddFloorToList(o2);
+            GameObject endCap = Instantiate(end_floor, new Vector3(newX + lastWidth / 2 + 100, y + 100, z - 60), end_floor.transform.rotation) as GameObject;
+            AddFloorToList(endCap);
             if (rightClose)
             {
-                o2.transform.FindChild("FallTrigger").gameObject.SetActive(false);
+                endCap.transform.FindChild("FallTrigger").gameObject.SetActive(false);
             }
         }
     }
