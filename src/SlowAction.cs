@@ -23,8 +23,8 @@ public class SlowAction : MonoBehaviour {
 				return;
 			}
 			Vector3 newPosition = co.transform.position;
-			GameObject gm = null;
-			GameObject gm2 = null;
+			GameObject ridePrefab = null;
+			GameObject ride = null;
 			if(co.GetComponent<NewFingerControl>().isAI)
 			{
 
@@ -43,9 +43,9 @@ public class SlowAction : MonoBehaviour {
 				co.GetComponent<BodhiControl>().ShutCitie();
 				NotificationCenter.DefaultCenter.PostNotification(this ,"DestroyForceField");
 				co.GetComponent<BodhiControl>().OpenCitie();
-				Transform tem = co.transform.FindChild("tuowei_Final(Clone)");
-				if(tem != null)
-				Destroy(tem.gameObject);
+				Transform trail = co.transform.FindChild("tuowei_Final(Clone)");
+				if(trail != null)
+				Destroy(trail.gameObject);
 
 			}
 				
@@ -53,45 +53,45 @@ public class SlowAction : MonoBehaviour {
 			{
 				// change as ostrich
 			case 0:
-				gm = Resources.Load("Ostrich") as GameObject;
+				ridePrefab = Resources.Load("Ostrich") as GameObject;
 				co.GetComponent<BodhiControl> ().BodhiChangeState(bodhiRunState.ostrich);
-				gm2 = Instantiate(gm,newPosition,gm.transform.rotation) as GameObject;
+				ride = Instantiate(ridePrefab,newPosition,ridePrefab.transform.rotation) as GameObject;
 				// The runner becomes a child of the ride's seat bone so it moves with the ride.
-				co.transform.parent = gm2.transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("ostrich_bodhi");
-				gm2.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
-				gm2.GetComponent<BodhiControl>().childBodhi = co.gameObject;
+				co.transform.parent = ride.transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("ostrich_bodhi");
+				ride.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
+				ride.GetComponent<BodhiControl>().childBodhi = co.gameObject;
 				break;
 				// change as rabbit
 			case 1:
-				gm = Resources.Load("Rabbit")as GameObject;
+				ridePrefab = Resources.Load("Rabbit")as GameObject;
 				co.GetComponent<BodhiControl> ().BodhiChangeState(bodhiRunState.rabbit);
 				
-				gm2 = Instantiate(gm,newPosition,gm.transform.rotation) as GameObject;
-				co.transform.parent = gm2.transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("rabbit_bodhi");
-				gm2.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
-				gm2.GetComponent<BodhiControl>().childBodhi = co.gameObject;
+				ride = Instantiate(ridePrefab,newPosition,ridePrefab.transform.rotation) as GameObject;
+				co.transform.parent = ride.transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("rabbit_bodhi");
+				ride.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
+				ride.GetComponent<BodhiControl>().childBodhi = co.gameObject;
 				break;
 				// change as motorcycle
 			case 2:
-				gm = Resources.Load("Motorcycle")as GameObject;
+				ridePrefab = Resources.Load("Motorcycle")as GameObject;
 				co.GetComponent<BodhiControl> ().BodhiChangeState(bodhiRunState.motorcycle);
 				
-				gm2 = Instantiate(gm,newPosition,gm.transform.rotation) as GameObject;
-				co.transform.parent = gm2.transform.FindChild("motorcycle").FindChild("bodhi_motorcycle");
-				gm2.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
-				gm2.GetComponent<BodhiControl>().childBodhi = co.gameObject;
+				ride = Instantiate(ridePrefab,newPosition,ridePrefab.transform.rotation) as GameObject;
+				co.transform.parent = ride.transform.FindChild("motorcycle").FindChild("bodhi_motorcycle");
+				ride.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
+				ride.GetComponent<BodhiControl>().childBodhi = co.gameObject;
 				co.transform.localEulerAngles = new Vector3(0,0,0);
 				break;
 				// change as skateboard
 			case 3:
-				gm = Resources.Load("Skateboard")as GameObject;
+				ridePrefab = Resources.Load("Skateboard")as GameObject;
 				co.GetComponent<BodhiControl> ().BodhiChangeState(bodhiRunState.skateboard);
 				
-				gm2 = Instantiate(gm,newPosition,gm.transform.rotation) as GameObject;
-				gm2.GetComponent<BodhiControl> ().BodhiChangeState(bodhiRunState.skateboardEnter);
-				co.transform.parent = gm2.transform.FindChild("skateboard_bodhi").FindChild("skateboard_bodhi");
-				gm2.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
-				gm2.GetComponent<BodhiControl>().childBodhi = co.gameObject;
+				ride = Instantiate(ridePrefab,newPosition,ridePrefab.transform.rotation) as GameObject;
+				ride.GetComponent<BodhiControl> ().BodhiChangeState(bodhiRunState.skateboardEnter);
+				co.transform.parent = ride.transform.FindChild("skateboard_bodhi").FindChild("skateboard_bodhi");
+				ride.GetComponent<NewFingerControl>().info = co.GetComponent<NewFingerControl>().info;
+				ride.GetComponent<BodhiControl>().childBodhi = co.gameObject;
 				break;
 
 			}
@@ -101,12 +101,12 @@ public class SlowAction : MonoBehaviour {
 			{
 			// Layer 9 stops colliding with itself everywhere, not just for this pair, and this
 			// stays on.
-			Physics.IgnoreCollision(co.collider,gm2.collider);
+			Physics.IgnoreCollision(co.collider,ride.collider);
 			Physics.IgnoreLayerCollision(9,9,true);
 			}
 			
-			if(gm2 != null)
-			gm2.GetComponent<NewFingerControl>().isAI = co.GetComponent<NewFingerControl>().isAI; 
+			if(ride != null)
+			ride.GetComponent<NewFingerControl>().isAI = co.GetComponent<NewFingerControl>().isAI; 
 			
 			Instantiate(Resources.Load("ShowPartical"), transform.position + new Vector3(0,30,-50), transform.rotation);
 			// Destroyed after a completed pickup, so each pickup fires once.
