@@ -195,13 +195,13 @@ public class BodhiControl : MonoBehaviour
         if (iscitieOn == true)
         {
             GameObject[] coins = GameObject.FindGameObjectsWithTag("coin");
-            foreach (GameObject xx in coins)
+            foreach (GameObject coin in coins)
             {
                 // disparate far than the size of bodhi and coin is odd,set visible false
-				if (Vector3.Distance(transform.position, xx.transform.position) < 350)
+				if (Vector3.Distance(transform.position, coin.transform.position) < 350)
 				{
-					if(xx.GetComponent<CoinTouch>() != null)
-						xx.GetComponent<CoinTouch>().ciTieOn = true;  
+					if(coin.GetComponent<CoinTouch>() != null)
+						coin.GetComponent<CoinTouch>().ciTieOn = true;  
 				}
              }
         }
