@@ -14,8 +14,8 @@ public class RecordFriend {
 		myresult = null;
 	}
 	
-	public static void LoadFriend(string str){
-		getFriendRecordbyMapID (str);
+	public static void LoadFriend(string json){
+		getFriendRecordbyMapID (json);
 	}
 	
 	//检测 当前好友中 是否有好友 记录 录音的 | 用来判断 播放 三个 ai 录音的 是否有人 录了
