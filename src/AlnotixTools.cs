@@ -86,18 +86,18 @@ public class AlnotixTools {
 			prefabList[path] = Resources.Load(path);
 			if(prefabList[path] == null){return null;}
 		}
-		GameObject _back = Object.Instantiate(prefabList[path]) as GameObject;
+		GameObject instance = Object.Instantiate(prefabList[path]) as GameObject;
 		
 		// Parenting, position, scale and layer apply only when a parent is given; without one the
 		// instance keeps the prefab's own transform.
-		if(_back != null && parent != null)
+		if(instance != null && parent != null)
 		{
-			Transform t = _back.transform;
+			Transform t = instance.transform;
 			t.parent = parent.transform;
 			t.localPosition = localPos;
 			t.localScale = localScale;
-			_back.layer = parent.layer;
+			instance.layer = parent.layer;
 		}
-		return _back;
+		return instance;
 	}
 }
