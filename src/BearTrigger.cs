@@ -12,9 +12,9 @@ public class BearTrigger : MonoBehaviour {
 	void Start () {
 		bodhi = GameObject.Find("Bodhi");
 		// Reads the preview bear's depth offset before that child is destroyed below.
-		distance = ((Transform)this.transform.FindChild("Bear")).transform.localPosition.z;
+		distance = this.transform.FindChild("Bear").transform.localPosition.z;
 		
-		Destroy(((Transform)this.transform.FindChild("Bear")).gameObject);
+		Destroy(this.transform.FindChild("Bear").gameObject);
 		
 		// Only the scene-placed trigger has an empty id; it takes the local player's id and spawns
 		// one clone per other player, whose ids are set so they don't clone again.
