@@ -28,9 +28,9 @@ public class BornFrame : MonoBehaviour {
 	}
 
 	void CreatTheFriend(Vector3 pos){
-		GameObject ob = Instantiate(Resources.Load("Bodhi"))as GameObject;
-		ob.transform.position = new Vector3(pos.x,pos.y,43.11243f);
+		GameObject friend = Instantiate(Resources.Load("Bodhi"))as GameObject;
+		friend.transform.position = new Vector3(pos.x,pos.y,43.11243f);
 		// The new helper never collides with the runner the camera follows.
-		Physics.IgnoreCollision(Camera.mainCamera.GetComponent<CameraMoveControl>().bodhi.collider,ob.collider);
+		Physics.IgnoreCollision(Camera.mainCamera.GetComponent<CameraMoveControl>().bodhi.collider,friend.collider);
 	}
 }
