@@ -38,8 +38,8 @@ public class ChangeToFall : MonoBehaviour {
 	/// count.
 	/// </summary>
 	bool DoNotJumpDown(){
-		Collider[] maybe = Physics.OverlapSphere(transform.position,45f);
-		foreach(Collider co in maybe){
+		Collider[] nearby = Physics.OverlapSphere(transform.position,45f);
+		foreach(Collider co in nearby){
 			if(co.CompareTag("groundcollider")){
 				if(co.GetComponent<RockAction>()==null){
 					return true;
