@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CoinTouch : MonoBehaviour {
-    MainGameControl ls;
+    MainGameControl mainGameControl;
     float startY;
     public AnimationCurve ac;
     public GameObject ef;
@@ -38,7 +38,7 @@ public class CoinTouch : MonoBehaviour {
             {
                 return;
             }
-            ls = GameObject.FindGameObjectWithTag("GameController").GetComponent<MainGameControl>();
+            mainGameControl = GameObject.FindGameObjectWithTag("GameController").GetComponent<MainGameControl>();
             if(transform.name == "star")
             {
                 other.GetComponent<BodhiControl>().PlayCoinEffect(transform.position + new Vector3(30.0f,15.0f,0.0f),transform.rotation);
@@ -57,7 +57,7 @@ public class CoinTouch : MonoBehaviour {
                     Destroy(transform.parent.gameObject);
                 }
                 // The score refreshes for any "star", even if its tag is neither coin nor bigcoin.
-                ls.UpdateGameScore();
+                mainGameControl.UpdateGameScore();
             }
         }
     }
