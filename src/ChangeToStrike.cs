@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 public class ChangeToStrike : MonoBehaviour {
 	AudioSource obstacleAudio;
-	private static Dictionary<string,int> strikeObstacles;
-	private static Dictionary<string,int> openObstacles;
 	public float faceTime=0.6f;
 
 	// Use this for initialization
