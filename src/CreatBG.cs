@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class CreatBG : MonoBehaviour {
     Vector3 startP = new Vector3(88,2,100);
-    static Dictionary<string, int> ey;
 	// Use this for initialization
 	void Start () 
     {

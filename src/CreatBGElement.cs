@@ -6,7 +6,6 @@ public class CreatBGElement : MonoBehaviour {
     GameObject bgElement;
     int moveTick;
     int rollTick;
-    static Dictionary<string, int> ez;
     int elementNum;
 	// Use this for initialization
 	void Start () {

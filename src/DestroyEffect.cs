@@ -6,7 +6,6 @@ public class DestroyEffect : MonoBehaviour {
 	public float effectLifeTime = 10;
 	private GameObject bodhi;
 	
-	private static Dictionary<string,int> fc; 
 
 	// Use this for initialization
 	void Start () {
