@@ -16,7 +16,7 @@ public class CreatFriends : MonoBehaviour
 	public void CreatTheFriend(Vector3 theP)//创建1p
 	{
 		// Loads the "Bodhi" prefab from Resources, so the cast fails if that prefab is missing.
-		GameObject firend1 = (GameObject)Instantiate (Resources.Load ("Bodhi"));
-		firend1.transform.position = theP;		
+		GameObject friend = (GameObject)Instantiate (Resources.Load ("Bodhi"));
+		friend.transform.position = theP;		
 	}	
 }
