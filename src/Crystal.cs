@@ -43,8 +43,8 @@ public class Crystal : MonoBehaviour {
                     break;
             }
 		}else{
-			BodhiControl tmp=other.gameObject.GetComponent<BodhiControl>();
-			if ( tmp.theRunState == bodhiRunState.ostrich || tmp.theRunState == bodhiRunState.rabbit || tmp.theRunState == bodhiRunState.skateboard || tmp.theRunState == bodhiRunState.motorcycle ) {
+			BodhiControl bodhi=other.gameObject.GetComponent<BodhiControl>();
+			if ( bodhi.theRunState == bodhiRunState.ostrich || bodhi.theRunState == bodhiRunState.rabbit || bodhi.theRunState == bodhiRunState.skateboard || bodhi.theRunState == bodhiRunState.motorcycle ) {
 				// When riding, the PropsAction sits on the root object above Bodhi.
 				other.transform.root.GetComponent<PropsAction> ().usedTime = 0;
 				
