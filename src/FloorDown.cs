@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class FloorDown : MonoBehaviour
 {
-    void OnTriggerEnter(Collider obj)
+    void OnTriggerEnter(Collider other)
     {
-        if (obj.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             // Anything tagged Player entering the trigger is forced into the jumpDown state.
-            obj.GetComponent<BodhiControl>().BodhiChangeState(bodhiRunState.jumpDown);
+            other.GetComponent<BodhiControl>().BodhiChangeState(bodhiRunState.jumpDown);
         }
     }
 }
