@@ -17,13 +17,13 @@ public class FloatAction : MonoBehaviour {
     }
 	// Update is called once per frame
 	void FixedUpdate () {
-        Vector3 tVec3;
+        Vector3 step;
         moveYTick = transform.localPosition.y;
-        tVec3 = direction * velocity * Time.deltaTime;
-        transform.localPosition += (tVec3);
+        step = direction * velocity * Time.deltaTime;
+        transform.localPosition += (step);
         // tick sums the distance travelled this leg; when it reaches distance the direction flips,
         // giving a back-and-forth float.
-        tick += Mathf.Abs(Vector3.Distance(tVec3, Vector3.zero));
+        tick += Mathf.Abs(Vector3.Distance(step, Vector3.zero));
         if (tick >= distance)
         {
             tick = 0;
