@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class GameoverButtonAction : MonoBehaviour {
 
-    public GameoverButtonAction()
-    {}
 	// Use this for initialization
 	void Start () {
 		// Shows the coin and score totals kept in GlobelMember, which outlive scene loads.
