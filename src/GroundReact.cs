@@ -11,7 +11,7 @@ public class GroundReact : MonoBehaviour {
 	public Material le;
 	public Material ri;
 	
-	private CreatGround1 cg1;
+	private CreatGround1 groundCreator;
 	
 	// Use this for initialization
 	void Start () {
@@ -19,7 +19,7 @@ public class GroundReact : MonoBehaviour {
 		
 		theGroundState=GroundState.normal;
 		
-		cg1=GameObject.Find("CreatGround").GetComponent<CreatGround1>();
+		groundCreator=GameObject.Find("CreatGround").GetComponent<CreatGround1>();
 	}
 	
 	
@@ -29,7 +29,7 @@ public class GroundReact : MonoBehaviour {
 		// Takes the tile out of the generator's list before destroying it, so the list never keeps
 		// a destroyed entry.
 		if(bodhi.transform.position.x-transform.position.x>destroyDistant){
-			cg1.groundList.Remove(gameObject);
+			groundCreator.groundList.Remove(gameObject);
 			Destroy(gameObject);
 		}
 	}
@@ -42,15 +42,15 @@ public class GroundReact : MonoBehaviour {
 				case GroundState.normal:
 			 		break;
 			 	case GroundState.erase:
-					int index = cg1.groundList.IndexOf(gameObject);
+					int index = groundCreator.groundList.IndexOf(gameObject);
 					// The left neighbour gets the "left" edge texture and the right neighbour the
 					// "right" one before this tile leaves the list, because removing it first
 					// would shift the indices. The first and last tiles have only one neighbour.
 					if(index > 0)
-						cg1.groundList[index - 1].GetComponent<GroundReact>().changeTex("left");
-					if(index < cg1.groundList.Count - 1)
-						cg1.groundList[index + 1].GetComponent<GroundReact>().changeTex("right");
-					cg1.groundList.Remove(gameObject);
+						groundCreator.groundList[index - 1].GetComponent<GroundReact>().changeTex("left");
+					if(index < groundCreator.groundList.Count - 1)
+						groundCreator.groundList[index + 1].GetComponent<GroundReact>().changeTex("right");
+					groundCreator.groundList.Remove(gameObject);
 					Destroy(gameObject); 
 			 		break;
 			 	default:
