@@ -9,9 +9,6 @@ public class MummyFootAction : MonoBehaviour
     [HideInInspector]
     public bool isOnGround;
 
-    public MummyFootAction()
-    {
-    }
 
     private void OnTriggerEnter(Collider c)
     {
