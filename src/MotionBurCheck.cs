@@ -6,18 +6,15 @@ using UnityEngine;
 /// </summary>
 public class MotionBurCheck : MonoBehaviour
 {
-    public MotionBurCheck()
-    {
-    }
 
     private void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player")
         {
-            MotionBlur component = Camera.main.GetComponent<MotionBlur>();
-            if (!component.enabled)
+            MotionBlur motionBlur = Camera.main.GetComponent<MotionBlur>();
+            if (!motionBlur.enabled)
             {
-                component.enabled = true;
+                motionBlur.enabled = true;
             }
         }
     }

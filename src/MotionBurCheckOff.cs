@@ -5,18 +5,15 @@ using UnityEngine;
 /// </summary>
 public class MotionBurCheckOff : MonoBehaviour
 {
-    public MotionBurCheckOff()
-    {
-    }
 
     private void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player")
         {
-            MotionBlur component = Camera.main.GetComponent<MotionBlur>();
-            if (component.enabled)
+            MotionBlur motionBlur = Camera.main.GetComponent<MotionBlur>();
+            if (motionBlur.enabled)
             {
-                component.enabled = false;
+                motionBlur.enabled = false;
             }
         }
     }
