@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MotorcycleSound : MonoBehaviour
 {
-    private AudioSource ae;
+    private AudioSource engineAudio;
 
     private bool isMotorEngineSoundPlaying;
 
@@ -21,10 +21,10 @@ public class MotorcycleSound : MonoBehaviour
 
     private void Start()
     {
-        this.ae = base.gameObject.AddComponent<AudioSource>();
-        this.ae.clip = (Resources.Load("Audio/SoundEffect/motorcycle1") as AudioClip);
-        this.ae.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
-        this.ae.Play();
+        this.engineAudio = base.gameObject.AddComponent<AudioSource>();
+        this.engineAudio.clip = (Resources.Load("Audio/SoundEffect/motorcycle1") as AudioClip);
+        this.engineAudio.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
+        this.engineAudio.Play();
         GlobalManager.instance.globalEventController.VolumeChangedEvent += 
             new GlobalEventController.VolumeChanged(this.volumeChangeFun);
     }
@@ -33,18 +33,18 @@ public class MotorcycleSound : MonoBehaviour
     {
         // The flag makes the switch to the loop happen only once, after the start clip ends.
         // Without it, any later stop would reload and restart the loop.
-        if (!this.ae.isPlaying && !this.isMotorEngineSoundPlaying)
+        if (!this.engineAudio.isPlaying && !this.isMotorEngineSoundPlaying)
         {
             this.isMotorEngineSoundPlaying = true;
-            this.ae.clip = (Resources.Load("Audio/SoundEffect/motorcycle2") as AudioClip);
-            this.ae.loop = true;
-            this.ae.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
-            this.ae.Play();
+            this.engineAudio.clip = (Resources.Load("Audio/SoundEffect/motorcycle2") as AudioClip);
+            this.engineAudio.loop = true;
+            this.engineAudio.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
+            this.engineAudio.Play();
         }
     }
 
     private void volumeChangeFun(float musicVol, float soundVol)
     {
-        this.ae.volume = soundVol;
+        this.engineAudio.volume = soundVol;
     }
 }
