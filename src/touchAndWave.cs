@@ -13,7 +13,7 @@ public class touchAndWave : MonoBehaviour {
 	
 	private GameObject myBodhi;
 
-	private AudioSource ae;
+	private AudioSource swingAudio;
 
 	void Start () {
 		if(transform.parent.FindChild("Props hand")!= null){
@@ -23,10 +23,10 @@ public class touchAndWave : MonoBehaviour {
 		hand = arm.transform.FindChild("1").FindChild("2").FindChild("3").FindChild("4").FindChild("arm_hand").FindChild("hand_bodhi").FindChild("bodhi_hand").gameObject;
 		hasCatch = false;
 		
-		ae = gameObject.AddComponent<AudioSource>();
-		ae.clip = Resources.Load("Audio/SoundEffect/swing") as AudioClip;
-		ae.playOnAwake = false;
-		ae.loop = true;
+		swingAudio = gameObject.AddComponent<AudioSource>();
+		swingAudio.clip = Resources.Load("Audio/SoundEffect/swing") as AudioClip;
+		swingAudio.playOnAwake = false;
+		swingAudio.loop = true;
 
 		NotificationCenter.DefaultCenter.AddObserver (this, "IamDead");
 	}
@@ -54,8 +54,8 @@ public class touchAndWave : MonoBehaviour {
 			arm.transform.localScale = new Vector3(40, 40, 40);
 			
 			movingToTarget = 1;
-			ae.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
-			ae.Play();
+			swingAudio.volume = GlobalManager.instance.playerInfoController.GetSoundVol();
+			swingAudio.Play();
 		}
 	}
 
@@ -80,8 +80,8 @@ public class touchAndWave : MonoBehaviour {
 		if(hasCatch){
 			if(Application.loadedLevelName == "NewPlayerManual"){
 				if(bodhi.transform.position.x - transform.position.x > 400){
-					if(ae.isPlaying){
-						ae.Stop();
+					if(swingAudio.isPlaying){
+						swingAudio.Stop();
 					}
 				}
 			}
@@ -89,7 +89,7 @@ public class touchAndWave : MonoBehaviour {
 	}
 
 	void IamDead(){
-		ae.Stop();
+		swingAudio.Stop();
 		arm.animation.Stop();
 	}
 }
