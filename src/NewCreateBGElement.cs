@@ -6,7 +6,7 @@ public class NewCreateBGElement : MonoBehaviour {
 	
 	int width;
 	int rollWidth;
-	int num;
+	int panelCount;
 	int elementNum;
 	
 	// Use this for initialization
@@ -16,21 +16,21 @@ public class NewCreateBGElement : MonoBehaviour {
 			case "y":
 				id = 1;
 				width = 3047;
-				num = 2;
+				panelCount = 2;
 				elementNum = 9;
 				transform.position = new Vector3(transform.position.x, transform.position.y - 20.0f, transform.position.z);
 				break;
 			case "e":
 				id = 2;
 				width = 2686;
-				num = 3;
+				panelCount = 3;
 				elementNum = 5;
 				transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 40.0f);
 				break;
 			case "p":
 				id = 3;
 				width = 7888;
-				num = 2;
+				panelCount = 2;
 				elementNum = 6;
 				transform.position = new Vector3(transform.position.x, transform.position.y + 3.0f, transform.position.z + 10.0f);
 				break;
@@ -74,7 +74,7 @@ public class NewCreateBGElement : MonoBehaviour {
 		if(Camera.main.transform.position.x - transform.position.x >= rollWidth){
 			// Jumps the panel ahead of the whole row, e.g. 2 panels of 3047 move it 6094 units
 			// right.
-			transform.position += new Vector3(width * num, 0.0f, 0.0f);
+			transform.position += new Vector3(width * panelCount, 0.0f, 0.0f);
 		}
 	}
 }
