@@ -93,7 +93,7 @@ public class ParisThornScript : MonoBehaviour {
 			if(bodhi.theRunState == bodhiRunState.ostrich || bodhi.theRunState == bodhiRunState.rabbit 
 				|| bodhi.theRunState == bodhiRunState.skateboard ||bodhi.theRunState == bodhiRunState.motorcycle)
 			{
-				(other.transform.root.GetComponent<PropsAction>() as PropsAction).usedTime = 0;
+				other.transform.root.GetComponent<PropsAction>().usedTime = 0;
 				return true;
 			}
 				
