@@ -28,8 +28,7 @@ public class PlayerScore
         score += gold * 2;
         // Integer division drops the remainder: a score of 270 plus 120 from gold gives 390, which
         // yields 7 gold.
-        int returnGold = ( int ) ( score / 50 );
-        return returnGold;
+        return score / 50;
     }
 
     /// <summary>
@@ -51,17 +50,17 @@ public class PlayerScore
     private static int collectionSum = 0;
     private static int totalScore = 0;
 
-    public static void AddCoin ( int num, int type ) {
+    public static void AddCoin ( int count, int type ) {
         if ( type == 0 ) {
-            coinSum += num;
+            coinSum += count;
         } else if ( type == 1 ) {
             // Jump coins are stored already multiplied by 5.
-            jumpCoinSum += num * 5;
+            jumpCoinSum += count * 5;
         }
     }
 
-    public static void AddCollection ( int num ) {
-        collectionSum += num;
+    public static void AddCollection ( int count ) {
+        collectionSum += count;
     }
 
     /// <summary>
