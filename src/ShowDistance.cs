@@ -16,9 +16,9 @@ public class ShowDistance : MonoBehaviour {
         // Rounds the player's x to the nearest 500 mark with a 150 offset; for example x = 360
         // gives (510/500) = 1, so the label reads 500.
         int temp = (int)((bd.position.x + 150) / 500);
-        Vector3 v3 = new Vector3((float)(temp * 500), 10, 10);
+        Vector3 markerPos = new Vector3(temp * 500, 10, 10);
         // Projects the marker's world point to screen x; the label height is fixed at 50.
-        Vector2 wp = (Vector2)(Camera.main.WorldToScreenPoint(v3));//把世界坐标转换到屏幕上
-        GUI.Label(new Rect(wp.x, 50, 100, 300), (temp * 500).ToString() + "meter!!!");
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(markerPos);//把世界坐标转换到屏幕上
+        GUI.Label(new Rect(screenPos.x, 50, 100, 300), (temp * 500).ToString() + "meter!!!");
     }
 }
