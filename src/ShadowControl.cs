@@ -22,13 +22,13 @@ public class ShadowControl : MonoBehaviour
         // The shadow shrinks as the cube rises above its start height. Because the term is
         // multiplied by deltaTime, the shrink depends on frame rate. Values are truncated to 3
         // decimals so tiny changes do not register.
-        Vector3 x = new Vector3 (
+        Vector3 targetScale = new Vector3 (
                         ( int ) ( ( sourceScale.x - ( bodhiShadowCube.position.y - sourceShadowCubeY ) * Time.deltaTime ) * 1000f ) * 0.001f,
                         ( int ) ( ( sourceScale.x - ( bodhiShadowCube.position.y - sourceShadowCubeY ) * Time.deltaTime ) * 1000f ) * 0.001f,
                         ( int ) ( ( sourceScale.x - ( bodhiShadowCube.position.y - sourceShadowCubeY ) * Time.deltaTime ) * 1000f ) * 0.001f );
-        if ( transform.localScale != x ) {
+        if ( transform.localScale != targetScale ) {
             // Eases toward the target at up to deltaTime per frame instead of jumping there.
-            transform.localScale = Vector3.MoveTowards ( transform.localScale, x, Time.deltaTime );
+            transform.localScale = Vector3.MoveTowards ( transform.localScale, targetScale, Time.deltaTime );
         }
     }
 }
