@@ -6,8 +6,8 @@ public class floorChangeMaterial : MonoBehaviour {
 	public List<Material> mats = new List<Material>();
 	// Use this for initialization
 	void Start () {
-	    int a = Random.Range(0,mats.Count);
-		renderer.material = mats[a];
+	    int index = Random.Range(0,mats.Count);
+		renderer.material = mats[index];
 	}
 	
 	// Update is called once per frame
