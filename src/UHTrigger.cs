@@ -10,7 +10,7 @@ public class UHTrigger : MonoBehaviour {
 	GameObject bodhi=null;
 	GameObject ufoPoint=null;
 	
-	bool debug=false;
+	bool hasTriggered=false;
 	public string world="u";
 	
 	// Use this for initialization
@@ -27,10 +27,10 @@ public class UHTrigger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The debug flag latches after the first pass, so the spawn and notification happen only
+		// The hasTriggered flag latches after the first pass, so the spawn and notification happen only
 		// once per trigger.
-		if(bodhi.transform.position.x>=this.gameObject.transform.position.x && !debug){
-			debug=true;
+		if(bodhi.transform.position.x>=this.gameObject.transform.position.x && !hasTriggered){
+			hasTriggered=true;
 			// World "u" spawns UFO at UFOPoint; "c" spawns Hole shifted by a fixed offset; any
 			// other value spawns nothing but still posts the notification.
 			if( world=="u"  ){
