@@ -15,8 +15,8 @@ public class UIStar : MonoBehaviour {
 	{
 		// Each star waits a random 0 to 4 whole seconds before its first fall, so stars fall out
 		// of step.
-		int num = Random.Range(0,5);
-		Invoke("startShow",num);
+		int delay = Random.Range(0,5);
+		Invoke("startShow",delay);
 	}
 	
 	void Update () 
