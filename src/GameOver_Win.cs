@@ -53,7 +53,7 @@ public class GameOver_Win : MonoBehaviour
 	float shakeDistance = 15f;
 
 	/// <summary>
-	/// Number of addPoint steps; it must match the 20 checked in addPoint.
+	/// Number of addPoint steps.
 	/// </summary>
 	private int totalCount = 20;
 	// Use this for initialization
@@ -268,9 +268,9 @@ public class GameOver_Win : MonoBehaviour
 
 		sm.playStarSound(blinkIndex);
 
-		GameObject _go = (GameObject)Instantiate(Resources.Load("Effect/14/CFX2_PickupStar2"), endPos[blinkIndex].transform.position, Quaternion.identity);
-		_go.transform.parent = this.transform;
-		_go.transform.localRotation = endPos[blinkIndex].transform.localRotation;
+		GameObject starEffect = (GameObject)Instantiate(Resources.Load("Effect/14/CFX2_PickupStar2"), endPos[blinkIndex].transform.position, Quaternion.identity);
+		starEffect.transform.parent = this.transform;
+		starEffect.transform.localRotation = endPos[blinkIndex].transform.localRotation;
 		blinkIndex++;
 
 	}
@@ -334,17 +334,17 @@ public class GameOver_Win : MonoBehaviour
 
 		curCoin += addnum;
 
-		if (curIndex >= 20)
+		if (curIndex >= totalCount)
 		{
 			CancelInvoke("addPoint");
 		}
 	}
 
-	private string changeNumToTime(int num)
+	private string changeNumToTime(int seconds)
 	{
-		int hour = num / 3600;
-		int minute = (num % 3600) / 60;
-		int second = num % 60;
+		int hour = seconds / 3600;
+		int minute = (seconds % 3600) / 60;
+		int second = seconds % 60;
 
 
 		string time = string.Format("{0:D2}", hour) + ":" + string.Format("{0:D2}", minute) + ":" + string.Format("{0:D2}", second);
