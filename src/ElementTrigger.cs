@@ -110,12 +110,12 @@ public class ElementTrigger : MonoBehaviour {
                     break;
                 case "SlowTool":
                     thepart.GetComponent<SlowAction>().belongID = GlobelMember.player.id;
-                    int index2 = GlobelMember.playerList.Count;
-                    while (index2-- > 0)
+                    int slowToolIndex = GlobelMember.playerList.Count;
+                    while (slowToolIndex-- > 0)
                     {
                         GameObject slowtool = Instantiate(Resources.Load("SlowTool"), transform.position, transform.rotation) as GameObject;
                         slowtool.name = element;
-                        slowtool.GetComponent<SlowAction>().belongID = GlobelMember.playerList[index2].id;
+                        slowtool.GetComponent<SlowAction>().belongID = GlobelMember.playerList[slowToolIndex].id;
                         // The copy keeps its ElementTrigger, marked active, so it is released
                         // behind the camera like the original.
                         slowtool.GetComponent<ElementTrigger>().element = element;
@@ -128,12 +128,12 @@ public class ElementTrigger : MonoBehaviour {
                     break;
                 case "shoes":
                     thepart.GetComponent<ShoesSpeedUp>().belongID = GlobelMember.player.id;
-                    int index3 = GlobelMember.playerList.Count;
-                    while (index3-- > 0)
+                    int shoesIndex = GlobelMember.playerList.Count;
+                    while (shoesIndex-- > 0)
                     {
                         GameObject shoes = Instantiate(Resources.Load("shoes"), transform.position, transform.rotation) as GameObject;
                         shoes.name = element;
-                        shoes.GetComponent<ShoesSpeedUp>().belongID = GlobelMember.playerList[index3].id;
+                        shoes.GetComponent<ShoesSpeedUp>().belongID = GlobelMember.playerList[shoesIndex].id;
                         // The copy keeps its ElementTrigger, marked active, so it is released
                         // behind the camera like the original.
                         shoes.GetComponent<ElementTrigger>().element = element;
