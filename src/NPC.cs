@@ -7,7 +7,7 @@ public class NPC : MonoBehaviour
 {
     private LineRenderer line;
 
-    private LineRenderer Line2;
+    private LineRenderer barLine;
 
     private string userName = string.Empty;
 
@@ -20,9 +20,9 @@ public class NPC : MonoBehaviour
             return;
         }
         this.line.renderer.enabled = false;
-        if (this.Line2 != null)
+        if (this.barLine != null)
         {
-            this.Line2.renderer.enabled = false;
+            this.barLine.renderer.enabled = false;
         }
     }
 
@@ -99,21 +99,21 @@ public class NPC : MonoBehaviour
             {
                 continue;
             }
-            this.Line2 = child.gameObject.AddComponent<LineRenderer>();
-            this.Line2.SetWidth(1f, 1f);
-            this.Line2.SetVertexCount(2);
+            this.barLine = child.gameObject.AddComponent<LineRenderer>();
+            this.barLine.SetWidth(1f, 1f);
+            this.barLine.SetVertexCount(2);
             if (GlobelMember.LoadedLevel.Substring(0, 1) == "u" || 
                 GlobelMember.LoadedLevel.Substring(0, 1) == "c")
             {
-                this.Line2.SetColors(Color.white, Color.white);
-                this.Line2.renderer.material.color = Color.white;
+                this.barLine.SetColors(Color.white, Color.white);
+                this.barLine.renderer.material.color = Color.white;
             }
             else
             {
-                this.Line2.SetColors(Color.black, Color.black);
-                this.Line2.renderer.material.color = Color.black;
+                this.barLine.SetColors(Color.black, Color.black);
+                this.barLine.renderer.material.color = Color.black;
             }
-            this.Line2.renderer.enabled = true;
+            this.barLine.renderer.enabled = true;
             break;
         }
         // Lines stay hidden until the "CameraFadeEffectOver" notification arrives.
@@ -134,11 +134,11 @@ public class NPC : MonoBehaviour
             new Vector3(10f, 90f, 0f));
         this.line.SetPosition(1, base.transform.position + 
             new Vector3(10f, 190f, 0f));
-        if (this.Line2 != null) 
+        if (this.barLine != null) 
         {
-            this.Line2.SetPosition(0, base.transform.position + 
+            this.barLine.SetPosition(0, base.transform.position + 
                 new Vector3(5f, 190f, 0f));
-            this.Line2.SetPosition(1, base.transform.position + 
+            this.barLine.SetPosition(1, base.transform.position + 
                 new Vector3(15f, 190f, 0f));
         }
     }
@@ -149,9 +149,9 @@ public class NPC : MonoBehaviour
             return;
         }
         this.line.renderer.enabled = true;
-        if (this.Line2 != null)
+        if (this.barLine != null)
         {
-            this.Line2.renderer.enabled = true;
+            this.barLine.renderer.enabled = true;
         }
         this.isCameraFadeOutOver = true;
     }
